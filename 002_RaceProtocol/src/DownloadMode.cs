@@ -1,0 +1,12 @@
+using CFEngine;
+using Common.Utils;
+using UnityEngine;
+
+public enum DownloadMode
+{
+	/// <summary>
+	/// Remote is 0, so it is the default for an unset field.
+	/// </summary>
+	Remote,
+	Local
+}

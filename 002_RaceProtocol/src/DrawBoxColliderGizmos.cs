@@ -1,0 +1,11 @@
+using UnityEngine;
+
+class DrawBoxColliderGizmos : MonoBehaviour
+{
+    /// <summary>
+    /// Draws nothing; this is only an empty gizmo hook.
+    /// </summary>
+    void OnDrawGizmos()
+    {
+    }
+}

@@ -1,0 +1,33 @@
+namespace Executors
+{
+    public interface ICallable<T>
+    {
+        T Call();
+    }
+
+    public interface IFuture
+    {
+        bool IsDone
+        {
+            get;
+        }
+    }
+
+    /// <summary>
+    /// Internal, so it is visible only inside this assembly.
+    /// </summary>
+    internal interface IWorkItem
+    {
+        void Execute();
+        void Cancel(string reason);
+    }
+
+    /// <summary>
+    /// FinishAll is 0, so a default-initialized ShutdownMode means FinishAll.
+    /// </summary>
+    public enum ShutdownMode
+    {
+        FinishAll = 0,
+        CancelQueuedTasks = 1,
+    }
+}

@@ -1,0 +1,187 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the camera transform from m_CurCameraData using the Follow or Auto camera, depending on
+/// m_CameraMode.
+/// </summary>
+public class SmoothCameraWithBumper : MonoBehaviour
+{
+	private CameraMode m_CameraMode;
+
+	public CameraData m_CurCameraData;
+
+	public Transform m_ChangeTarget;
+
+	private Car m_HeroCar;
+
+	private iTweenPath m_ObjPath;
+
+	private Camera m_Camera;
+
+	public static SmoothCameraWithBumper Instacne = null;
+
+	private Transform m_Transform;
+
+	private float m_CullTime;
+
+	private void Awake()
+	{
+		Instacne = this;
+		m_CameraMode = CameraMode.Follow;
+		m_CurCameraData = new CameraData();
+		m_CurCameraData.Reset();
+		m_ObjPath = base.gameObject.GetComponentInChildren<iTweenPath>();
+		AutoCamera.Instance.SetItween(m_ObjPath);
+		m_Camera = base.gameObject.GetComponent<Camera>();
+		// The hero car must already exist. If it is null, UpdateEx does nothing and FixedUpdateEx
+		// logs an error.
+		m_HeroCar = TSingleton<CarManager>.Instance.GetHeroCar();
+		FollowCamera.Instance.m_HeroCar = m_HeroCar;
+		m_CurCameraData.m_position = base.transform.position;
+		m_CurCameraData.m_FieldView = base.camera.fieldOfView;
+		m_CurCameraData.m_Right = base.transform.right;
+		if (m_HeroCar != null)
+		{
+			Transform transform = m_HeroCar.transform;
+			m_CurCameraData.m_Target = transform;
+		}
+		m_Transform = base.transform;
+	}
+
+	public void SetCameraMode(CameraMode mode)
+	{
+		m_CameraMode = mode;
+	}
+
+	public void DeathReset()
+	{
+		m_CurCameraData.DeathReset();
+	}
+
+	public void ResetCamera()
+	{
+	}
+
+	private void OnPreCull()
+	{
+		// Distance hiding of rival cars runs only when SetNpcInvisible is false.
+		if (!SystemConfig.Instance.SetNpcInvisible)
+		{
+			SetAllNPCVisible();
+		}
+	}
+
+	public void UpdateEx()
+	{
+		if (!(m_HeroCar == null))
+		{
+			bool flag = false;
+			switch (m_CameraMode)
+			{
+			case CameraMode.Follow:
+				flag = FollowCamera.Instance.UpdateCamera(m_CurCameraData);
+				break;
+			case CameraMode.Auto:
+				flag = AutoCamera.Instance.UpdateCamera(m_CurCameraData);
+				break;
+			}
+			// A false result leaves the transform where it was.
+			if (flag)
+			{
+				m_Transform.position = m_CurCameraData.m_position;
+				m_Transform.LookAt(m_CurCameraData.m_TargetPosition);
+			}
+		}
+	}
+
+	public void FixedUpdateEx()
+	{
+		if (m_HeroCar == null)
+		{
+			Debug.LogError("Hero Car is null, exit");
+			return;
+		}
+		bool flag = false;
+		switch (m_CameraMode)
+		{
+		case CameraMode.Follow:
+			flag = FollowCamera.Instance.FixUpdateCamera(m_CurCameraData);
+			break;
+		case CameraMode.Auto:
+			flag = AutoCamera.Instance.FixUpdateCamera(m_CurCameraData);
+			break;
+		}
+		if (flag)
+		{
+			m_Transform.position = m_CurCameraData.m_position;
+			m_Transform.LookAt(m_CurCameraData.m_TargetPosition);
+			// m_Right is read after LookAt so it matches the new orientation.
+			m_CurCameraData.m_Right = base.transform.right;
+		}
+	}
+
+	public void ForceCameraNormal()
+	{
+		FollowCamera.Instance.ForceCameraNormal(m_CurCameraData);
+	}
+
+	public void EnterCamera()
+	{
+		switch (m_CameraMode)
+		{
+		case CameraMode.Follow:
+			FollowCamera.Instance.EnterCamera(m_CurCameraData);
+			break;
+		case CameraMode.Auto:
+			break;
+		}
+	}
+
+	public void ChangePosition()
+	{
+		base.gameObject.transform.position = new Vector3(53f, 15.5026f, -2.4f);
+	}
+
+	private void OnDestroy()
+	{
+		// UnInit runs once, because the field is cleared afterwards.
+		if (m_CurCameraData != null)
+		{
+			m_CurCameraData.UnInit();
+			m_CurCameraData = null;
+		}
+	}
+
+	private void SetAllNPCVisible()
+	{
+		// The scan runs about once per second. Time past the second is dropped when the timer
+		// resets.
+		m_CullTime += Time.deltaTime;
+		if (m_CullTime > 1f)
+		{
+			m_CullTime = 0f;
+			foreach (Car car in TSingleton<CarManager>.Instance.Cars)
+			{
+				if ((car.CarState & 0x20) != 0)
+				{
+					break;
+				}
+				if (car.isHero)
+				{
+					continue;
+				}
+				// A squared distance of 10000 means cars beyond 100 units lose their particles.
+				if ((base.transform.position - car.transform.position).sqrMagnitude > 10000f)
+				{
+					car.CameraDistanceHide(false);
+					car.DisableAllCarParticles();
+				}
+				else
+				{
+					car.CameraDistanceHide(true);
+					car.RestAllParticle();
+				}
+			}
+		}
+	}
+}
