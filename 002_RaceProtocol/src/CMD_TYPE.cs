@@ -1,4 +1,3 @@
-using CFEngine;
 using UnityEngine;
 
 public enum CMD_TYPE : int
@@ -12,4 +11,5 @@ public enum CMD_TYPE : int
     SHIFT_LEFT = (1 << 2),
     SHIFT_RIGHT = (1 << 3),
     HANDBREAK = (1 << 4),
+    SLIDE_BOOST = (1 << 5),
 };

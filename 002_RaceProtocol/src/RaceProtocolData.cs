@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Torbedex.Race;
 
 /// <summary>
 /// Singleton for race sync data, the judge flag and the local player's reputation.

@@ -9,7 +9,7 @@ namespace RaceProtocol {
     public MsgScore() { }
     private static readonly MsgScore defaultInstance = new Builder()
                                                                    .BuildPartial();
-    static MsgScore() { object.ReferenceEquals(global::ICarProto.Descriptor, null); }
+    static MsgScore() { object.ReferenceEquals(global::RaceProtocol.ICarProto.Descriptor, null); }
     public static MsgScore DefaultInstance {
       get { return defaultInstance; }
     }

@@ -17,7 +17,7 @@ namespace RaceProtocol {
     /// Reading ICarProto.Descriptor makes that type's static initializer run before this type is
     /// used. The comparison result is thrown away.
     /// </summary>
-    static RankingListReq() { object.ReferenceEquals(global::ICarProto.Descriptor, null); }
+    static RankingListReq() { object.ReferenceEquals(global::RaceProtocol.ICarProto.Descriptor, null); }
     public static RankingListReq DefaultInstance {
       get { return defaultInstance; }
     }

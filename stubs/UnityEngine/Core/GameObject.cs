@@ -1,0 +1,340 @@
+// Stand-in for UnityEngine.GameObject: components, activation, lookup and messages.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+
+    public sealed partial class GameObject : Object
+    {
+        internal readonly List<Component> m_Components = new List<Component>();
+        internal bool m_ActiveSelf = true;
+        internal bool m_KeepOnLoad;
+        // A prefab (from Resources.Load) is not in the scene: it only serves Instantiate.
+        internal bool m_IsPrefab;
+        private Transform m_Transform;
+        public int layer;
+        public string tag = "Untagged";
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name) : this(name, false)
+        {
+        }
+
+        public GameObject(string name, params Type[] components) : this(name, false)
+        {
+            foreach (Type t in components)
+            {
+                AddComponent(t);
+            }
+        }
+
+        internal GameObject(string name, bool prefab)
+        {
+            this.name = name;
+            m_IsPrefab = prefab;
+            m_Transform = new Transform();
+            m_Transform.m_GameObject = this;
+            m_Transform.name = name;
+            m_Components.Add(m_Transform);
+            if (!prefab)
+            {
+                PlayerLoop.Register(this);
+            }
+        }
+
+        public Transform transform
+        {
+            get { return m_Transform; }
+        }
+
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
+        public bool activeSelf
+        {
+            get { return m_ActiveSelf; }
+        }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                for (Transform t = m_Transform; t != null; t = t.m_Parent)
+                {
+                    if (!t.m_GameObject.m_ActiveSelf)
+                    {
+                        return false;
+                    }
+                }
+                return true;
+            }
+        }
+
+        // Unity 3: active is this object's own flag.
+        public bool active
+        {
+            get { return m_ActiveSelf && activeInHierarchy; }
+            set { SetActive(value); }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (m_ActiveSelf == value)
+            {
+                return;
+            }
+            bool was = activeInHierarchy;
+            m_ActiveSelf = value;
+            bool now = activeInHierarchy;
+            if (was != now)
+            {
+                PlayerLoop.OnActiveChanged(this, now);
+            }
+        }
+
+        public void SetActiveRecursively(bool state)
+        {
+            foreach (Transform child in m_Transform.m_Children.ToArray())
+            {
+                child.gameObject.SetActiveRecursively(state);
+            }
+            SetActive(state);
+        }
+
+        public bool CompareTag(string t)
+        {
+            return tag == t;
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type type)
+        {
+            return PlayerLoop.AddComponent(this, type);
+        }
+
+        public Component AddComponent(string className)
+        {
+            return AddComponent(PlayerLoop.FindType(className));
+        }
+
+        public T GetComponent<T>()
+        {
+            return (T)(object)GetComponent(typeof(T));
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in m_Components)
+            {
+                if (!c.m_Destroyed && type.IsInstanceOfType(c))
+                {
+                    return c;
+                }
+            }
+            if (m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+            {
+                return AddComponent(type);
+            }
+            return null;
+        }
+
+        public Component GetComponent(string type)
+        {
+            Type t = PlayerLoop.FindType(type);
+            return t == null ? null : GetComponent(t);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c);
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            List<Component> list = new List<Component>();
+            foreach (Component c in m_Components)
+            {
+                if (!c.m_Destroyed && type.IsInstanceOfType(c))
+                {
+                    list.Add(c);
+                }
+            }
+            return list.ToArray();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return (T)(object)GetComponentInChildren(typeof(T));
+        }
+
+        public Component GetComponentInChildren(Type type)
+        {
+            foreach (Component c in GetComponentsInChildren(type, false))
+            {
+                return c;
+            }
+            if (m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+            {
+                return AddComponent(type);
+            }
+            return null;
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return GetComponentsInChildren<T>(false);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
+        }
+
+        public Component[] GetComponentsInChildren(Type type)
+        {
+            return GetComponentsInChildren(type, false);
+        }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            List<Component> list = new List<Component>();
+            CollectInChildren(type, includeInactive, list);
+            return list.ToArray();
+        }
+
+        private void CollectInChildren(Type type, bool includeInactive, List<Component> list)
+        {
+            if (!includeInactive && !m_ActiveSelf)
+            {
+                return;
+            }
+            foreach (Component c in m_Components)
+            {
+                if (!c.m_Destroyed && type.IsInstanceOfType(c))
+                {
+                    list.Add(c);
+                }
+            }
+            foreach (Transform child in m_Transform.m_Children)
+            {
+                child.gameObject.CollectInChildren(type, includeInactive, list);
+            }
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = m_Transform; t != null; t = t.m_Parent)
+            {
+                Component c = t.gameObject.GetComponent(typeof(T));
+                if (c != null)
+                {
+                    return (T)(object)c;
+                }
+            }
+            return default(T);
+        }
+
+        public void SendMessage(string methodName)
+        {
+            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            SendMessage(methodName, null, options);
+        }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool received = PlayerLoop.SendTo(this, methodName, value, true);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            }
+        }
+
+        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+        {
+            bool received = false;
+            for (Transform t = m_Transform; t != null; t = t.m_Parent)
+            {
+                received |= PlayerLoop.SendTo(t.gameObject, methodName, value, true);
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            }
+        }
+
+        public void BroadcastMessage(string methodName)
+        {
+            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter)
+        {
+            BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
+        }
+
+        public void BroadcastMessage(string methodName, SendMessageOptions options)
+        {
+            BroadcastMessage(methodName, null, options);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+        {
+            bool received = Broadcast(methodName, parameter);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+            }
+        }
+
+        private bool Broadcast(string methodName, object parameter)
+        {
+            bool received = PlayerLoop.SendTo(this, methodName, parameter, true);
+            foreach (Transform child in m_Transform.m_Children.ToArray())
+            {
+                received |= child.gameObject.Broadcast(methodName, parameter);
+            }
+            return received;
+        }
+
+        public static GameObject Find(string name)
+        {
+            return PlayerLoop.FindGameObject(name);
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            return FindGameObjectWithTag(tag);
+        }
+
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            GameObject[] all = FindGameObjectsWithTag(tag);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return PlayerLoop.LiveObjects().FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray();
+        }
+    }
+}
