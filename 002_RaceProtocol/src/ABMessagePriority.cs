@@ -1,4 +1,3 @@
-using ClientEngineInterface;
 using UnityEngine;
 
 /// <summary>

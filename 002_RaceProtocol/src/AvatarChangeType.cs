@@ -1,4 +1,3 @@
-using CFClient.CharacterManager;
 using UnityEngine;
 
 public enum AvatarChangeType

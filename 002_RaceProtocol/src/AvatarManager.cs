@@ -1,7 +1,4 @@
 using UnityEngine;
-using CFClient;
-using CFClient.Data;
-using ClientEngineInterface;
 
 public enum AvatarSlotType
 {

@@ -100,7 +100,7 @@ public class BearBehaviour : ColliderMonsterBehaviour {
 		CommandID cmd = (CommandID)commandId;
 		switch (cmd) {
 		case CommandID.CarHit:
-			PlaySound (20601);
+			PlaySound (20601, 1);
 			break;
 		default:
 			break;

@@ -20,7 +20,8 @@ public  class BirdSalute : MonoBehaviour
         // plays "jingli"; otherwise it plays "libi".
         if (null == m_car)
         {
-            m_car = TSingleton<CarManager>.Instance.GetCar(0).transform;
+            Car car = TSingleton<CarManager>.Instance.GetCar(0);
+            m_car = (null != car) ? car.transform : null;
         }
 
         if (null == m_car)

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Utilities;
-using RaceTrack.Common;
-using Attribute;
 
 /// <summary>
 /// Thrown bomb. It flies while m_Throwing is set, explodes at most once (guarded by m_Explode) and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Utilities;
 
 
 /// <summary>
@@ -52,10 +51,9 @@ public class BombEffect : Prop
 		}
 		
 		m_CreatedTime += Time.deltaTime;
-		// Released under the BOMB type, like the bomb that spawned it.
 		if (m_CreatedTime > 1f)
 		{
-			TSingleton<PropManager>.Instance.Release(ePropType.BOMB, this);
+			TSingleton<PropManager>.Instance.Release(ePropType.BOMB_EFFECT, this);
 			SoundManager.Instance.RemoveAudio(m_Audio);
 			Destroy(gameObject);
 		}

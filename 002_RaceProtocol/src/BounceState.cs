@@ -71,7 +71,7 @@ public class BounceState : FState
             if (m_ThrowDir.y > 0.0f && m_Delta > 0.0f)
             {
                 float steer = 0.0f;
-                if (m_PlayerCar.m_CarType == Car.CarType.HEROCAR)
+                if (m_PlayerCar.m_CarType == Car.CarType.HeroCar)
                 {
                     steer = InputManager.Instance.CurrentSteering;
                 }

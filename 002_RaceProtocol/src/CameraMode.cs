@@ -1,6 +1,3 @@
-using ClientEngineInterface;
-using CommonDefine;
-using Games.Race.Car;
 using UnityEngine;
 
 public enum CameraMode

@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using RaceTrack;
-using Mission;
-using Race;
-using Waypoints;
-using Steerings;
-using LitJson;
 
 [MessageClass(typeof(Car))]
 public class Car : ABCmdBehaviour, RaceTrack.IAgent, RaceTrack.IAutoCar, CollisionCallback
@@ -175,6 +170,13 @@ public class Car : ABCmdBehaviour, RaceTrack.IAgent, RaceTrack.IAutoCar, Collisi
             return vehicle.GetPhyData().fMaxSpeed;
         }
     }
+
+    // State bits set by the car state machine's states (CarLogicState values).
+    public const uint CarStateBackFlip = (uint)CarLogicState.CarBackFlip;
+    public const uint CarStateBigBounce = (uint)CarLogicState.CarBigBound;
+    public const uint CarStateBounce = (uint)CarLogicState.CarMushroomBounce;
+    public const uint CarStateBounceOver = (uint)CarLogicState.CarBounceOver;
+    public const uint CarStateAllOutCar = (uint)CarLogicState.CarDeath;
 
     public uint CarState
     {
@@ -1145,7 +1147,7 @@ public class Car : ABCmdBehaviour, RaceTrack.IAgent, RaceTrack.IAutoCar, Collisi
     {
         if( vehicle != null )
         {
-            vehicle.GetAccelate();
+            return vehicle.GetAccelate();
         }
         return Vector3.zero;
     }

@@ -39,7 +39,14 @@ public enum CONTROL_TYPE
     CONTROLTYPE_BABY = 0,
     CONTROLTYPE_CHILD = 1,
     CONTROLTYPE_DAXIA = 2,
-    CONTROLTYPE_MASTER = 3
+    CONTROLTYPE_MASTER = 3,
+
+    // Other names of the schemes above: tilt (gravity) and touch steer without the slider, and
+    // the default scheme, like the tilt one, neither drifts nor shifts by hand.
+    CONTROL_TYPE_TILT = CONTROLTYPE_BABY,
+    CONTROL_TYPE_TOUCH = CONTROLTYPE_CHILD,
+    CONTROLTYPE_GRAVITY = CONTROLTYPE_BABY,
+    CONTROLTYPE_DEFAULT = CONTROLTYPE_BABY
 }
 /// <summary>
 /// The value equals the number of wheels touching the ground, so 0 means none.

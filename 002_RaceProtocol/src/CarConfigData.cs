@@ -103,7 +103,7 @@ public class CarConfigData : TSingleton<CarConfigData>
                         // skipped. int.Parse throws on a non-numeric ID or type.
                         if (!m_CarMap.ContainsKey(int.Parse(idNode.InnerText)))
                         {
-                            CarInf inf = null;
+                            CarInf inf;
 
                             inf = new CarInf();
 

@@ -46,10 +46,10 @@ public class CarDeathState : FState
 
         // Held props are cleared in the shared race data so the car respawns empty-handed.
         PlayerData kPlayerData = new PlayerData();
-        RaceSceneData.GetPlayerData(m_PlayerCar.ID, ref kPlayerData);
+        RaceSceneData.GetPlayerData((ulong)m_PlayerCar.ID, ref kPlayerData);
         kPlayerData.selProp = ePropType.NONE;
         kPlayerData.altProp = ePropType.NONE;
-        RaceSceneData.SetPlayerData(m_PlayerCar.ID, kPlayerData);
+        RaceSceneData.SetPlayerData((ulong)m_PlayerCar.ID, kPlayerData);
         if (m_PlayerCar.isHero)
         {
             //非常特别处理

@@ -121,7 +121,7 @@ public class CarParticles
         {
             if (playerCar.isHero)
             {
-                playerCar.PlaySound(51701);//加速音效
+                playerCar.PlaySound(51701, 1);//加速音效
             }
             // Picks one of three cheers from whole seconds of game time, e.g. Time.time 7.4 gives
             // 7 % 3 = 1, HAPPY_TWO.

@@ -227,14 +227,11 @@ public class CarRenderHelper {
 	{
 		flagEffectEnable = enable;
 		
-		if(flagEffectEnable)
+		if(allParticle != null)
 		{
-			if(allParticle != null)
+			for(int i=0;i<allParticle.Length;i++)
 			{
-				for(int i=0;i<allParticle.Length;i++)
-				{
-					allParticle[i].enabled = false;
-				}
+				allParticle[i].enabled = enable;
 			}
 		}
 	}

@@ -25,6 +25,7 @@ public struct RoleInf
 /// </summary>
 public enum RoleType
 {
+    EUndecideMole = 0, // 未定：还没有选角色
     EMole = 3000,
     EMomo = 3001,
     ERk = 3002,

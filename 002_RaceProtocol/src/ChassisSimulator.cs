@@ -1,6 +1,4 @@
 using UnityEngine;
-using JaldeLio;
-using JaldeLio.Table;
 
 // Simple suspension system for a car
 
@@ -449,9 +447,9 @@ public class ChassisSimulator
 				if(fDis <= 0.1f)
 				{	
 					ABMessageData Data = new COM_DATA();
-					((COM_DATA)Data).iValue = (int)TERRAIN_TYPE.TERRAINTYPE_WATER;
+					((COM_DATA)Data).iValue = (int)ENMTERRAIN_TYPE.ETT_DEEPWATER;
 					((COM_DATA)Data).vValue = kHitPoint;
-					CTMessagePipeline.sendMessage(car.m_kUserData, (int)MsgCmdID.CMD_RIDE_WATER, ref Data);			
+					CTMessagePipeline.sendMessage(car.m_kUserData, EventID_Car.ID_CarChangeMode, ref Data);			
 				}
 			}
 		}

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Utilities;
-using RaceTrack.Common;
 
 /// <summary>
 /// Thrown box. It lands and waits up to 60 s. The first car to touch it after landing triggers the

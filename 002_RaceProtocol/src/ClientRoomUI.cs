@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using RaceProtocol;
 
 using FrameWork;
-using BalanceData;
 
 public class ClientRoomUI : MonoBehaviour
 {

@@ -119,7 +119,7 @@ public class CowBehaviour : ColliderMonsterBehaviour {
 		CommandID cmd = (CommandID)commandId;
 		switch (cmd) {
 		case CommandID.CarHit:
-			PlaySound (20202);
+			PlaySound (20202, 1);
 			break;
 		default:
 			break;

@@ -1,5 +1,3 @@
-using CFEngine;
-using Common.Utils;
 using UnityEngine;
 
 public enum DownloadMode

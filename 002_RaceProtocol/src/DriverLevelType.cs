@@ -1,5 +1,3 @@
-using CFEngine;
-
 /// <summary>
 /// Values are spaced, not indexes: 1, 20, 50, 65. Default 0 matches no member.
 /// </summary>

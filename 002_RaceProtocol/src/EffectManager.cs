@@ -174,6 +174,21 @@ public class EffectManager
         return obj;
     }
 
+    public GameObject CreateEffect(eEffectType type)
+    {
+        return CreateEffect(type, false, false);
+    }
+
+    public GameObject CreateEffect(eEffectType type, bool isPause)
+    {
+        return CreateEffect(type, isPause, false);
+    }
+
+    public GameObject CreateEffect(eEffectType type, ref Effect eft)
+    {
+        return CreateEffect(type, false, false, ref eft);
+    }
+
     public GameObject CreateEffect(eEffectType type, bool isPause, bool isOneShot, ref Effect eft)
     {
         GameObject obj = InstantiateEffect(type);

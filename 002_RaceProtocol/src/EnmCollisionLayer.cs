@@ -1,4 +1,3 @@
-using DataAmount;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.Race.Map;
 
 /// <summary>
 /// Each side is one bit, so a contact mask can hold several sides.

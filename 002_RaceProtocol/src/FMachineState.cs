@@ -74,6 +74,10 @@ public class FState : FAbstractState
 		m_Mode = childMode;
 	}
 
+    public FState( ChildMode childMode ) : this( childMode, null )
+	{
+	}
+
 	public void CheckAndBreakShift()
 	{
 		if( m_PlayerCar.vehicle is Vehicle )

@@ -222,7 +222,7 @@ public class FXDrift : MonoBehaviour
         Transform t0 = m_TyreLeft.transform;
         Transform t1 = m_TyreRight.transform;
 
-        Vector3 nodeCenter = Vector3.zero;
+        Vector3 nodeCenter = (t0.position + t1.position) * 0.5f;
         // A node is always recorded when the list is empty. After that, a new node needs at least
         // 0.1 of movement from the last node's centre.
         if (m_DriftList.Count <= 0)
@@ -233,7 +233,6 @@ public class FXDrift : MonoBehaviour
         {
             DriftNode lastNode = (DriftNode)m_DriftList[m_DriftList.Count - 1];
 
-            nodeCenter = (t0.position + t1.position) * 0.5f;
             float l = (nodeCenter - lastNode.center).magnitude;
             if (l > 0.1f)
             {

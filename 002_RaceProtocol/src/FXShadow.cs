@@ -38,7 +38,7 @@ public class FXShadow : MonoBehaviour
         _fwdScale = fwdScale;
         _sidScale = sidScale;
         _bWorldSpace = bWorldSpace;
-		if (FXShadowType.kSTRound == st)
+		if (FXShadowType.kSTDot == st)
 		{
 			_uvShadow = new Vector4(16.0f, 16.0f, 176.0f, 176.0f);
 		} else if (FXShadowType.kSTSquare == st)

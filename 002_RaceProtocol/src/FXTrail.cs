@@ -214,8 +214,8 @@ public class FXTrail : MonoBehaviour
         colors[1] = getColor(node.age);
         // U is distance times 1.25, so the texture tiles along the track; V covers a band of the
         // texture.
-        UVs[0] = new Vector2(node.dis * 1.25f, 0.0f);
-        UVs[1] = new Vector2(node.dis * 1.25f, 1.0f);
+        UVs[0] = new Vector2(node.dis * 1.25f, (206f / 256f));
+        UVs[1] = new Vector2(node.dis * 1.25f, (255f / 256f));
         for (int i = 1; i < Cap; ++i)
         {
             node = (TrailNode)_Trail[i];

@@ -29,7 +29,7 @@ public class FallingSimulator : ISimulator
 	/// </summary>
 	public override void Update (float fTickTime)
 	{
-		if (m_car.m_state == VEHICLE_STATE.IN_AIR)
+		if (m_car.m_state == RUNNINGSTATES.RS_INAIR)
 		{
 			NiLog.Log("Current Velocity " + m_car.GetVecGlobal());
 			Vector3 vel = m_car.GetVecGlobal();

@@ -1,8 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using WindGameNetLibrary;
 using FrameWork;
-using CSharpCallCPPInterface;
 
 public class GameStartUIEvent : MonoBehaviour
 {	
@@ -60,7 +58,7 @@ public class GameStartUIEvent : MonoBehaviour
             }
         }
 
-        SceneManager.Instance.LoadLevel((uint)LevelAssist.LevelID.RACE);
+        SceneManager.Instance.LoadLevel((int)LevelAssist.LevelID.RACE);
 	}
 
     public void OnProp()
@@ -78,7 +76,7 @@ public class GameStartUIEvent : MonoBehaviour
             }
         }
 
-        SceneManager.Instance.LoadLevel((uint)LevelAssist.LevelID.RACE);
+        SceneManager.Instance.LoadLevel((int)LevelAssist.LevelID.RACE);
 	}
 	
 	public void OnNet()
@@ -88,13 +86,13 @@ public class GameStartUIEvent : MonoBehaviour
     public void OnConfiguration()
     {
         UtilBinding.ShowWaitingView(true);
-        SceneManager.Instance.LoadLevel((uint)LevelAssist.LevelID.CONFIGURE);
+        SceneManager.Instance.LoadLevel((int)LevelAssist.LevelID.CONFIGURE);
     }
     
     public void OnMKLeaderboard()
     {
         UtilBinding.ShowWaitingView(true);
-        SceneManager.Instance.LoadLevel((uint)LevelAssist.LevelID.MK_LEADER_BOARD);
+        SceneManager.Instance.LoadLevel((int)LevelAssist.LevelID.MK_LEADER_BOARD);
     }
     
 	void GameCenterButtonPressed()

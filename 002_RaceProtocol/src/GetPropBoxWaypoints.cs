@@ -37,7 +37,7 @@ public class GetPropBoxWaypoints : MonoBehaviour
             {
                 Vector3 testHitPos = iter.position;
                 Vector3 hitPos, hitNormal;
-                bool bh = CollisionLayer.Instance.VerticalIntersectHitPosition(testHitPos, out hitPos, out hitNormal);
+                bool bh = CollisionLayer.Instance.VerticalIntersectHitPosition(testHitPos, out hitNormal, out hitPos);
                 string str = string.Empty + iter.position.x + '\t' + iter.position.y + '\t' + iter.position.z;
                 sw.WriteLine(str);
             }

@@ -50,10 +50,9 @@ public class HeightMapManager
         {
             return -1000f;
         }
-        // Adding 0.5 then truncating rounds toward positive only for non-negative coords; for
-        // example -0.7 gives 0, not -1.
-        int xint = (int)(x + 0.5f);
-        int zint = (int)(z + 0.5f);
+        // Adding 0.5 then flooring rounds to the nearest cell, negative coords too (-0.7 gives -1).
+        int xint = Mathf.FloorToInt(x + 0.5f);
+        int zint = Mathf.FloorToInt(z + 0.5f);
         int index = (zint - m_Bottom) * (m_Right - m_Left) + (xint - m_Left);
         // Only the flat index is bounds-checked, so an x past the right edge wraps into the next
         // row instead of failing.
@@ -84,8 +83,8 @@ public class HeightMapManager
     public Collider Collider(float x, float y, float z)
     {
         Collider colliderResult = null;
-        int xint = (int)(x + 0.5f);
-        int zint = (int)(z + 0.5f);
+        int xint = Mathf.FloorToInt(x + 0.5f);
+        int zint = Mathf.FloorToInt(z + 0.5f);
         int index = (zint - m_Bottom) * (m_Right - m_Left) + (xint - m_Left);
         // Unlike the other lookups this does not check for a null map, so it throws after UnInit
         // or before the first Update.
@@ -106,8 +105,8 @@ public class HeightMapManager
         {
             return true;
         }
-        int xint = (int)(x + 0.5f);
-        int zint = (int)(z + 0.5f);
+        int xint = Mathf.FloorToInt(x + 0.5f);
+        int zint = Mathf.FloorToInt(z + 0.5f);
         int index =  (zint - m_Bottom) * (m_Right - m_Left) + (xint - m_Left);
         if (index >= 0 && index < Instance.m_CollideGardbar.Length)
         {
@@ -140,8 +139,8 @@ public class HeightMapManager
         {
             float xnow = start.x + dir.x * s;
             float znow = start.y + dir.y * s;
-            int xint = (int)(xnow + 0.5f);
-            int zint = (int)(znow + 0.5f);
+            int xint = Mathf.FloorToInt(xnow + 0.5f);
+            int zint = Mathf.FloorToInt(znow + 0.5f);
             int index = (zint - m_Bottom) * (m_Right - m_Left) + (xint - m_Left);
             if (index >= 0 && index < Instance.m_CollideGardbar.Length && Instance.m_CollideGardbar[index])
             {                

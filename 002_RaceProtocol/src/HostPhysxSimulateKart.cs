@@ -1,5 +1,4 @@
 using UnityEngine;
-using Vectrosity;
 
 /// <summary>
 /// Local-kart body driven kinematically: it is moved by position, not by forces, and its velocity
@@ -17,8 +16,6 @@ public class HostPhysxSimulateKart : PhysxSimulateKart
         wheels[(int)EnmPhysxWheelType.PWS_BACK_WHEEL_LEFT] = lRearWheel;
         wheels[(int)EnmPhysxWheelType.PWS_BACK_WHEEL_RIGHT] = rRearWheel;
 
-		InitChassis(wheels, fFrontTireRadius, fRearTireRadius, fSpring, fsuspensionDistance, bodyTransform.gameObject);
-
         // Gravity is stored for manual use because the rigidbody's own gravity is switched off
         // below.
         m_vGravity = m_kRigidBody.mass * Physics.gravity;//施加重力,为克服空气阻力
@@ -26,13 +23,6 @@ public class HostPhysxSimulateKart : PhysxSimulateKart
 
         //控制车辆为杆杠体，仅受碰撞力影响
         m_kRigidBody.isKinematic = true;
-
-        //新的物理模拟方式，使用多冗余物理碰撞中心。
-        m_kCompositeCollider = new BodyComponent(bodyTransform.gameObject, (btVehicleBase)this, EnmCollisionLayer.CL_PLAYER);
-
-        m_kCarCollisionCenter = new LimitCarCollisionDetection();
-        m_kCarCollisionCenter.Init(m_kCompositeCollider, callback, this);
-        m_kCollsionSimulator = new SimpleVehicleCollisionSimulator(this);
 
         Transform bodyhead = bodyTransform.gameObject.transform.FindChild("collision/bodyhead");
         if (bodyhead != null)

@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using GameJoyTypes;
-using GameJoyDao;
-using GameJoyMsg;
-using GameJoyMsgHandler;
 using GameNetwork;
-using DataCenter;
 using System;
 using RaceProtocol;
 using CyvoRio;

@@ -36,7 +36,7 @@ public class IronArmBehaviour : SimpleMonsterBehaviour
     }
 
 
-    protected void StartState()
+    public override void StartState()
     {
         // The clip name must match the one in the imported model.
         this.Animation.Play("Take 001");

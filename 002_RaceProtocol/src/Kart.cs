@@ -490,7 +490,7 @@ public class Kart : btRaycastVehicle
                 ABMessageData messagedata = new COM_DATA();
                 ((COM_DATA)messagedata).iValue = 64;
                 ((COM_DATA)messagedata).vValue = pos;
-                CTMessagePipeline.sendMessage(m_kUserData, (int)CTMESSAGEID.COM_MSG_RELATIVE_GAMEMODE_UPDATE_MSG, ref messagedata);
+                CTMessagePipeline.sendMessage(m_kUserData, EventID_Car.ID_CarChangeMode, ref messagedata);
             }
             else
             {
@@ -1140,7 +1140,7 @@ public class Kart : btRaycastVehicle
             TriggerPlatform = false;
             ABMessageData messagedata = new COM_DATA();
             ((COM_DATA)messagedata).iValue = 0;
-            CTMessagePipeline.sendMessage(m_kUserData, (int)CTMESSAGEID.COM_MSG_RELATIVE_SKILL_CHANGE_MSG, ref messagedata);
+            CTMessagePipeline.sendMessage(m_kUserData, EventID_Car.chgMode, ref messagedata);
             BeginEject(collider, CommonDefineClass.THIRTYNINE);
         }
         // Terrain messages are sent only on change, not every sampled tick.
@@ -1150,7 +1150,7 @@ public class Kart : btRaycastVehicle
         }
         ABMessageData resultdata = new COM_DATA();
         ((COM_DATA)resultdata).iValue = (int)GroundedType;
-        CTMessagePipeline.sendMessage(m_kUserData, (int)CTMESSAGEID.COM_MSG_RELATIVE_TERRAIN_UPDATE_MSG, ref resultdata);
+        CTMessagePipeline.sendMessage(m_kUserData, EventID_Car.ID_CarChangeTerrain, ref resultdata);
         switch (GroundedType)
         {
             case ENMTERRAIN_TYPE.ETT_DEEPWATER:
@@ -1160,7 +1160,7 @@ public class Kart : btRaycastVehicle
                     {
                         ((COM_DATA)resultdata).iValue = (int)GroundedType;
                         ((COM_DATA)resultdata).vValue = m_vCurWaterPoint;
-                        CTMessagePipeline.sendMessage(m_kUserData, (int)CTMESSAGEID.COM_MSG_RELATIVE_GAMEMODE_UPDATE_MSG, ref resultdata);
+                        CTMessagePipeline.sendMessage(m_kUserData, EventID_Car.ID_CarChangeMode, ref resultdata);
                     }
                     break;
                 }

@@ -3,7 +3,6 @@ using System.Xml;
 using System.IO;
 using System.Collections.Generic;
 using FrameWork;
-using Kart;
 using System;
 
 /// <summary>

@@ -255,7 +255,7 @@ public class Missile : Prop
         	if( m_Branch > 0 && m_CurrentWaypoint+ i >= m_WayPoints.Count ) 
 			{
 				// reaches the end
-				m_CurrentWaypoint = RaceTrack.WayPoint.Instance.GetNearWaypointNum( 0, (Vector3)m_WayPoints[ m_WayPoints.Count -1 ] );
+				m_CurrentWaypoint = WayPoint.Instance.GetNearWaypointNum( 0, (Vector3)m_WayPoints[ m_WayPoints.Count -1 ] );
 				i = 0;
 				m_Branch = 0;
 				GetBranchWaypoints();
@@ -285,7 +285,7 @@ public class Missile : Prop
         // Branch is looked up by position only while unset, so -1 means not yet known.
         if ( m_Branch < 0 )
         {
-			m_Branch = RaceTrack.WayPoint.Instance.GetBranchNum(transform.position);
+			m_Branch = WayPoint.Instance.GetBranchNum(transform.position);
         }
         m_WayPoints = WayPoint.Instance.GetBranchWayPoints(m_Branch);
         return m_WayPoints;

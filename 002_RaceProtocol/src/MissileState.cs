@@ -100,11 +100,11 @@ public class MissileState : FState
         m_StateFlag = StateFlag.STOP;
 
         PlayerData selfdata = new PlayerData();
-        if (RaceSceneData.GetPlayerData(m_PlayerCar.ID, ref selfdata))
+        if (RaceSceneData.GetPlayerData((ulong)m_PlayerCar.ID, ref selfdata))
         {
             // Clears the player's alt prop only when the player data is found.
             selfdata.altProp = ePropType.NONE;
-            RaceSceneData.SetPlayerData(m_PlayerCar.ID, selfdata);
+            RaceSceneData.SetPlayerData((ulong)m_PlayerCar.ID, selfdata);
         }
         //修正位置
         m_PlayerCar.MoveToGround();

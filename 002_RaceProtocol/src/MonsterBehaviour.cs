@@ -7,6 +7,14 @@ using UnityEngine;
 /// </summary>
 public abstract class MonsterBehaviour : BaseMonsterBehaviour, IAgent, IMonster
 {
+    // Clip names of the monsters whose models share one animation set (factory robot, dog).
+    protected const string Anim_Idle = "idle";
+    protected const string Anim_Walk = "walk";
+    protected const string Anim_Walk01 = "walk01";
+    protected const string Anim_Transformation = "transformation";
+    protected const string Anim_Attack = "attack";
+    protected const string Anim_Knock = "knock";
+
     // =============    Ctor    =============
     public MonsterBehaviour(float carTimerLimit)
         : base(carTimerLimit)

@@ -16,7 +16,6 @@ public class MouseRot : MonoBehaviour {
 			_Target = GameObject.Find("/mole(Clone)");
 			if (null != _Target) {
 				_rotBorn = _Target.transform.rotation.eulerAngles;
-                _rotBorn *= Mathf.Rad2Deg;
 			}
 			_Pressed = false;
 		}
@@ -25,7 +24,7 @@ public class MouseRot : MonoBehaviour {
 		    // The press frame and the release frame only update state and then return.
 		    if (!_Pressed && Input.GetMouseButton(0)) {
 			    _Pressed = true;
-                _rotPressed = _Target.transform.rotation.eulerAngles.y * Mathf.Rad2Deg;
+                _rotPressed = _Target.transform.rotation.eulerAngles.y;
                 _posPressed = Input.mousePosition;
                 return;
             } else if (_Pressed && !Input.GetMouseButton(0)) {

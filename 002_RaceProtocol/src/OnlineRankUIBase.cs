@@ -129,7 +129,7 @@ public class OnlineRankUIBase : MonoBehaviour
 				PlayerData pdata = new PlayerData();
 				// playerRank takes the first hero car that has a positive ranking. It stays at -1
 				// when there is none, and the finish sounds are then skipped.
-				if (RaceSceneData.GetPlayerData((ulong)c.ID, out pdata) && c.isHero && pdata.Ranking > 0) {
+				if (RaceSceneData.GetPlayerData((ulong)c.ID, ref pdata) && c.isHero && pdata.Ranking > 0) {
 					playerRank = pdata.Ranking;
 					break;
 				}
@@ -312,7 +312,7 @@ public class OnlineRankUIBase : MonoBehaviour
 		
 		// WaitForFinish中无法获得“已超时”完成的选手的时间，因此需要额外存储耗时
 		PlayerData srd = new PlayerData();
-		if (RaceSceneData.GetPlayerData((ulong)localCarId, out srd)) {
+		if (RaceSceneData.GetPlayerData((ulong)localCarId, ref srd)) {
 			// Only times under the mode's total time are saved. Racers who finished as timed out
 			// do not overwrite the record.
 			if (srd.SpendTime < RaceModeFactory.CurrentRaceMode.TotalTime()) {

@@ -518,7 +518,7 @@ public class PauseUI : ISceneUI
         PlayerData pdata = new PlayerData();
         // The lap, time, map, prop and reverse widgets come back only when the hero car's race
         // data is found. If it is not found, they stay hidden.
-        if (RaceSceneData.GetPlayerData(TSingleton<CarManager>.Instance.GetHeroCar().ID, ref pdata))
+        if (RaceSceneData.GetPlayerData((ulong)TSingleton<CarManager>.Instance.GetHeroCar().ID, ref pdata))
         {
             SceneUIManager.Instance.ShowTime(pdata.SpendTime);
             SceneUIManager.Instance.ShowLap(pdata.ShowLaps);

@@ -1,6 +1,4 @@
 using UnityEngine;
-using CarAction;
-using DataAmount;
 
 public interface CollisionCallback
 {

@@ -150,7 +150,7 @@ public class PhysxSimulateKart : btRaycastVehicle
         Vector3 vIntersect;
         Vector3 hitNormal;
 
-        if (false == CollisionLayer.Instance.VerticalIntersectHitPosition(kStart, out vIntersect , out hitNormal) )
+        if (false == CollisionLayer.Instance.VerticalIntersectHitPosition(kStart, out hitNormal, out vIntersect) )
         {
             return false;
         }

@@ -1,10 +1,7 @@
 using UnityEngine; 
 
 using FrameWork;
-using Race;
 using RaceTrack;
-using RaceTrack.Risk;
-using CarUtils;
 
 public class PickPropManager
 {

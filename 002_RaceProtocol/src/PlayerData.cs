@@ -1,5 +1,3 @@
-using InvincibleExplodePropType;
-using Vectrosity;
 
 /// <summary>
 /// Per race state for one player; PlayerId is a runtime id, and peerID is the key used for lookups.

@@ -317,9 +317,9 @@ public class PropUI : ISceneUI
     /// </summary>
     public void RollPropUI(ePropType type)
     {
-        RaceSceneData.GetPlayerData(TSingleton<CarManager>.Instance.GetHeroCar().ID, ref playerData);
+        RaceSceneData.GetPlayerData((ulong)TSingleton<CarManager>.Instance.GetHeroCar().ID, ref playerData);
         playerData.altProp = type;
-        RaceSceneData.SetPlayerData(TSingleton<CarManager>.Instance.GetHeroCar().ID, playerData);
+        RaceSceneData.SetPlayerData((ulong)TSingleton<CarManager>.Instance.GetHeroCar().ID, playerData);
 
         m_PickedType = type;
         if (null == m_PropUI || m_PropUI.Count <= 0)

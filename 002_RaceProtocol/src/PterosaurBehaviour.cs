@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Misc;
-using Lidgren.Network;
 using GameNetwork;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using GameNetwork;
-using Lidgren.Network;
 using Misc;
 using System;
 using UnityEngine;

@@ -678,7 +678,7 @@ public class RankUIBase : MonoBehaviour {
 				
 				// Glyphs are drawn with Graphics.DrawTexture, which only draws during Repaint, so
 				// other OnGUI events skip the name text.
-				if (Event.current.type.Equals(EventType.Repaint))
+				if (Event.current.type.Equals(UnityEngine.EventType.Repaint))
 				{
 					if (!string.IsNullOrEmpty(content))
 					{

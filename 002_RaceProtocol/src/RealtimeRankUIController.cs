@@ -56,7 +56,7 @@ public class RealtimeRankUIController : ISceneUI
         if(null != hero){
            PlayerData data  = new PlayerData();
             
-           if (RaceSceneData.GetPlayerData(hero.ID ,ref data))
+           if (RaceSceneData.GetPlayerData((ulong)hero.ID ,ref data))
            {
                if (data.Ranking > 0)
                {

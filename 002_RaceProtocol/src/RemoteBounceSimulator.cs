@@ -1,4 +1,3 @@
-using Define;
 using UnityEngine;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Google.ProtocolBuffers;
-using MaterialInfo;
 using CyvoRio;
 
 using UnityEngine;

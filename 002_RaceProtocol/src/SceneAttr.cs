@@ -82,6 +82,7 @@ public enum RUNNING_MDOE
     RM_LANDING,                                     //着陆缓冲
     RM_SIDESLIP,                                    //侧翻滑动
     RM_BOUNCE,                                      //弹起状态
+    RM_STUN,                                        //眩晕
 };
 
 /// <summary>
@@ -212,6 +213,7 @@ public enum StateFlag
 	STOP,   // 开始
 	UPDATING, // 播放
 	OVER,// 结束
+	INIT = STOP, // 未进入 (退出后也回到 STOP)
 };
 
 /// <summary>

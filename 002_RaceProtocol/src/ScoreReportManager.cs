@@ -11,8 +11,8 @@ public class ScoreReportManager
 {
 
     
-    private const string HOST_IP = "203.0.113.10";
-    private const int HOST_PORT = 25113;
+    internal const string HOST_IP = "203.0.113.10";
+    internal const int HOST_PORT = 25113;
     private const int MAX_RETRY = 3;
     private const float TIME_OUT = 5f;
     private int currentRetry = 0;

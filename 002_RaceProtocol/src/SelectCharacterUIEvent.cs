@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using UserCarTypes = CarModeType;
 
 public class SelectCharacterUIEvent : UnityEngine.MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RaceEnum;
 using System.Collections.Generic;
 
 /// <summary>

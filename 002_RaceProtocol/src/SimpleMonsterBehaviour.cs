@@ -1,5 +1,4 @@
 using UnityEngine;
-using Stateless;
 
 /// <summary>
 /// Simple monsters are driven only locally, so any network sync message that reaches them is logged

@@ -65,7 +65,7 @@ public class SkillManager
 		else
 		{
 			PlayerData updateData = new PlayerData();
-			RaceSceneData.GetPlayerData(car.ID, ref updateData);
+			RaceSceneData.GetPlayerData((ulong)car.ID, ref updateData);
 			if(updateData.selProp != ePropType.NONE)
 			{
 				return true;
@@ -99,7 +99,7 @@ public class SkillManager
 		}
 
 		PlayerData updateData = new PlayerData();
-		RaceSceneData.GetPlayerData(car.ID, ref updateData);
+		RaceSceneData.GetPlayerData((ulong)car.ID, ref updateData);
 
 		if(updateData.selProp != ePropType.THUNDER_CLOUD)
 		{
@@ -187,7 +187,7 @@ public class SkillManager
 
 			// The stepped-down slots must be written back, because updateData is a local copy
 			// taken from RaceSceneData.
-			RaceSceneData.SetPlayerData(car.ID, updateData);
+			RaceSceneData.SetPlayerData((ulong)car.ID, updateData);
 			
 			if(car.isHero)
 			{
@@ -589,10 +589,10 @@ public class SkillManager
 				continue;
 			}
 			PlayerData mydata = new PlayerData();
-            RaceSceneData.GetPlayerData(car.ID, ref mydata);		
+            RaceSceneData.GetPlayerData((ulong)car.ID, ref mydata);		
 
 			PlayerData updateData = new PlayerData();
-            RaceSceneData.GetPlayerData(c.ID, ref updateData);
+            RaceSceneData.GetPlayerData((ulong)c.ID, ref updateData);
 		    // The user's own car is never hit, because its Ranking is not greater than itself.
 		    if(mydata.Ranking > updateData.Ranking)
             {
@@ -614,10 +614,10 @@ public class SkillManager
                 continue;
             }
             PlayerData mydata = new PlayerData();
-            RaceSceneData.GetPlayerData(car.ID, ref mydata);
+            RaceSceneData.GetPlayerData((ulong)car.ID, ref mydata);
 
             PlayerData updateData = new PlayerData();
-            RaceSceneData.GetPlayerData(c.ID, ref updateData);
+            RaceSceneData.GetPlayerData((ulong)c.ID, ref updateData);
             if (mydata.Ranking > updateData.Ranking)
             {
                 EarthQuake.Instance.Quake(c);
@@ -650,10 +650,10 @@ public class SkillManager
 			if(c.isHero)
 			{
 				PlayerData mydata = new PlayerData();
-                RaceSceneData.GetPlayerData(car.ID, ref mydata);		
+                RaceSceneData.GetPlayerData((ulong)car.ID, ref mydata);		
 				
 				PlayerData updateData = new PlayerData();
-                RaceSceneData.GetPlayerData(c.ID, ref updateData);
+                RaceSceneData.GetPlayerData((ulong)c.ID, ref updateData);
 			    if(mydata.Ranking > updateData.Ranking)
                 {
                     CuttleFish.Instance.HitByCuttleFish(c);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Misc;
-using GameLib;
 [MessageClassAttribute(typeof(Startup))]
 public class Startup : ABCmdBehaviour
 {

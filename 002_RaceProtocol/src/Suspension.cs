@@ -365,7 +365,7 @@ public class Suspension : MonoBehaviour
                 {
                     if (this.m_car.LockMotion != ENMLOCKMOTION.ELM_MOVE_ZAXIS)
                     {
-                        if (this.m_car.m_state != default(CarState))
+                        if (this.m_car.m_state != default(RUNNINGSTATES))
                         {
                             this.m_vCompressForce[0] = this.m_fMass * worldDir * 0.25f;
                             this.m_vCompressForce[1] = this.m_fMass * worldDir * 0.25f;

@@ -160,16 +160,17 @@ public class TollGateBehaviour : SimpleMonsterBehaviour {
     }
 
     private bool VehicleTrapRange(RaceTrack.IAutoCar vehicle) {
-        var localVehiclePosition = Transform.InverseTransformPoint(vehicle.Position);
         var boxCollider = Collider as BoxCollider;
-        // Half of the box is widened by the car radius. For example, a 4.2 by 4 box with radius 1
-        // gives a range of ±3.1 by ±3. The box center offset is not subtracted.
-        var half_range = new Vector2(boxCollider.size.x, boxCollider.size.y) / 2f + new Vector2(vehicle.Radius, vehicle.Radius);
+        // Measured from the box center, on the ground plane (x across the lane, z the slab's thin
+        // axis). Half of the box is widened by the car radius: a 4.2 by 0.2 box with radius 1
+        // gives a range of ±3.1 by ±1.1.
+        var localVehiclePosition = boxCollider.transform.InverseTransformPoint(vehicle.Position) - boxCollider.center;
+        var half_range = new Vector2(boxCollider.size.x, boxCollider.size.z) / 2f + new Vector2(vehicle.Radius, vehicle.Radius);
         //If the vehicle is inside the range of the collider.
         return ((localVehiclePosition.x < half_range.x)  &&
                 (localVehiclePosition.x > -half_range.x) &&
-                (localVehiclePosition.y < half_range.y) &&
-                (localVehiclePosition.y > -half_range.y) );
+                (localVehiclePosition.z < half_range.y) &&
+                (localVehiclePosition.z > -half_range.y) );
     }
 
     private WaitTimerResult TryUpdateWaitTimer() {

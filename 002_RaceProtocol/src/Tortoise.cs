@@ -526,7 +526,7 @@ public class TortoiseBlue : Tortoise
 				m_FollowOver = true;
 			}
 		}
-		if(m_FollowOver && !m_LockTarget.CarBounceOver && !m_LockTarget.CarMushroomBounce && m_LockTarget.vehicle.RunningMode != default(VehicleRunningMode))
+		if(m_FollowOver && !m_LockTarget.CarBounceOver && !m_LockTarget.CarMushroomBounce && m_LockTarget.vehicle.RunningMode != RUNNING_MDOE.RM_FLYING)
 		{
 			m_InreamentHeight -= 1.5f;
 		}

@@ -86,8 +86,6 @@ public class Vehicle : btVehicleBase
         m_suspension = bodyTransform.gameObject.AddComponent<Suspension>();
         m_suspension.Init(this, m_fMass);
 
-        ms_ListVehicel.Add(this);
-
         // Max angular velocity starts at 1.8, the same value restored at the end of a traction
         // lock.
         m_kRigidBody.maxAngularVelocity = 1.8f;

@@ -395,17 +395,17 @@ public class VehicleShift
     {
         // An airborne car may drift unless it is dead. A grounded car needs one of the listed
         // surfaces, or ground friction switched off, as during a boost.
-        if (m_car.GroundedType != WheelGroundState.AeroBorne)
+        if (m_car.m_state != RUNNINGSTATES.RS_INAIR)
         {
-            if ((m_carModel.CarState & (uint)CarStatusEnum.CAR_ON_COMSURF) > 0)
+            if (m_car.GroundedType == ENMTERRAIN_TYPE.ETT_NONE)
             {
                 return true;
             }
-            if ((m_carModel.CarState & (uint)CarStatusEnum.CAR_ON_GRASS) > 0)
+            if (m_car.GroundedType == ENMTERRAIN_TYPE.ETT_GRASS)
             {
                 return true;
             }
-            if ((m_carModel.CarState & (uint)CarStatusEnum.CAR_ON_ROAD) > 0)
+            if (m_car.GroundedType == ENMTERRAIN_TYPE.ETT_ROAD)
             {
                 return true;
             }
@@ -417,7 +417,7 @@ public class VehicleShift
         }
         else
         {
-            if (m_car.m_state == btVehicleBase.VehicleState.DEAD)
+            if (m_carModel != null && m_carModel.CarDeath)
                 return false;
         }
         return true;
@@ -566,7 +566,7 @@ public class VehicleShift
             if (m_iCurStage == 3)
             {
                 //移动状态才能漂移
-                if (m_vehicle.m_state != btVehicleBase.VehicleState.DEAD)
+                if (m_carModel == null || !m_carModel.CarDeath)
                 {
                     float factor = 1.0f;
                     //普通漂移

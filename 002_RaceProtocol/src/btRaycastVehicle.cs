@@ -396,6 +396,21 @@ public abstract class btRaycastVehicle : btVehicleBase
           pos += vFrontLeft;
         }
         break;
+      case 1:
+        {
+          pos += vFrontRight;
+        }
+        break;
+      case 2:
+        {
+          pos += vBackRight;
+        }
+        break;
+      case 3:
+        {
+          pos += vBackLeft;
+        }
+        break;
       default:
         break;
     }

@@ -112,7 +112,7 @@ public abstract class btVehicleBase : MovableObject,RaceTrack.INpcCar
     public abstract void AISteeringNew(bool bAccelation, bool bBrake, bool bBackward, float fSteering);
     public abstract void Steering(bool bAccelation, bool bBrake, float fSteering);
     public abstract bool CheckCanDriveNow();
-    public abstract void ChangeVehicleRunningMode(RUNNING_MDOE eMode, System.Object data);
+    public abstract void ChangeVehicleRunningMode(RUNNING_MDOE eMode, System.Object data = null);
     public abstract void RotateCarLocal(float fAngleX, float fAngleY, float fAngleZ);
     public abstract void TranslateCarLocal(float OffsetX, float OffsetY, float OffsetZ);
     public abstract void TranslateCarWorld(Vector3 vOffset);

@@ -51,7 +51,7 @@ namespace CyvoRio
 		public bool StartServer(string serverName)
 		{
 			// The game name is prefixed so that GetDisplayName can find and strip it again.
-			string gameServerName = _gameName + serverName;
+			string gameServerName = _gameName + serverName + "_-" + UnityEngine.SystemInfo.deviceUniqueIdentifier;
 			IpNet.Instance.StartServer(gameServerName);
 			netmod = NetMod.NetServer;
 			return true;
@@ -69,7 +69,7 @@ namespace CyvoRio
 		public bool StartClientAndSearchServer(string myselfPeerName)
 		{
 
-			string gameSelfPeerName = _gameName + myselfPeerName;
+			string gameSelfPeerName = _gameName + myselfPeerName + "_-" + UnityEngine.SystemInfo.deviceUniqueIdentifier;
 			IpNet.Instance.StartClient(gameSelfPeerName);
 			netmod = NetMod.NetClient;
 			return true;

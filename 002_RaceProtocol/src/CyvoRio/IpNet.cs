@@ -912,6 +912,7 @@ namespace CyvoRio
 					selfClient.client.tcpClient = null;
 					selfClient.client = null;
 					selfClient = null;
+					LocalNetFactory.Instance.LocalNet.SessionManager.OnCannotConnected(serverPeerId);
 				}
 				if (selfClient != null && (object)selfClient.client.tcpClient != null) {
 					// A client's own id is its local endpoint, the same string the server sees as

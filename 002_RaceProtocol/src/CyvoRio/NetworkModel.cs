@@ -12,7 +12,8 @@ namespace CyvoRio {
         enNoNetWork = 0,
         enWirelessLocalNet = 1,
         enIpLocalNet = 2,
-        enIpInternet = 4
+        enIpInternet = 4,
+        NET_GARVOBEX = 8
     };
     /// <summary>
     /// 本地网络的三种模式

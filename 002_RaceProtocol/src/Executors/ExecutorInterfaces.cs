@@ -1,5 +1,16 @@
 namespace Executors
 {
+    /// <summary>
+    /// Runs submitted callables; each Submit hands back the Future that receives the result.
+    /// </summary>
+    public interface IExecutor
+    {
+        Future<T> Submit<T>(ICallable<T> callable);
+        bool IsShutdown();
+        void Shutdown();
+        int GetQueueSize();
+    }
+
     public interface ICallable<T>
     {
         T Call();

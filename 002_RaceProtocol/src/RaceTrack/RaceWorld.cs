@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Common;
 using GameNetwork;
 using CyvoRio;
 using Misc;

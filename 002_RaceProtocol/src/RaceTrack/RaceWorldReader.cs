@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Globalization;
 using UnityEngine;
-using VehicleBehavior;
 using System;
 
 namespace RaceTrack
@@ -1151,8 +1150,7 @@ namespace RaceTrack
         }
 
         /// <summary>
-        /// The scan reads one past the identifier with no bounds check, so an identifier as the
-        /// very last character of the input throws.
+        /// The scan stops at the end of the input ('\0' past the end is not an identifier char).
         /// </summary>
         private static Token ParseIdentifierToken(char[] data, int pos)
         {
@@ -1167,7 +1165,7 @@ namespace RaceTrack
             {
                 token.Length++;
                 sb.Append(c);
-                c = data[pos + token.Length];
+                c = pos + token.Length < data.Length ? data[pos + token.Length] : '\0';
             } while (IsAlphaBetaOrUnderscore(c));
 
             token.Text = sb.ToString();

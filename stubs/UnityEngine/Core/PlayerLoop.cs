@@ -121,9 +121,22 @@ namespace UnityEngine
             return null;
         }
 
+        // The game's scripts assembly, loaded before any type is looked up by name.
+        internal static Assembly[] Assemblies()
+        {
+            try
+            {
+                Assembly.Load("Assembly-CSharp");
+            }
+            catch (System.IO.IOException)
+            {
+            }
+            return AppDomain.CurrentDomain.GetAssemblies();
+        }
+
         internal static Type FindType(string name)
         {
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly a in Assemblies())
             {
                 Type t = a.GetType(name);
                 if (t != null)

@@ -74,6 +74,12 @@ namespace UnityEngine
             {
                 found = new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file));
             }
+            else if (type == typeof(Object) && PlaceholderKind(path) != null)
+            {
+                found = (Object)Activator.CreateInstance(PlaceholderKind(path), true);
+                found.name = Path.GetFileName(path);
+                found.m_Placeholder = true;
+            }
             else if (type == typeof(Object) || type == typeof(GameObject))
             {
                 GameObject prefab = new GameObject(Path.GetFileName(path), true);
@@ -92,6 +98,25 @@ namespace UnityEngine
             }
             s_Loaded[key] = found;
             return found;
+        }
+
+        // An untyped load of missing art: the kind of asset its path names (sounds, textures, materials, shaders), else a prefab.
+        private static Type PlaceholderKind(string path)
+        {
+            string p = path.ToLowerInvariant();
+            if (p.Contains("sound") || p.Contains("audio") || p.Contains("music"))
+            {
+                return typeof(AudioClip);
+            }
+            if (p.Contains("texture") || p.StartsWith("ui/"))
+            {
+                return typeof(Texture2D);
+            }
+            if (p.Contains("shader"))
+            {
+                return typeof(Shader);
+            }
+            return p.EndsWith("material") ? typeof(PhysicMaterial) : null;
         }
 
         private static string FindFile(string path)

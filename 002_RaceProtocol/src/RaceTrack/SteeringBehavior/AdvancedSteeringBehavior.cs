@@ -909,6 +909,7 @@ namespace RaceTrack.SteeringBehavior
                     steering.Rate = steering.Rate > 0 ? 1 : -1;
                     steering.Direction = Behaviour.Vehicle.Vel.magnitude > 2f ? 
                         SteeringArgument.SteeringDirection.Brake : SteeringArgument.SteeringDirection.Forth;
+                    steering.Braking = steering.Direction == SteeringArgument.SteeringDirection.Brake;
                 }
 
                 if (float.IsNaN(steering.Rate))
