@@ -142,11 +142,18 @@ namespace UnityEngine
                     return c;
                 }
             }
-            if (m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+            return m_Placeholder ? AddBlank(type) : null;
+        }
+
+        // A blank component of the asked type on a placeholder; a base type gets its plainest kind.
+        private Component AddBlank(Type type)
+        {
+            Type make = type == typeof(Collider) ? typeof(BoxCollider) : type == typeof(Renderer) ? typeof(MeshRenderer) : type;
+            if (!typeof(Component).IsAssignableFrom(make) || make.IsAbstract || make.IsInterface)
             {
-                return AddComponent(type);
+                return null;
             }
-            return null;
+            return AddComponent(make);
         }
 
         public Component GetComponent(string type)
@@ -184,11 +191,7 @@ namespace UnityEngine
             {
                 return c;
             }
-            if (m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
-            {
-                return AddComponent(type);
-            }
-            return null;
+            return m_Placeholder ? AddBlank(type) : null;
         }
 
         public T[] GetComponentsInChildren<T>()

@@ -697,7 +697,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Component cc = (Component)c.CloneShallow();
+                Component cc = CopyComponent(c);
                 cc.m_GameObject = copy;
                 copy.m_Components.Add(cc);
                 s_States[cc] = new ComponentState();
@@ -708,6 +708,33 @@ namespace UnityEngine
                 CopyHierarchy(child.gameObject, copy.transform, map);
             }
             return copy;
+        }
+
+        // As Unity serializes a component: the engine's own state whole; a script's public fields,
+        // while its other fields keep what its constructor gives.
+        private static Component CopyComponent(Component c)
+        {
+            Type type = c.GetType();
+            if (type.Assembly == typeof(Component).Assembly)
+            {
+                return (Component)c.CloneShallow();
+            }
+            Component cc = (Component)Activator.CreateInstance(type, true);
+            cc.name = c.name;
+            cc.m_Placeholder = c.m_Placeholder;
+            for (Type t = type; t != typeof(Component); t = t.BaseType)
+            {
+                bool engine = t.Assembly == typeof(Component).Assembly;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if ((engine || f.IsPublic) && !f.IsNotSerialized && !f.IsInitOnly)
+                    {
+                        object v = f.GetValue(c);
+                        f.SetValue(cc, v is Array ? ((Array)v).Clone() : v);
+                    }
+                }
+            }
+            return cc;
         }
 
         private static void Remap(Object o, Dictionary<Object, Object> map)
