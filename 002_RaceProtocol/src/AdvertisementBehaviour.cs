@@ -299,7 +299,7 @@ public class AdvertisementBehaviour : MonoBehaviour
     /// <summary>
     /// 广告信息网址，用于切换不同的广告provider
     /// </summary>
-    static string baseInfoUrl = "http://ads.example/advertise.fcgi";
+    static string baseInfoUrl { get { return System.Environment.GetEnvironmentVariable("KART_AD_URL") ?? "http://ads.example/advertise.fcgi"; } }
 
     /// <summary>
     /// 广告信息

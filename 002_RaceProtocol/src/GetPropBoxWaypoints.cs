@@ -11,14 +11,14 @@ public class GetPropBoxWaypoints : MonoBehaviour
         {
             if (null != m_WayPoints)
             {
-                WriteWaypoint(m_WayPoints, "propBox.txt");
+                WriteWaypoint(m_WayPoints, Application.dataPath + "/Resources/propBox.txt");
             }
         }
     }
 
     /// <summary>
-    /// Writes one tab-separated x y z line for each descendant that has a BoxCollider. The file is
-    /// relative to the working directory and is overwritten on every press.
+    /// Writes one tab-separated x y z line for each descendant that has a BoxCollider. The file goes
+    /// to the Resources folder, where PropManager.SetScenePropBoxes reads it, and is overwritten on every press.
     /// </summary>
     static void WriteWaypoint(GameObject obj, string fileName)
     {

@@ -12,7 +12,7 @@ public class GetWayPoint : MonoBehaviour
         {
             if (null != m_WayPoints)
             {
-                WriteWaypoint(m_WayPoints, "hello.txt");
+                WriteWaypoint(m_WayPoints, Application.dataPath + "/Resources/hello.txt");
             }
         }
     }

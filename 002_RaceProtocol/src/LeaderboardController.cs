@@ -39,6 +39,12 @@ public class LeaderboardController : MonoBehaviour
     {
         NetHandlerRegistry.Instance.UnregistHandler<RaceProtocol.HostConnected>(OnConnectedToHost);
         NetHandlerRegistry.Instance.UnregistHandler<RaceProtocol.RankingListAck>(OnRankingListAck);
+        // Leaving the screen with a page still on its way ends the connection, so the next score
+        // upload can connect again.
+        if (MyTcpClient.connectState != MyTcpClient.connectStatus.noConnect)
+        {
+            MyTcpClient.Instance.CloseClient();
+        }
         if (instance == this)
         {
             instance = null;
@@ -64,7 +70,7 @@ public class LeaderboardController : MonoBehaviour
         else
         {
             m_RequestPending = true;
-            MyTcpClient.Instance.ConnectToHost(ScoreReportManager.HOST_IP, ScoreReportManager.HOST_PORT);
+            MyTcpClient.Instance.ConnectToHost(ScoreReportManager.HostIp, ScoreReportManager.HOST_PORT);
         }
     }
 
@@ -96,6 +102,13 @@ public class LeaderboardController : MonoBehaviour
         {
             list.Add(new MKScore(score.RankNo, score.UserId, score.NickName, score.Score));
         }
+        Debug.Log("Leaderboard page " + msg.PageNo + ": " + list.Count + " rows");
+        foreach (MKScore row in list)
+        {
+            Debug.Log(row.getRank() + " " + row.getMimihao() + " " + row.getName() + " " + row.getScore());
+        }
+        // One connection per page, closed once it is answered, as ScoreReportManager does.
+        MyTcpClient.Instance.CloseClient();
         if (rankController.instance != null)
         {
             rankController.instance.insertDataToRankList(list);

@@ -118,8 +118,6 @@ public class LocalUserConfig
         root.AppendChild(tmpNewElement);
 
         AddTracks(xmlDoc, root);  //Add tracks
-        // AddLockTrackRecord writes the document in plain form part-way through. The encrypted
-        // save further down then overwrites that file.
         AddLockTrackRecord(xmlDoc, root); //Add track records
         AddLockCharacterRecord(xmlDoc, root); //Add character records
         EncryptXMLDocument.SaveToEncryptXML(xmlDoc, configFilePath);
@@ -184,7 +182,7 @@ public class LocalUserConfig
 
     /// <summary>
     /// Reads the prop-use counter into propUsedTimes. When the node reads as empty, it is appended
-    /// with "0" and the file is written with plain XmlDocument.Save.
+    /// with "0" and the file is written encrypted.
     /// </summary>
     private void LoadCanUseProp()
     {
@@ -201,7 +199,7 @@ public class LocalUserConfig
 			tmpNewElement = xml.CreateElement("PropUseTimes");
 			tmpNewElement.InnerText = "0";
 			root.AppendChild(tmpNewElement);
-			xml.Save( configFilePath );
+			EncryptXMLDocument.SaveToEncryptXML(xml, configFilePath);
 			propUsedTimes = "0";
 		}
 		else
@@ -1326,8 +1324,7 @@ public class LocalUserConfig
     }
 
     /// <summary>
-    /// Adds LockTracks with ID_1101 to ID_1109 all set to "0", then writes the document with
-    /// XmlDocument.Save instead of the encrypted save used elsewhere.
+    /// Adds LockTracks with ID_1101 to ID_1109 all set to "0", then writes the encrypted file.
     /// </summary>
     public void AddLockTrackRecord(XmlDocument xml, XmlNode root)
     {
@@ -1343,7 +1340,7 @@ public class LocalUserConfig
             tmpTrackID.InnerText = "0";
             tmpModeNode.AppendChild(tmpTrackID);
         }
-        xml.Save(configFilePath);
+        EncryptXMLDocument.SaveToEncryptXML(xml, configFilePath);
     }
 
     /// <summary>

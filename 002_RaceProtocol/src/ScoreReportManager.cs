@@ -12,6 +12,7 @@ public class ScoreReportManager
 
     
     internal const string HOST_IP = "203.0.113.10";
+    internal static string HostIp { get { return System.Environment.GetEnvironmentVariable("KART_SCORE_SERVER") ?? HOST_IP; } }
     internal const int HOST_PORT = 25113;
     private const int MAX_RETRY = 3;
     private const float TIME_OUT = 5f;
@@ -99,7 +100,7 @@ public class ScoreReportManager
         // The retry count is reset by a successful connect and by each new report.
         if (currentRetry < MAX_RETRY && !tcpConnected)
         {
-            MyTcpClient.Instance.ConnectToHost(HOST_IP, HOST_PORT);
+            MyTcpClient.Instance.ConnectToHost(HostIp, HOST_PORT);
             currentRetry++;
         }
     }
@@ -213,12 +214,10 @@ public class ScoreReportManager
 
         string scoreString = "0:"+minuteCount+":"+secondCount+"."+centiSecondCount;
 
-        }
-        // Runs even when mode or track is null or time is 0. A null mode falls into the non-Prop
-        // branch and is sent as mode 2.
         BuildScore(mode, (uint)time);
 
         ConnectToHost();
+        }
     }
 
     /// <summary>

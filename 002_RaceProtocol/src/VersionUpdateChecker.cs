@@ -6,7 +6,7 @@ public class VersionUpdateChecker : MonoBehaviour
 {
 	public string updateMessage;
 	
-	private static string versionUrl = "http://updates.example/icar/icar_android_version.xml";
+	private static string versionUrl { get { return System.Environment.GetEnvironmentVariable("KART_UPDATE_URL") ?? "http://updates.example/icar/icar_android_version.xml"; } }
 	
 	/// <summary>
 	/// Lives across scene loads so the coroutine can finish even if the menu scene changes while

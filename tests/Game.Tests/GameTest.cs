@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 // Each test starts from an empty scene, a clean clock and its own save folder.
@@ -13,6 +14,10 @@ public abstract class GameTest : IDisposable
         Directory.CreateDirectory(DataPath);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
         PlayerLoop.Reset();
+        // The save file's path is fixed when the profile is first read: point it at this test's folder.
+        typeof(LocalUserConfig).GetField("configFilePath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Path.Combine(DataPath, "LocalUserConfig.xml"));
+        typeof(LocalUserConfig).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        SystemConfig.Instance.localUserConfig = LocalUserConfig.Instance;
     }
 
     public virtual void Dispose()

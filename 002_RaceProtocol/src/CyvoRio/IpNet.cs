@@ -168,7 +168,11 @@ namespace CyvoRio
 								if(client.recvPos >= totallength){ //What's left is >= 1 Msg,deal with First msg
 									RaceProtocol.MsgHead msgHead = null;
 									Google.ProtocolBuffers.IMessageLite outMsgContent = null;
-									if(0 < ProtoCodec.Decode(client.recvBuff, 0, totallength, ref msgHead, ref outMsgContent)){
+									if(removeTempClients.Contains(client)){
+										// Frames after the handshake in the same read belong to the new session.
+										LocalNetFactory.Instance.LocalNet.SessionManager.OnReceiveBytes(client.tcpClient.Client.RemoteEndPoint.ToString(), client.recvBuff, 0, totallength);
+									}
+									else if(0 < ProtoCodec.Decode(client.recvBuff, 0, totallength, ref msgHead, ref outMsgContent)){
 										// Before a connection is registered, every frame except
 										// the handshake is discarded.
 										if(outMsgContent.GetType ().Name == "MsgOnPeerConnected"){
@@ -486,7 +490,10 @@ namespace CyvoRio
 
 			int finedIP = 0;
 			
-			NetworkInterface[] cards = NetworkInterface.GetAllNetworkInterfaces ();
+			// KART_LAN_BROADCAST, when set, is the only discovery target.
+			string lanBroadcast = Environment.GetEnvironmentVariable("KART_LAN_BROADCAST");
+			udpBroadcastIp = lanBroadcast ?? "255.255.255.255";
+			NetworkInterface[] cards = lanBroadcast == null ? NetworkInterface.GetAllNetworkInterfaces () : new NetworkInterface[0];
 			
 			foreach (NetworkInterface card in cards) {
 				if (card.NetworkInterfaceType != NetworkInterfaceType.Loopback) {
@@ -494,7 +501,7 @@ namespace CyvoRio
 					foreach (UnicastIPAddressInformation uip in ip.UnicastAddresses) {
 						if (uip.Address.AddressFamily == AddressFamily.InterNetwork) {
 							IPAddress subnetMask = IPAddress.Parse ("255.255.255.0");
-							long broadcastAddress = subnetMask.Address & uip.Address.Address | ~subnetMask.Address;
+							long broadcastAddress = (subnetMask.Address & uip.Address.Address | ~subnetMask.Address) & 0xFFFFFFFFL;
 							IPAddress broadcast = new IPAddress (broadcastAddress);
 
 							if (finedIP == 0) {

@@ -365,6 +365,7 @@ namespace CyvoRio
                 }
                 if (msgHead != null && msg != null)
                 {
+                    Debug.Log("recv " + msgHead.MsgTypeName + " from " + peerId);
                     if (msg is MsgUseProp)
                     {
                         MsgUseProp propMsg = msg as MsgUseProp;

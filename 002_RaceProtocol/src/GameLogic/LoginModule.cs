@@ -141,7 +141,7 @@ namespace GameLogic
 				{												
 					userInfo.UserId = (uint)PlayerPrefs.GetInt("UserId");
 					userInfo.UserName = PlayerPrefs.GetString("UserName");
-					userInfo.roleType = (byte)PlayerPrefs.GetInt("Species");
+					userInfo.roleType = (ushort)PlayerPrefs.GetInt("Species");
 					userInfo.CarId = (ushort)PlayerPrefs.GetInt("CarId");
 					
 					LocalUserInfo.Instance.ReadGameTime();

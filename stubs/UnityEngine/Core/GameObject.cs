@@ -62,25 +62,16 @@ namespace UnityEngine
             get { return m_ActiveSelf; }
         }
 
+        // Unity 3: an object's activity is its own flag; a parent's does not reach its children.
         public bool activeInHierarchy
         {
-            get
-            {
-                for (Transform t = m_Transform; t != null; t = t.m_Parent)
-                {
-                    if (!t.m_GameObject.m_ActiveSelf)
-                    {
-                        return false;
-                    }
-                }
-                return true;
-            }
+            get { return m_ActiveSelf; }
         }
 
         // Unity 3: active is this object's own flag.
         public bool active
         {
-            get { return m_ActiveSelf && activeInHierarchy; }
+            get { return m_ActiveSelf; }
             set { SetActive(value); }
         }
 
@@ -218,13 +209,9 @@ namespace UnityEngine
 
         private void CollectInChildren(Type type, bool includeInactive, List<Component> list)
         {
-            if (!includeInactive && !m_ActiveSelf)
-            {
-                return;
-            }
             foreach (Component c in m_Components)
             {
-                if (!c.m_Destroyed && type.IsInstanceOfType(c))
+                if (!c.m_Destroyed && type.IsInstanceOfType(c) && (includeInactive || m_ActiveSelf))
                 {
                     list.Add(c);
                 }

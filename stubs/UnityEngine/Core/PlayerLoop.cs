@@ -224,13 +224,6 @@ namespace UnityEngine
                     StopCoroutines(c as MonoBehaviour, null);
                 }
             }
-            foreach (Transform child in go.transform.m_Children.ToArray())
-            {
-                if (child.gameObject.m_ActiveSelf)
-                {
-                    OnActiveChanged(child.gameObject, active);
-                }
-            }
         }
 
         internal static void OnEnabledChanged(Behaviour b, bool enabled)
@@ -671,10 +664,7 @@ namespace UnityEngine
                     Remap(o, map);
                 }
             }
-            if (clone.activeInHierarchy)
-            {
-                WakeHierarchy(clone);
-            }
+            WakeHierarchy(clone);
             return original is GameObject ? (Object)clone : map[original];
         }
 
@@ -768,13 +758,9 @@ namespace UnityEngine
 
         private static void WakeHierarchy(GameObject go)
         {
-            if (!go.m_ActiveSelf)
-            {
-                return;
-            }
             foreach (Component c in go.m_Components.ToArray())
             {
-                if (!c.m_Destroyed)
+                if (!c.m_Destroyed && go.m_ActiveSelf)
                 {
                     Wake(c);
                 }

@@ -118,7 +118,6 @@ namespace UnityEngine
             Vector3 pos = position;
             Quaternion rot = rotation;
             Vector3 scale = lossyScale;
-            bool wasActive = gameObject.activeInHierarchy;
             if (m_Parent != null)
             {
                 m_Parent.m_Children.Remove(this);
@@ -134,11 +133,6 @@ namespace UnityEngine
                 rotation = rot;
                 Vector3 ps = m_Parent == null ? Vector3.one : m_Parent.lossyScale;
                 m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
-            }
-            bool isActive = gameObject.activeInHierarchy;
-            if (wasActive != isActive)
-            {
-                PlayerLoop.OnActiveChanged(gameObject, isActive);
             }
         }
 
