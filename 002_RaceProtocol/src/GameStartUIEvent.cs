@@ -81,6 +81,7 @@ public class GameStartUIEvent : MonoBehaviour
 	
 	public void OnNet()
 	{
+		SceneManager.Instance.LoadLevel(SceneLevelNumber.ONLINEGAME);
 	}
 
     public void OnConfiguration()

@@ -23,6 +23,7 @@ class PhysxPlayerCar : Car
 	public override bool Init( int id  , GameObject carEffectRoot)
 	{			
 		base.Init(id , carEffectRoot);
+		carRenderHelper.Init( transform.gameObject );
 
 		isHero = false;
 		m_CarType = CarType.PLAYERCAR; 		

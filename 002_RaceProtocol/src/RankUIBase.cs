@@ -867,10 +867,9 @@ public class RankUIBase : MonoBehaviour {
 	{
 		Debug.Log("Quit not network level");
 		this.ShowUI = false;
-		if(!restart)
+		if(restart)
 		{
-			// lastPlayGameLevel is set only when returning to selection; on restart it keeps its
-			// previous value.
+			// lastPlayGameLevel is the track that the restart timer reloads.
 			lastPlayGameLevel = SceneManager.Instance.CurGameSceneId;
 		}
 		LocalUserInfo.Instance.TrackLevel = TrackLockManager.Instance.CheckDiffculty(SceneManager.Instance.CurGameSceneId);

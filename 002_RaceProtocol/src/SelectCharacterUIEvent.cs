@@ -895,7 +895,7 @@ public class SelectCharacterUIEvent : UnityEngine.MonoBehaviour
         // just once per swap.
         if (onChange) {
             if (last.transform.position.x > endPos.x) {
-                ResetAllToBeginPos((int)newID);
+                ResetAllToBeginPos(m_CarTypeToIndex[newID]);
             }
         }
 

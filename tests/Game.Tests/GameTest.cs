@@ -20,8 +20,10 @@ public abstract class GameTest : IDisposable
         SystemConfig.Instance.localUserConfig = LocalUserConfig.Instance;
     }
 
+    // Each test ends as the game does on quit, so the next one starts it afresh.
     public virtual void Dispose()
     {
+        PlayerLoop.Quit();
         PlayerLoop.Reset();
     }
 }

@@ -144,7 +144,7 @@ namespace UnityEngine
             {
                 return null;
             }
-            return AddComponent(make);
+            return PlayerLoop.AddComponent(this, make, true);
         }
 
         public Component GetComponent(string type)

@@ -67,8 +67,9 @@ namespace UnityEngine
         internal static List<Object> FindObjects(Type type)
         {
             List<Object> found = new List<Object>();
-            foreach (GameObject go in s_Objects.ToArray())
+            for (int i = 0; i < s_Objects.Count; i++)
             {
+                GameObject go = s_Objects[i];
                 if (go.m_Destroyed || !go.activeInHierarchy)
                 {
                     continue;
@@ -149,6 +150,12 @@ namespace UnityEngine
 
         internal static Component AddComponent(GameObject go, Type type)
         {
+            return AddComponent(go, type, false);
+        }
+
+        // A blank component of missing scene content gets its public fields wired with placeholders first.
+        internal static Component AddComponent(GameObject go, Type type, bool blank)
+        {
             if (type == null)
             {
                 return null;
@@ -158,6 +165,11 @@ namespace UnityEngine
             c.name = go.name;
             go.m_Components.Add(c);
             s_States[c] = new ComponentState();
+            if (blank)
+            {
+                ScenePlayer.FillPlaceholders(c, new HashSet<string>());
+            }
+            Physics.Created(c);
             if (!go.m_IsPrefab && go.activeInHierarchy)
             {
                 Wake(c);
@@ -691,6 +703,7 @@ namespace UnityEngine
                 cc.m_GameObject = copy;
                 copy.m_Components.Add(cc);
                 s_States[cc] = new ComponentState();
+                Physics.Created(cc);
                 map[c] = cc;
             }
             foreach (Transform child in source.transform.m_Children)

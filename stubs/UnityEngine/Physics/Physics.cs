@@ -92,14 +92,26 @@ namespace UnityEngine
             return s_Ground;
         }
 
+        // Every collider made in the scene (not in prefabs), kept so queries need not walk all objects; destroyed ones drop out.
+        private static readonly List<Collider> s_Colliders = new List<Collider>();
+
+        internal static void Created(Component c)
+        {
+            Collider col = c as Collider;
+            if (col != null && !col.gameObject.m_IsPrefab)
+            {
+                s_Colliders.Add(col);
+            }
+        }
+
         // Enabled colliders with a shape in active objects: not the ground, not wheels.
         private static List<Collider> QueryColliders()
         {
+            s_Colliders.RemoveAll(c => c.m_Destroyed || c.gameObject.m_Destroyed);
             List<Collider> list = new List<Collider>();
-            foreach (Object o in PlayerLoop.FindObjects(typeof(Collider)))
+            foreach (Collider c in s_Colliders)
             {
-                Collider c = (Collider)o;
-                if (c.enabled && c != s_Ground && !(c is WheelCollider) && c.HasShape)
+                if (c.enabled && c != s_Ground && !(c is WheelCollider) && c.gameObject.activeInHierarchy && c.HasShape)
                 {
                     list.Add(c);
                 }

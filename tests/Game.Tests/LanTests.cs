@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using CyvoRio;
+using FrameWork;
+using GameNetwork;
+using RaceProtocol;
+using UnityEngine;
+using Xunit;
+
+// LAN play on loopback. All networking state is static, so the host is a second stand-in player (a child
+// process fed commands on stdin) and this process is the client.
+public class LanTests : GameTest
+{
+    private const string Lobby = "add GameObject3 UIRadioBtn\nadd radar_active\nadd radar\nadd searchGame\nadd Tip\nadd cantFind\nadd NetworkGameUI NetworkGameUI";
+
+    private readonly HostPlayer m_Host;
+    private readonly List<MsgPlayerJoinResp> m_Answers = new List<MsgPlayerJoinResp>();
+
+    public LanTests()
+    {
+        Environment.SetEnvironmentVariable("KART_LAN_BROADCAST", "127.0.0.1");
+        m_Host = new HostPlayer(Path.Combine(DataPath, "host"));
+        m_Host.Send("frames 250\ntouch 500 400\nframes 5\n" + Lobby + "\nframes 2\nsend NetworkGameUI StartAsServer\nframes 2\n"
+            + "add TrackPreview/1100\nadd TrackPreview/1101\nadd propBtn UIRadioBtn\nadd StartGame UIButton\nadd HostRoomUI HostRoomUI m_Items=9");
+        ScenePlayer.LoadFirstScene();
+        PlayerLoop.RunFrames(250);
+        Input.QueueTouch(500, 400);
+        PlayerLoop.RunFrames(5);
+        // One discovery port per machine: the host's lobby has to give it up (open the room) before ours binds it.
+        RunUntil(() => m_Host.Logged("Host On Start"));
+    }
+
+    public override void Dispose()
+    {
+        NetHandlerRegistry.Instance.UnregistHandler<MsgPlayerJoinResp>(OnJoinAnswer);
+        NetworkManager.Instance.StopClient();
+        m_Host.Dispose();
+        base.Dispose();
+    }
+
+    private void OnJoinAnswer(string peerId, MsgPlayerJoinResp answer)
+    {
+        m_Answers.Add(answer);
+    }
+
+    private static void Execute(string lines)
+    {
+        foreach (string line in lines.Split('\n'))
+        {
+            ScenePlayer.Execute(line);
+        }
+    }
+
+    // Both players run frames at the pace of real sockets until the condition holds, 10 s at most.
+    private void RunUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 1000 && !done(); i++)
+        {
+            m_Host.Send("frames 2");
+            PlayerLoop.RunFrame();
+            Thread.Sleep(10);
+        }
+        Assert.True(done());
+    }
+
+    [Fact]
+    public void LobbyFindsTheRoomJoinsItSeesTheHostsPicksAndIsSentBackWhenTheHostLeaves()
+    {
+        Execute(Lobby);
+        RunUntil(() => NetworkManager.Instance.AvailableServers.Count > 0);
+        Assert.Equal("Mole", NetworkManager.Instance.AvailableServers["127.0.0.1:25000"]);
+
+        PlayerLoop.QueueClick("Connect To Server");
+        RunUntil(() => Application.loadedLevelName == "ClientRoom_zh-Hans");
+        Assert.Equal(2, GameDataManager.Instance.GetPlayerDataList().Count);
+        Assert.True(m_Host.Logged("recv MsgPlayerJoinReq from 127.0.0.1:"));
+
+        Execute("add TrackPreview/1100\nadd TrackPreview/1101\nadd Mode/propMode\nadd Mode/timingMode\nadd PlayerAndCar\nadd CarObject");
+        GameObject random = GameObject.Find("TrackPreview/1100");
+        GameObject port = GameObject.Find("TrackPreview/1101");
+        GameObject propMode = GameObject.Find("Mode/propMode");
+        GameObject timingMode = GameObject.Find("Mode/timingMode");
+        // As on the way back from a race (an online race type), the room checks its link to the host.
+        (CFrameWork.GetFrameWork().GetModule(enmModuleID.MI_RACELOGIC) as IRaceLogicModule).SetCurrentRaceType(RacingType.OnlinePropMode);
+        Execute("add ClientRoomUI ClientRoomUI");
+        RunUntil(() => m_Host.Logged("recv MsgClientJoined"));
+        m_Host.Send("send HostRoomUI SelectPort\nsend HostRoomUI SelectTimingMode");
+        RunUntil(() => !propMode.activeSelf);
+        Assert.True(timingMode.activeSelf);
+        Assert.True(port.activeSelf);
+        Assert.False(random.activeSelf);
+        // The host echoes the link check, so the room is still shown past its 1.5 s wait for the answer.
+        RunUntil(() => m_Host.Logged("recv MsgCheckLink"));
+        float checkedAt = Time.time;
+        RunUntil(() => Time.time > checkedAt + 2f);
+        Assert.Equal("ClientRoom_zh-Hans", Application.loadedLevelName);
+
+        m_Host.Send("send HostRoomUI GoBack");
+        RunUntil(() => Application.loadedLevelName == "OnlineGame_zh-Hans");
+    }
+
+    [Fact]
+    public void JoinOfAnotherVersionIsRefusedTheRightOneTakesTheFirstFreeSlotAndLeavingFreesIt()
+    {
+        NetHandlerRegistry.Instance.RegistHandler<MsgPlayerJoinResp>(OnJoinAnswer);
+        Assert.Equal(-2, Join(3).Result);
+
+        MsgPlayerJoinResp joined = Join(4);
+        Assert.Equal(0, joined.Result);
+        Assert.Equal(1, joined.StartPosition);
+        Assert.Equal(2, joined.Playerlist.PlayerListCount);
+
+        NetworkManager.Instance.StopClient();
+        RunUntil(() => m_Host.Logged("remove FreeOneSlot!!= 1"));
+        Assert.Equal(1, Join(4).StartPosition);
+    }
+
+    // A fresh client connects and sends its request right after the handshake (the request must not be lost
+    // with it); returns the host's answer.
+    private MsgPlayerJoinResp Join(int version)
+    {
+        int answers = m_Answers.Count;
+        NetworkManager.Instance.StopClient();
+        NetworkManager.Instance.StartClient();
+        RunUntil(() => NetworkManager.Instance.AvailableServers.Count > 0);
+        // The host goes idle, to read the handshake and the request together.
+        Thread.Sleep(200);
+        NetworkManager.Instance.ClientJoinServer("127.0.0.1:25000");
+        MsgPlayerJoinReq.Builder request = MsgPlayerJoinReq.CreateBuilder().SetName("Tester").SetCarType(2003).SetRoleType(3003).SetPeerId("");
+        request.Version = version;
+        NetworkManager.Instance.BroadCastMessage(request.Build(), true);
+        PlayerLoop.RunFrame();
+        RunUntil(() => m_Answers.Count > answers);
+        return m_Answers[answers];
+    }
+
+    // The host: a stand-in player in a child process, its log kept.
+    private sealed class HostPlayer : IDisposable
+    {
+        private readonly Process m_Process;
+        private readonly List<string> m_Log = new List<string>();
+
+        public HostPlayer(string dataPath)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"");
+            info.RedirectStandardInput = true;
+            info.RedirectStandardOutput = true;
+            info.UseShellExecute = false;
+            info.Environment["UNITY_PERSISTENT_DATA_PATH"] = dataPath;
+            info.Environment["KART_LAN_BROADCAST"] = "127.0.0.1";
+            m_Process = Process.Start(info);
+            m_Process.OutputDataReceived += (sender, e) =>
+            {
+                lock (m_Log)
+                {
+                    m_Log.Add(e.Data ?? "");
+                }
+            };
+            m_Process.BeginOutputReadLine();
+        }
+
+        public void Send(string lines)
+        {
+            m_Process.StandardInput.WriteLine(lines);
+            m_Process.StandardInput.Flush();
+        }
+
+        public bool Logged(string text)
+        {
+            lock (m_Log)
+            {
+                return m_Log.Exists(line => line.Contains(text));
+            }
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                Send("quit");
+            }
+            catch (IOException)
+            {
+            }
+            if (!m_Process.WaitForExit(5000))
+            {
+                m_Process.Kill(true);
+            }
+            m_Process.Dispose();
+        }
+    }
+}
