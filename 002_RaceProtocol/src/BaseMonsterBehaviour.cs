@@ -384,6 +384,7 @@ public abstract class BaseMonsterBehaviour : MonoBehaviour, IAgent, IMonster
         if (!CarTimerManager.HasObject(car))
         {
             action(car);
+            Debug.Log(Name + " hits " + car.name);
             CarTimerManager.Add(car, CarTimerLimitOfMonster);
 
             return true;
@@ -415,6 +416,7 @@ public abstract class BaseMonsterBehaviour : MonoBehaviour, IAgent, IMonster
             if (!CarTimerManager.HasObject((Car)vehicle) && CanHitVehicle((Car)vehicle))
             {
                 action((Car)vehicle);
+                Debug.Log(Name + " hits " + ((Car)vehicle).name);
                 CarTimerManager.Add((Car)vehicle, CarTimerLimitOfMonster);
                 carHit = (Car)vehicle;
             }

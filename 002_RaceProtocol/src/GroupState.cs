@@ -89,6 +89,7 @@ public class GroupState
             if (item1.m_StateFlag == StateFlag.INIT || item1.CanRepeat)
             {
                 item1.Entered();
+                UnityEngine.Debug.Log(m_Car.name + ": " + item1.GetType().Name);
                 if (m_Car.isHero)
                 {
                     CameraManager.instance.EnterCamera();

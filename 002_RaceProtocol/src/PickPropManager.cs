@@ -33,6 +33,7 @@ public class PickPropManager
 		RaceSceneData.GetPlayerData((ulong)car.ID, ref playerData);
 
 		type = RandomPickProp.Instance.GetProp( playerData.Ranking );
+		Debug.Log("PickProp: " + car.name + " rank " + playerData.Ranking + " gets " + type);
 
 		IFrameWork mFrameWork = CFrameWork.GetFrameWork();
 		if (mFrameWork != null)

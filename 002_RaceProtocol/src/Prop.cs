@@ -244,6 +244,7 @@ public class Prop : MonoBehaviour,  RaceTrack.IAgent, RaceTrack.IProp
 		    if (d.sqrMagnitude < squareRadius)
 		    {
 			    monster.ForceKnockedOut = true;
+			    Debug.Log(name + " knocks out " + monster.Name);
 			    m_HitTarget = true;
 			    return true;
 		    }

@@ -320,6 +320,7 @@ public class SkillManager
     /// </summary>
     private void Discharge(ePropType type, Car car, Vector3 vDir, Vector3 vSpeed)
 	{
+		Debug.Log("UseProp: " + car.name + " uses " + type);
 		switch(type)
 		{
 			case ePropType.MISSILE:		LaunchMissile(car); break;

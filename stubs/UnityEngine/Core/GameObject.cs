@@ -140,7 +140,9 @@ namespace UnityEngine
         private Component AddBlank(Type type)
         {
             Type make = type == typeof(Collider) ? typeof(BoxCollider) : type == typeof(Renderer) ? typeof(MeshRenderer) : type;
-            if (!typeof(Component).IsAssignableFrom(make) || make.IsAbstract || make.IsInterface)
+            // Missing prefab art holds engine components; the game adds its scripts itself where they belong.
+            if (!typeof(Component).IsAssignableFrom(make) || make.IsAbstract || make.IsInterface
+                || ((m_IsPrefab || m_FromPrefab) && make.Assembly != typeof(GameObject).Assembly))
             {
                 return null;
             }

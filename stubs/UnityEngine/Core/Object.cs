@@ -18,10 +18,11 @@ namespace UnityEngine
         internal bool m_Placeholder;
         public HideFlags hideFlags;
 
+        // A component's name is its GameObject's.
         public string name
         {
-            get { return m_Name; }
-            set { m_Name = value ?? ""; }
+            get { Component c = this as Component; return c != null && c.m_GameObject != null ? c.m_GameObject.name : m_Name; }
+            set { Component c = this as Component; if (c != null && c.m_GameObject != null) { c.m_GameObject.name = value; } else { m_Name = value ?? ""; } }
         }
 
         public int GetInstanceID()

@@ -684,6 +684,7 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(source.name);
             copy.m_Placeholder = source.m_Placeholder;
+            copy.m_FromPrefab = source.m_IsPrefab || source.m_FromPrefab;
             copy.m_ActiveSelf = source.m_ActiveSelf;
             copy.layer = source.layer;
             copy.tag = source.tag;

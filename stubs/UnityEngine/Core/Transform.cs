@@ -222,6 +222,7 @@ namespace UnityEngine
                 {
                     GameObject blank = new GameObject(part, t.gameObject.m_IsPrefab);
                     blank.m_Placeholder = true;
+                    blank.m_FromPrefab = t.gameObject.m_FromPrefab;
                     blank.transform.SetParent(t, false);
                     next = blank.transform;
                 }

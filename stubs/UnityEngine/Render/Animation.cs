@@ -179,6 +179,8 @@ namespace UnityEngine
         // Instance id of the component the state list belongs to; a clone made by Instantiate takes its own copy.
         private int m_StatesOwner;
         private WrapMode m_WrapMode;
+        // The missing art's clip lengths in seconds, as a scene gives them (add PATH Animation lengths=knock:1.5;jump:0.8).
+        private Dictionary<string, object> lengths = null;
 
         private List<AnimationState> States
         {
@@ -207,6 +209,7 @@ namespace UnityEngine
             {
                 AnimationClip blank = new AnimationClip();
                 blank.name = name;
+                blank.m_Length = lengths != null && lengths.ContainsKey(name) ? System.Convert.ToSingle(lengths[name]) : 0f;
                 AnimationState s = new AnimationState(blank, name);
                 s.wrapMode = m_WrapMode;
                 States.Add(s);
