@@ -1037,6 +1037,8 @@ public class RankUIBase : MonoBehaviour {
 			if(SelfIfFinished()&&RaceSceneData.Rank(CarManager.Instance.GetHeroCar().ID)==1&&LocalUserConfig.Instance.MedalsCurrentMode(SceneManager.Instance.CurGameSceneId)<3)
 			{
 				LocalUserConfig.Instance.SaveMedal(SceneManager.Instance.CurGameSceneId, LocalUserInfo.Instance.TrackLevel);
+				AchievementManager.Instance.AddAnyGold();
+				AchievementManager.Instance.SaveAchievement();
 				background.active = true;
 				congra.active = true;		
 				medal.active = true;

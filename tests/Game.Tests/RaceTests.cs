@@ -153,6 +153,7 @@ public class RaceTests : GameTest
         PlayerLoop.RunFrames(300);
         Assert.InRange(LocalUserConfig.Instance.Record(1101), time * 100f - 1f, time * 100f);
         Assert.Equal(1, LocalUserConfig.Instance.Medals(1101));
+        Assert.Equal("1", EncryptXMLDocument.Load(System.IO.Path.Combine(DataPath, "Achievements.xml")).SelectSingleNode("root/golds").InnerText);
 
         // Again: the same track, and the restart timer (3 s) asks for that track too, not for level -1.
         System.IO.TextWriter stdout = System.Console.Out;
