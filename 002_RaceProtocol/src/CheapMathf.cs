@@ -1,20 +1,13 @@
 namespace Misc
 {
     /// <summary>
-    /// Cheap replacements for Mathf. Startup.Awake calls Init once, before anything else runs, so
-    /// the helpers are ready when the first scene starts; a second call does nothing.
+    /// Cheap replacements for Mathf. Startup.Awake calls Init before anything else runs; no caller
+    /// uses a table of it, so there is nothing to build.
     /// </summary>
     public static class CheapMathf
     {
-        private static bool m_Inited = false;
-
         public static void Init()
         {
-            if (m_Inited)
-            {
-                return;
-            }
-            m_Inited = true;
         }
     }
 }

@@ -13,6 +13,8 @@ namespace UnityEngine
         internal bool m_KeepOnLoad;
         // A prefab (from Resources.Load) is not in the scene: it only serves Instantiate.
         internal bool m_IsPrefab;
+        // An instance of a prefab, or a part made inside one.
+        internal bool m_FromPrefab;
         private Transform m_Transform;
         public int layer;
         public string tag = "Untagged";
