@@ -1,5 +1,5 @@
-// Stand-in for EZ GUI's UITextField (with IKeyFocusable and its commit delegate): keeps its text, shows it in its SpriteText, and
-// calls the commit delegate when the keyboard commits.
+// Stand-in for EZ GUI's UITextField (with IKeyFocusable and its commit delegate): shows its text in its SpriteText, and calls the
+// commit delegate when the keyboard commits.
 using UnityEngine;
 
 // A control that takes keyboard input; the game only passes it on.
@@ -14,15 +14,12 @@ public class UITextField : AutoSpriteControlBase, IKeyFocusable
     // The SpriteText that shows the field's text (wired in the scene).
     public SpriteText spriteText;
 
-    private string m_Text = string.Empty;
     private EZKeyboardCommitDelegate m_CommitDelegate;
 
     public string Text
     {
-        get { return m_Text; }
         set
         {
-            m_Text = value;
             if (spriteText != null)
             {
                 spriteText.Text = value;

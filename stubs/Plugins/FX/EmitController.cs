@@ -1,17 +1,9 @@
-// Stand-in for the FX package's EmitController component: draws nothing; doReset restarts its emission, kept as the time of the reset.
+// Stand-in for the FX package's EmitController component: draws nothing; doReset restarts an emission that is not drawn.
 using UnityEngine;
 
 public class EmitController : MonoBehaviour
 {
-    private float m_ResetTime;
-
-    public float resetTime
-    {
-        get { return m_ResetTime; }
-    }
-
     public void doReset()
     {
-        m_ResetTime = Time.time;
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for iTween (tweening library): the camera fade the game calls. CameraFadeTo adds an iTween component to the fade object;
-// the engine's frame loop runs it, it moves the overlay's alpha linearly to "amount" over "time" after "delay", then sends
-// "oncomplete" to "oncompletetarget" (default: the fade object) and removes itself.
+// Stand-in for iTween (tweening library): the camera fade the game calls; no overlay is drawn. CameraFadeTo adds an iTween
+// component to the fade object; the engine's frame loop runs it for "time" after "delay", then it sends "oncomplete" to
+// "oncompletetarget" (default: the fade object) and removes itself.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -8,22 +8,12 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
     private static GameObject s_CameraFade;
-    // Alpha of the full-screen fade overlay (0 clear, 1 covered); nothing is drawn.
-    private static float s_FadeAmount;
 
     private float m_Delay;
     private float m_Time;
-    private float m_From;
-    private float m_To;
     private float m_Elapsed;
-    private bool m_Running;
     private string m_OnComplete;
     private GameObject m_OnCompleteTarget;
-
-    public static float cameraFadeAmount
-    {
-        get { return s_FadeAmount; }
-    }
 
     public static GameObject CameraFadeAdd()
     {
@@ -32,7 +22,6 @@ public class iTween : MonoBehaviour
             return null;
         }
         s_CameraFade = new GameObject("iTween Camera Fade");
-        s_FadeAmount = 0f;
         return s_CameraFade;
     }
 
@@ -44,7 +33,6 @@ public class iTween : MonoBehaviour
             return;
         }
         iTween tween = s_CameraFade.AddComponent<iTween>();
-        tween.m_To = args.Contains("amount") ? Convert.ToSingle(args["amount"]) : 0f;
         tween.m_Time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1f;
         tween.m_Delay = args.Contains("delay") ? Convert.ToSingle(args["delay"]) : 0f;
         tween.m_OnComplete = args["oncomplete"] as string;
@@ -54,18 +42,7 @@ public class iTween : MonoBehaviour
     private void Update()
     {
         m_Elapsed += Time.deltaTime;
-        if (m_Elapsed < m_Delay)
-        {
-            return;
-        }
-        if (!m_Running)
-        {
-            m_Running = true;
-            m_From = s_FadeAmount;
-        }
-        float t = m_Time > 0f ? Mathf.Clamp01((m_Elapsed - m_Delay) / m_Time) : 1f;
-        s_FadeAmount = m_From + (m_To - m_From) * t;
-        if (t < 1f)
+        if (m_Elapsed < m_Delay || (m_Time > 0f && (m_Elapsed - m_Delay) / m_Time < 1f))
         {
             return;
         }

@@ -9,7 +9,6 @@ public class iTweenEvent : MonoBehaviour
     public Dictionary<string, object> Values
     {
         get { return m_Values; }
-        set { m_Values = value; }
     }
 
     public void Clear()

@@ -27,14 +27,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
         internal GameObject(string name, bool prefab)
         {
             this.name = name;
@@ -101,11 +93,6 @@ namespace UnityEngine
             SetActive(state);
         }
 
-        public bool CompareTag(string t)
-        {
-            return tag == t;
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -114,11 +101,6 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             return PlayerLoop.AddComponent(this, type);
-        }
-
-        public Component AddComponent(string className)
-        {
-            return AddComponent(PlayerLoop.FindType(className));
         }
 
         public T GetComponent<T>()
@@ -151,30 +133,6 @@ namespace UnityEngine
             return PlayerLoop.AddComponent(this, make, true);
         }
 
-        public Component GetComponent(string type)
-        {
-            Type t = PlayerLoop.FindType(type);
-            return t == null ? null : GetComponent(t);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c);
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in m_Components)
-            {
-                if (!c.m_Destroyed && type.IsInstanceOfType(c))
-                {
-                    list.Add(c);
-                }
-            }
-            return list.ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return (T)(object)GetComponentInChildren(typeof(T));
@@ -199,11 +157,6 @@ namespace UnityEngine
             return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
         }
 
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
-        }
-
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             List<Component> list = new List<Component>();
@@ -224,19 +177,6 @@ namespace UnityEngine
             {
                 child.gameObject.CollectInChildren(type, includeInactive, list);
             }
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-            {
-                Component c = t.gameObject.GetComponent(typeof(T));
-                if (c != null)
-                {
-                    return (T)(object)c;
-                }
-            }
-            return default(T);
         }
 
         public void SendMessage(string methodName)
@@ -263,72 +203,9 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-            {
-                received |= PlayerLoop.SendTo(t.gameObject, methodName, value, true);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            BroadcastMessage(methodName, null, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool received = Broadcast(methodName, parameter);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        private bool Broadcast(string methodName, object parameter)
-        {
-            bool received = PlayerLoop.SendTo(this, methodName, parameter, true);
-            foreach (Transform child in m_Transform.m_Children.ToArray())
-            {
-                received |= child.gameObject.Broadcast(methodName, parameter);
-            }
-            return received;
-        }
-
         public static GameObject Find(string name)
         {
             return PlayerLoop.FindGameObject(name);
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return PlayerLoop.LiveObjects().FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray();
         }
     }
 }

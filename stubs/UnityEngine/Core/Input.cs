@@ -14,15 +14,13 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1, Mouse2
     }
 
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+    public enum TouchPhase { Began = 0, Moved = 1, Ended = 3, Canceled = 4 }
 
     public struct Touch
     {
         public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
-        public float deltaTime;
-        public int tapCount;
         public TouchPhase phase;
     }
 
@@ -89,8 +87,6 @@ namespace UnityEngine
             Touch t = new Touch();
             t.position = p;
             t.phase = phase;
-            t.tapCount = 1;
-            t.deltaTime = Time.deltaTime;
             return t;
         }
 
@@ -113,11 +109,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key)
         {
             return s_Down.Contains(key);
-        }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return s_Up.Contains(key);
         }
 
         public static float GetAxis(string axisName)

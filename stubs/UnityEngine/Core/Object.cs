@@ -6,8 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
-
     public class Object
     {
         private static int s_NextId;
@@ -16,7 +14,6 @@ namespace UnityEngine
         internal bool m_Destroyed;
         // A blank placeholder for missing art or scene content: what is asked of it is created blank.
         internal bool m_Placeholder;
-        public HideFlags hideFlags;
 
         // A component's name is its GameObject's.
         public string name
@@ -28,11 +25,6 @@ namespace UnityEngine
         public int GetInstanceID()
         {
             return m_InstanceId;
-        }
-
-        internal bool IsAlive
-        {
-            get { return !m_Destroyed; }
         }
 
         public static implicit operator bool(Object o)
@@ -93,11 +85,6 @@ namespace UnityEngine
             Destroy(obj);
         }
 
-        public static void DestroyObject(Object obj, float t)
-        {
-            Destroy(obj, t);
-        }
-
         public static void DestroyImmediate(Object obj)
         {
             DestroyImmediate(obj, false);
@@ -148,19 +135,9 @@ namespace UnityEngine
             return null;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
         public static Object[] FindObjectsOfType(Type type)
         {
             return PlayerLoop.FindObjects(type).ToArray();
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return PlayerLoop.FindObjects(typeof(T)).ConvertAll(o => (T)o).ToArray();
         }
 
         internal Object CloneShallow()

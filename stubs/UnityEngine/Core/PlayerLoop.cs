@@ -1,4 +1,4 @@
-// Stand-in for the Unity player's scene and frame loop: live objects, messages, coroutines, Invoke, level loads.
+// Stand-in for the Unity player's scene and frame loop: live objects, messages, coroutines, level loads.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,25 +19,14 @@ namespace UnityEngine
         {
             public MonoBehaviour Owner;
             public Stack<IEnumerator> Stack = new Stack<IEnumerator>();
-            public IEnumerator Root;
-            public string Name;
             public Coroutine Handle;
             public object Waiting;
             public float WaitUntil;
         }
 
-        private class Invocation
-        {
-            public MonoBehaviour Owner;
-            public string Method;
-            public float Time;
-            public float Repeat;
-        }
-
         private static readonly List<GameObject> s_Objects = new List<GameObject>();
         private static readonly Dictionary<Component, ComponentState> s_States = new Dictionary<Component, ComponentState>();
         private static readonly List<Routine> s_Routines = new List<Routine>();
-        private static readonly List<Invocation> s_Invokes = new List<Invocation>();
         private static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
         private static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
         private static readonly List<string> s_Clicks = new List<string>();
@@ -46,11 +35,6 @@ namespace UnityEngine
         private static bool s_PendingAdditive;
         private static AsyncOperation s_PendingOperation;
         private static readonly List<string> s_Levels = new List<string>();
-
-        public static int FrameCount
-        {
-            get { return Time.frameCount; }
-        }
 
         // ---- scene bookkeeping -------------------------------------------------------------
 
@@ -133,19 +117,6 @@ namespace UnityEngine
             {
             }
             return AppDomain.CurrentDomain.GetAssemblies();
-        }
-
-        internal static Type FindType(string name)
-        {
-            foreach (Assembly a in Assemblies())
-            {
-                Type t = a.GetType(name);
-                if (t != null)
-                {
-                    return t;
-                }
-            }
-            return null;
         }
 
         internal static Component AddComponent(GameObject go, Type type)
@@ -233,7 +204,7 @@ namespace UnityEngine
                         s.Enabled = false;
                         Call(c, "OnDisable", null);
                     }
-                    StopCoroutines(c as MonoBehaviour, null);
+                    StopCoroutines(c as MonoBehaviour);
                 }
             }
         }
@@ -312,7 +283,7 @@ namespace UnityEngine
                 object result = m.Invoke(c, ps.Length == 0 ? null : new object[] { ConvertArg(arg, ps[0].ParameterType) });
                 if (result is IEnumerator && c is MonoBehaviour)
                 {
-                    StartCoroutine((MonoBehaviour)c, (IEnumerator)result, name);
+                    StartCoroutine((MonoBehaviour)c, (IEnumerator)result);
                 }
             }
             catch (TargetInvocationException e)
@@ -377,14 +348,12 @@ namespace UnityEngine
             }
         }
 
-        // ---- coroutines and Invoke ---------------------------------------------------------
+        // ---- coroutines ---------------------------------------------------------
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Routine r = new Routine();
             r.Owner = owner;
-            r.Root = routine;
-            r.Name = name;
             r.Handle = new Coroutine();
             r.Stack.Push(routine);
             Step(r);
@@ -395,7 +364,7 @@ namespace UnityEngine
             return r.Handle;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string name)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             if (owner == null)
             {
@@ -403,18 +372,7 @@ namespace UnityEngine
             }
             foreach (Routine r in s_Routines)
             {
-                if (r.Owner == owner && (name == null || r.Name == name))
-                {
-                    r.Handle.m_Stopped = true;
-                }
-            }
-        }
-
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Routine r in s_Routines)
-            {
-                if (r.Owner == owner && r.Root == routine)
+                if (r.Owner == owner)
                 {
                     r.Handle.m_Stopped = true;
                 }
@@ -514,51 +472,6 @@ namespace UnityEngine
             s_Routines.RemoveAll(r => r.Handle.m_Done || r.Handle.m_Stopped);
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            Invocation i = new Invocation();
-            i.Owner = owner;
-            i.Method = method;
-            i.Time = Time.time + time;
-            i.Repeat = repeat;
-            s_Invokes.Add(i);
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            s_Invokes.RemoveAll(i => i.Owner == owner && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Exists(i => i.Owner == owner && i.Method == method);
-        }
-
-        private static void RunInvokes()
-        {
-            foreach (Invocation i in s_Invokes.ToArray())
-            {
-                if (i.Owner == null)
-                {
-                    s_Invokes.Remove(i);
-                    continue;
-                }
-                if (Time.time < i.Time || !i.Owner.enabled || !i.Owner.gameObject.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (i.Repeat > 0f)
-                {
-                    i.Time += i.Repeat;
-                }
-                else
-                {
-                    s_Invokes.Remove(i);
-                }
-                Call(i.Owner, i.Method, null);
-            }
-        }
-
         // ---- destruction and cloning -------------------------------------------------------
 
         internal static void ScheduleDestroy(Object obj, float t)
@@ -623,8 +536,7 @@ namespace UnityEngine
             {
                 Call(c, "OnDestroy", null);
             }
-            StopCoroutines(c as MonoBehaviour, null);
-            CancelInvoke(c as MonoBehaviour, null);
+            StopCoroutines(c as MonoBehaviour);
             c.m_Destroyed = true;
             s_States.Remove(c);
         }
@@ -798,17 +710,11 @@ namespace UnityEngine
             return i;
         }
 
-        internal static string LevelName(int index)
-        {
-            return index >= 0 && index < s_Levels.Count ? s_Levels[index] : "Level" + index;
-        }
-
         internal static AsyncOperation RequestLevel(string name, bool additive)
         {
             s_PendingLevel = name;
             s_PendingAdditive = additive;
             s_PendingOperation = new AsyncOperation();
-            Application.s_IsLoadingLevel = true;
             return s_PendingOperation;
         }
 
@@ -836,7 +742,6 @@ namespace UnityEngine
             }
             Application.s_LoadedLevelName = name;
             Application.s_LoadedLevel = LevelIndex(name);
-            Application.s_IsLoadingLevel = false;
             op.m_Done = true;
             Debug.Log("level loaded: " + name);
             foreach (GameObject go in LiveObjects())
@@ -911,7 +816,7 @@ namespace UnityEngine
             }
         }
 
-        // One frame: FixedUpdate and physics (one fixed step), Update, coroutines, Invoke, LateUpdate, OnGUI.
+        // One frame: FixedUpdate and physics (one fixed step), Update, coroutines, LateUpdate, OnGUI.
         public static void RunFrame()
         {
             Input.BeginFrame();
@@ -927,7 +832,6 @@ namespace UnityEngine
             }
             RunMessage("Update");
             RunRoutines(false);
-            RunInvokes();
             RunMessage("LateUpdate");
             RunMessage("OnGUI");
             RunDestroyQueue();
@@ -959,7 +863,6 @@ namespace UnityEngine
             s_Objects.Clear();
             s_States.Clear();
             s_Routines.Clear();
-            s_Invokes.Clear();
             s_DestroyQueue.Clear();
             s_Clicks.Clear();
             s_PendingLevel = null;

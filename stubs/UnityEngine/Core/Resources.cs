@@ -55,11 +55,6 @@ namespace UnityEngine
             return Load(path, typeof(Object));
         }
 
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path, typeof(T)) as T;
-        }
-
         // A data file at PATH with any extension comes back as a TextAsset; a missing asset as a blank placeholder.
         public static Object Load(string path, Type type)
         {
@@ -148,9 +143,6 @@ namespace UnityEngine
 
     public sealed class PlayerPrefsException : Exception
     {
-        public PlayerPrefsException(string error) : base(error)
-        {
-        }
     }
 
     // Kept in persistentDataPath/PlayerPrefs.txt, one "key<TAB>type<TAB>value" line each.
@@ -223,20 +215,6 @@ namespace UnityEngine
         public static bool HasKey(string key)
         {
             return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key))
-            {
-                Save();
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
         }
 
         public static void SetInt(string key, int value)

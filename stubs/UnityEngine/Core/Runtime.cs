@@ -6,17 +6,17 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5,
-        WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8,
+        Android = 11
     }
 
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+    public enum NetworkReachability { ReachableViaLocalAreaNetwork = 2 }
 
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4 }
+    public enum ScreenOrientation { LandscapeLeft = 3, LandscapeRight = 4 }
 
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+    public enum ThreadPriority { Normal = 2 }
 
-    public enum iPhoneGeneration { Unknown = 0, iPhone = 1, iPhone3G = 2, iPhone3GS = 3, iPodTouch1Gen = 4, iPodTouch2Gen = 5, iPodTouch3Gen = 6, iPad1Gen = 7, iPhone4 = 8, iPodTouch4Gen = 9, iPad2Gen = 10 }
+    public enum iPhoneGeneration { Unknown = 0, iPad1Gen = 7, iPad2Gen = 10 }
 
     public static class iPhoneSettings
     {
@@ -38,7 +38,6 @@ namespace UnityEngine
     {
         internal static string s_LoadedLevelName = "";
         internal static int s_LoadedLevel;
-        internal static bool s_IsLoadingLevel;
 
         // The save folder: UNITY_PERSISTENT_DATA_PATH, else a folder under the user's home.
         public static string persistentDataPath
@@ -75,24 +74,9 @@ namespace UnityEngine
             get { return s_LoadedLevelName; }
         }
 
-        public static int loadedLevel
-        {
-            get { return s_LoadedLevel; }
-        }
-
-        public static bool isLoadingLevel
-        {
-            get { return s_IsLoadingLevel; }
-        }
-
         public static void LoadLevel(string name)
         {
             PlayerLoop.RequestLevel(name, false);
-        }
-
-        public static void LoadLevel(int index)
-        {
-            PlayerLoop.RequestLevel(PlayerLoop.LevelName(index), false);
         }
 
         public static void LoadLevelAdditive(string name)
@@ -126,7 +110,6 @@ namespace UnityEngine
         internal static float s_LevelLoadTime;
         private static float s_Time;
         private static float s_DeltaTime;
-        private static int s_FrameCount;
         private static float s_TimeScale = 1f;
 
         public static float time
@@ -152,20 +135,9 @@ namespace UnityEngine
             get { return s_Time - s_LevelLoadTime; }
         }
 
-        public static float realtimeSinceStartup
-        {
-            get { return s_FrameCount * 0.02f; }
-        }
-
-        public static int frameCount
-        {
-            get { return s_FrameCount; }
-        }
-
         // Each frame is one fixed step of game time, scaled by timeScale.
         internal static void BeginFrame()
         {
-            s_FrameCount++;
             s_DeltaTime = fixedDeltaTime * s_TimeScale;
             s_Time += s_DeltaTime;
         }
@@ -174,7 +146,6 @@ namespace UnityEngine
         {
             s_Time = 0f;
             s_DeltaTime = 0f;
-            s_FrameCount = 0;
             s_TimeScale = 1f;
             s_LevelLoadTime = 0f;
             fixedDeltaTime = 0.02f;
@@ -233,23 +204,11 @@ namespace UnityEngine
         {
         }
 
-        public static void DrawLine(Vector3 start, Vector3 end)
-        {
-        }
-
         public static void DrawLine(Vector3 start, Vector3 end, Color color)
         {
         }
 
-        public static void DrawRay(Vector3 start, Vector3 dir)
-        {
-        }
-
         public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration)
         {
         }
     }

@@ -3,18 +3,12 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static int s_Seed = System.Environment.TickCount;
-        private static System.Random s_Generator = new System.Random(s_Seed);
+        private static System.Random s_Generator = new System.Random();
 
         // Setting the seed restarts the sequence, so the same seed gives the same numbers.
         public static int seed
         {
-            get { return s_Seed; }
-            set
-            {
-                s_Seed = value;
-                s_Generator = new System.Random(value);
-            }
+            set { s_Generator = new System.Random(value); }
         }
 
         // In [0, 1], both ends included.

@@ -4,15 +4,6 @@ namespace UnityEngine
     public class PhysicMaterial : Object
     {
         public float staticFriction { get; set; } = 0.6f;
-
-        public PhysicMaterial()
-        {
-        }
-
-        public PhysicMaterial(string name)
-        {
-            this.name = name;
-        }
     }
 
     public class Collider : Component
@@ -123,7 +114,6 @@ namespace UnityEngine
         public Vector3 extents
         {
             get { return size * 0.5f; }
-            set { size = value * 2f; }
         }
 
         internal override bool LocalBox(out Vector3 c, out Vector3 s)

@@ -11,19 +11,16 @@ namespace UnityEngine
         public Vector3 point
         {
             get { return m_Point; }
-            set { m_Point = value; }
         }
 
         public Vector3 normal
         {
             get { return m_Normal; }
-            set { m_Normal = value; }
         }
 
         public float distance
         {
             get { return m_Distance; }
-            set { m_Distance = value; }
         }
 
         public Collider collider
@@ -34,15 +31,9 @@ namespace UnityEngine
 
     public struct ContactPoint
     {
-        internal Vector3 m_Point;
         internal Vector3 m_Normal;
         internal Collider m_ThisCollider;
         internal Collider m_OtherCollider;
-
-        public Vector3 point
-        {
-            get { return m_Point; }
-        }
 
         // Points from the other collider towards this one.
         public Vector3 normal

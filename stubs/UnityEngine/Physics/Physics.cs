@@ -82,7 +82,6 @@ namespace UnityEngine
             {
                 GameObject go = new GameObject("Ground");
                 go.layer = GroundLayer;
-                go.hideFlags = HideFlags.HideAndDontSave;
                 go.m_KeepOnLoad = true;
                 BoxCollider box = go.AddComponent<BoxCollider>();
                 box.center = new Vector3(0f, -0.5f, 0f);
@@ -450,7 +449,7 @@ namespace UnityEngine
                 col.m_Contacts = new ContactPoint[0];
                 return col;
             }
-            // The overlap's middle; the normal is the axis of least overlap, pointing from the other towards self.
+            // The normal is the axis of least overlap, pointing from the other towards self.
             Bounds a = self.bounds;
             Bounds b = other.bounds;
             Vector3 lo = Vector3.Max(a.min, b.min);
@@ -460,7 +459,6 @@ namespace UnityEngine
             Vector3 n = Vector3.zero;
             n[axis] = a.center[axis] >= b.center[axis] ? 1f : -1f;
             ContactPoint cp = new ContactPoint();
-            cp.m_Point = (lo + hi) * 0.5f;
             cp.m_Normal = n;
             cp.m_ThisCollider = self;
             cp.m_OtherCollider = other;

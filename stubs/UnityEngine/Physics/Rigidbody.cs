@@ -54,7 +54,6 @@ namespace UnityEngine
 
         public bool freezeRotation
         {
-            get { return (constraints & FreezeRotation) == FreezeRotation; }
             set { constraints = value ? constraints | FreezeRotation : constraints & ~FreezeRotation; }
         }
 
@@ -88,7 +87,6 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return transform.rotation; }
-            set { transform.rotation = value; }
         }
 
         public void AddForce(Vector3 force)

@@ -20,10 +20,5 @@ namespace UnityEngine
         {
             get { return GetComponent<Rigidbody>(); }
         }
-
-        public Collider collider
-        {
-            get { return GetComponent<Collider>(); }
-        }
     }
 }

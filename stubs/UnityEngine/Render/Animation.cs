@@ -69,7 +69,6 @@ namespace UnityEngine
 
         public float speed
         {
-            get { return m_Speed; }
             set
             {
                 m_Time = Current();
@@ -80,7 +79,6 @@ namespace UnityEngine
 
         public float time
         {
-            get { return Current(); }
             set
             {
                 m_Time = value;
@@ -234,13 +232,11 @@ namespace UnityEngine
                 }
                 return m_Clip;
             }
-            set { m_Clip = value; }
         }
 
         // As in Unity, setting it sets every state's wrap mode.
         public WrapMode wrapMode
         {
-            get { return m_WrapMode; }
             set
             {
                 m_WrapMode = value;

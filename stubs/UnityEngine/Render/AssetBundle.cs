@@ -3,21 +3,13 @@ namespace UnityEngine
 {
     public sealed class AssetBundle : Object
     {
-        private Object m_MainAsset;
-
-        internal AssetBundle(Object mainAsset)
-        {
-            m_MainAsset = mainAsset;
-        }
-
         public Object mainAsset
         {
-            get { return m_MainAsset; }
+            get { return null; }
         }
 
         public void Unload(bool unloadAllLoadedObjects)
         {
-            m_MainAsset = null;
         }
     }
 }

@@ -102,12 +102,6 @@ namespace UnityEngine
 
     public sealed class GUILayoutOption
     {
-        internal float m_Value;
-
-        internal GUILayoutOption(float value)
-        {
-            m_Value = value;
-        }
     }
 
     public static class GUILayout
@@ -127,7 +121,7 @@ namespace UnityEngine
 
         public static GUILayoutOption Width(float width)
         {
-            return new GUILayoutOption(width);
+            return new GUILayoutOption();
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Material and Shader: a material keeps its named properties; nothing is drawn.
+// Stand-in for UnityEngine.Material and Shader: a material keeps its textures; nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -24,9 +24,6 @@ namespace UnityEngine
     public sealed class Material : Object
     {
         private Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-        private Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-        private Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        private Dictionary<string, Matrix4x4> m_Matrices = new Dictionary<string, Matrix4x4>();
 
         public Material(Shader shader)
         {
@@ -37,9 +34,6 @@ namespace UnityEngine
         {
             name = source.name;
             m_Textures = new Dictionary<string, Texture>(source.m_Textures);
-            m_Colors = new Dictionary<string, Color>(source.m_Colors);
-            m_Floats = new Dictionary<string, float>(source.m_Floats);
-            m_Matrices = new Dictionary<string, Matrix4x4>(source.m_Matrices);
         }
 
         // A blank placeholder material (missing art).
@@ -49,12 +43,7 @@ namespace UnityEngine
 
         public Color color
         {
-            get
-            {
-                Color c;
-                return m_Colors.TryGetValue("_Color", out c) ? c : Color.white;
-            }
-            set { SetColor("_Color", value); }
+            set { }
         }
 
         public Texture mainTexture
@@ -76,17 +65,14 @@ namespace UnityEngine
 
         public void SetColor(string propertyName, Color color)
         {
-            m_Colors[propertyName] = color;
         }
 
         public void SetFloat(string propertyName, float value)
         {
-            m_Floats[propertyName] = value;
         }
 
         public void SetMatrix(string propertyName, Matrix4x4 matrix)
         {
-            m_Matrices[propertyName] = matrix;
         }
     }
 }

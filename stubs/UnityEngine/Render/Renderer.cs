@@ -92,11 +92,6 @@ namespace UnityEngine
                 }
                 return m_Mesh;
             }
-            set
-            {
-                m_Mesh = value;
-                m_MeshOwner = GetInstanceID();
-            }
         }
     }
 }
