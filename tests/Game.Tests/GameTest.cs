@@ -20,9 +20,15 @@ public abstract class GameTest : IDisposable
         SystemConfig.Instance.localUserConfig = LocalUserConfig.Instance;
     }
 
-    // Each test ends as the game does on quit, so the next one starts it afresh.
+    // Each test ends its race, as leaving the track scene does, then quits as the game does, so the next
+    // one starts it afresh.
     public virtual void Dispose()
     {
+        IRaceLogicModule race = FrameWork.CFrameWork.GetFrameWork().GetModule(FrameWork.enmModuleID.MI_RACELOGIC) as IRaceLogicModule;
+        if (race != null)
+        {
+            race.DestroyGame();
+        }
         PlayerLoop.Quit();
         PlayerLoop.Reset();
     }
