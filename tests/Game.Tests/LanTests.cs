@@ -15,9 +15,19 @@ using Xunit;
 public class LanTests : GameTest
 {
     private const string Lobby = "add GameObject3 UIRadioBtn\nadd radar_active\nadd radar\nadd searchGame\nadd Tip\nadd cantFind\nadd NetworkGameUI NetworkGameUI";
+    private const string Room = "add TrackPreview/1100\nadd TrackPreview/1101\nadd Mode/propMode\nadd Mode/timingMode\nadd PlayerAndCar\nadd CarObject";
+    // Port's objects (the scene is not written) and the car prefab's parts (missing art), as the README's session adds them.
+    private const string Track = "add Prefabs/Car/2003_low:leftback/wheel\nadd Prefabs/Car/2003_low:rightback/wheel\n"
+        + "add Prefabs/Car/2003_low:leftfront/wheel\nadd Prefabs/Car/2003_low:rightfront/wheel\nadd Prefabs/Car/2003_low:car/root/body/mesh\n"
+        + "add HeightMap HeightMap m_Left=-120 m_Right=120 m_Bottom=-20 m_Top=120\nadd StartLine localEulerAngles=0,90,0\n"
+        + "add StartLine/0 position=-6,0,3\nadd StartLine/1 position=-6,0,-3\nadd MainCamera Camera\n"
+        + "add CyclicCamAni/CameraManager/Camera1 Camera iTweenEvent m_Values=time:2\n"
+        + "add CyclicCamAni/CameraManager/Camera2 Camera iTweenEvent m_Values=time:2\nadd Scene/Item\nadd SceneUI SceneUIController\n"
+        + "add GameRaceModehook GameRaceModehook iSceneID=1101";
 
     private readonly HostPlayer m_Host;
     private readonly List<MsgPlayerJoinResp> m_Answers = new List<MsgPlayerJoinResp>();
+    private bool m_RaceStarted;
 
     public LanTests()
     {
@@ -36,6 +46,7 @@ public class LanTests : GameTest
     public override void Dispose()
     {
         NetHandlerRegistry.Instance.UnregistHandler<MsgPlayerJoinResp>(OnJoinAnswer);
+        NetHandlerRegistry.Instance.UnregistHandler<MsgStartRace>(OnStartRace);
         NetworkManager.Instance.StopClient();
         m_Host.Dispose();
         base.Dispose();
@@ -44,6 +55,11 @@ public class LanTests : GameTest
     private void OnJoinAnswer(string peerId, MsgPlayerJoinResp answer)
     {
         m_Answers.Add(answer);
+    }
+
+    private void OnStartRace(string peerId, MsgStartRace message)
+    {
+        m_RaceStarted = true;
     }
 
     private static void Execute(string lines)
@@ -78,7 +94,7 @@ public class LanTests : GameTest
         Assert.Equal(2, GameDataManager.Instance.GetPlayerDataList().Count);
         Assert.True(m_Host.Logged("recv MsgPlayerJoinReq from 127.0.0.1:"));
 
-        Execute("add TrackPreview/1100\nadd TrackPreview/1101\nadd Mode/propMode\nadd Mode/timingMode\nadd PlayerAndCar\nadd CarObject");
+        Execute(Room);
         GameObject random = GameObject.Find("TrackPreview/1100");
         GameObject port = GameObject.Find("TrackPreview/1101");
         GameObject propMode = GameObject.Find("Mode/propMode");
@@ -100,6 +116,26 @@ public class LanTests : GameTest
 
         m_Host.Send("send HostRoomUI GoBack");
         RunUntil(() => Application.loadedLevelName == "OnlineGame_zh-Hans");
+    }
+
+    // The lobby's loading screen is a blank that fills its unset field: the rooms start the race through it.
+    [Fact]
+    public void HostStartsTheRaceBothLoadTheTrackAndTheRaceStartsOnBothSides()
+    {
+        NetHandlerRegistry.Instance.RegistHandler<MsgStartRace>(OnStartRace);
+        Execute(Lobby);
+        RunUntil(() => NetworkManager.Instance.AvailableServers.Count > 0);
+        PlayerLoop.QueueClick("Connect To Server");
+        RunUntil(() => Application.loadedLevelName == "ClientRoom_zh-Hans");
+        Execute(Room + "\nadd ClientRoomUI ClientRoomUI");
+        RunUntil(() => m_Host.Logged("recv MsgClientJoined"));
+
+        m_Host.Send("send HostRoomUI SelectPort\nsend HostRoomUI SelectTimingMode\nsend HostRoomUI StartGameAsServer\nframes 2\n" + Track);
+        RunUntil(() => Application.loadedLevelName == "Port_zh-Hans");
+        Execute(Track);
+        RunUntil(() => m_RaceStarted);
+        Assert.True(m_Host.Logged("level loaded: Port_zh-Hans"));
+        Assert.True(m_Host.Logged("recv MsgFinishLoadingMap"));
     }
 
     [Fact]

@@ -60,6 +60,34 @@ public class ScoreTests : GameTest
         }
     }
 
+    // The leaderboard screen of a mode on Factory: rows of three (top three) and four labels.
+    private static ExtendScrollList OpenLeaderboard(int mode)
+    {
+        foreach (string line in new[] {
+            "add rows/top/no SpriteText", "add rows/top/name SpriteText", "add rows/top/time SpriteText",
+            "add rows/normal/rank SpriteText", "add rows/normal/no SpriteText", "add rows/normal/name SpriteText",
+            "add rows/normal/time SpriteText", "add Leaderboard/list ExtendScrollList",
+            "add Leaderboard/ranks rankController rankList=Leaderboard/list rankList_no1=rows/top rankList_no2=rows/top rankList_no3=rows/top rankList_normal=rows/normal",
+            "add LeadboardController LeaderboardController mode=" + mode + " trackSceneId=1109" })
+        {
+            ScenePlayer.Execute(line);
+        }
+        return GameObject.Find("Leaderboard/list").GetComponent<ExtendScrollList>();
+    }
+
+    // The README's sessions: the player's wait runs frames at Unity's pace, long enough for each answer.
+    [Fact]
+    public void PlayerWaitGetsTheScoreKeptAndTheLeaderboardPageListingIt()
+    {
+        FinishRace(RacingType.SpeedSingleMode, 75f);
+        ScenePlayer.Execute("wait 2");
+        Assert.Contains(7500u, m_Acks);
+
+        ExtendScrollList list = OpenLeaderboard(2);
+        ScenePlayer.Execute("wait 2");
+        Assert.Equal(1, list.Count);
+    }
+
     [Fact]
     public void FinishedRaceScoresAreAcknowledgedThenListedBestFirstPageByPage()
     {
@@ -73,17 +101,8 @@ public class ScoreTests : GameTest
         }
         RunUntil(() => m_Acks.Contains(6000));
 
-        // The leaderboard screen: prop races on Factory, rows of three (top three) and four labels.
-        foreach (string line in new[] {
-            "add rows/top/no SpriteText", "add rows/top/name SpriteText", "add rows/top/time SpriteText",
-            "add rows/normal/rank SpriteText", "add rows/normal/no SpriteText", "add rows/normal/name SpriteText",
-            "add rows/normal/time SpriteText", "add Leaderboard/list ExtendScrollList",
-            "add Leaderboard/ranks rankController rankList=Leaderboard/list rankList_no1=rows/top rankList_no2=rows/top rankList_no3=rows/top rankList_normal=rows/normal",
-            "add LeadboardController LeaderboardController mode=1 trackSceneId=1109" })
-        {
-            ScenePlayer.Execute(line);
-        }
-        ExtendScrollList list = GameObject.Find("Leaderboard/list").GetComponent<ExtendScrollList>();
+        // Prop races on Factory.
+        ExtendScrollList list = OpenLeaderboard(1);
         RunUntil(() => list.Count == 11);
         Assert.Equal(11, list.Count);   // ten rows and "load more"
 

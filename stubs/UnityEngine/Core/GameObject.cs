@@ -15,6 +15,8 @@ namespace UnityEngine
         internal bool m_IsPrefab;
         // An instance of a prefab, or a part made inside one.
         internal bool m_FromPrefab;
+        // A blank that fills a scene object's unset field: scene content kept off the frame loop, not prefab art.
+        internal bool m_FieldBlank;
         private Transform m_Transform;
         public int layer;
         public string tag = "Untagged";
@@ -126,7 +128,7 @@ namespace UnityEngine
             Type make = type == typeof(Collider) ? typeof(BoxCollider) : type == typeof(Renderer) ? typeof(MeshRenderer) : type;
             // Missing prefab art holds engine components; the game adds its scripts itself where they belong.
             if (!typeof(Component).IsAssignableFrom(make) || make.IsAbstract || make.IsInterface
-                || ((m_IsPrefab || m_FromPrefab) && make.Assembly != typeof(GameObject).Assembly))
+                || (((m_IsPrefab && !m_FieldBlank) || m_FromPrefab) && make.Assembly != typeof(GameObject).Assembly))
             {
                 return null;
             }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input, KeyCode and Touch: fed by the stand-in player's key/touch commands.
+// Stand-in for UnityEngine.Input, KeyCode and Touch: fed by the stand-in player's key/touch/finger/tilt commands.
 using System;
 using System.Collections.Generic;
 
@@ -14,7 +14,7 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1, Mouse2
     }
 
-    public enum TouchPhase { Began = 0, Moved = 1, Ended = 3, Canceled = 4 }
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 
     public struct Touch
     {
@@ -34,6 +34,10 @@ namespace UnityEngine
         private static Touch[] s_Touches = new Touch[0];
         private static Vector2? s_Releasing;
         private static Vector3 s_MousePosition;
+        // Held fingers by id, and what each does in the frames to come (one step a frame).
+        private static readonly SortedDictionary<int, Touch> s_Fingers = new SortedDictionary<int, Touch>();
+        private static readonly List<Touch> s_QueuedFingers = new List<Touch>();
+        private static Vector3 s_Acceleration = new Vector3(0f, 0f, -1f);
 
         // Player commands: a key held for N frames, a tap at (x, y) (began this frame, ended the next).
         public static void QueueKey(KeyCode key, int frames)
@@ -44,6 +48,20 @@ namespace UnityEngine
         public static void QueueTouch(float x, float y)
         {
             s_QueuedTouches.Enqueue(new Vector2(x, y));
+        }
+
+        // A finger that goes down, moves or lifts (Began, Moved, Ended) in a coming frame; it is held in between.
+        public static void QueueFinger(int fingerId, TouchPhase phase, Vector2 position)
+        {
+            Touch t = MakeTouch(position, phase);
+            t.fingerId = fingerId;
+            s_QueuedFingers.Add(t);
+        }
+
+        // The device's tilt, kept until it is changed.
+        public static void SetAcceleration(Vector3 value)
+        {
+            s_Acceleration = value;
         }
 
         internal static void BeginFrame()
@@ -79,6 +97,36 @@ namespace UnityEngine
                 s_MousePosition = new Vector3(p.x, p.y, 0f);
                 s_Releasing = p;
             }
+            foreach (int id in new List<int>(s_Fingers.Keys))
+            {
+                Touch held = s_Fingers[id];
+                int next = s_QueuedFingers.FindIndex(q => q.fingerId == id);
+                if (next < 0 && held.phase == TouchPhase.Ended)
+                {
+                    s_Fingers.Remove(id);
+                    continue;
+                }
+                held.deltaPosition = Vector2.zero;
+                held.phase = TouchPhase.Stationary;
+                if (next >= 0)
+                {
+                    Touch step = s_QueuedFingers[next];
+                    s_QueuedFingers.RemoveAt(next);
+                    held.deltaPosition = step.phase == TouchPhase.Ended ? Vector2.zero : step.position - held.position;
+                    held.position = step.phase == TouchPhase.Ended ? held.position : step.position;
+                    held.phase = step.phase;
+                }
+                s_Fingers[id] = held;
+            }
+            foreach (Touch q in s_QueuedFingers.ToArray())
+            {
+                if (q.phase == TouchPhase.Began && !s_Fingers.ContainsKey(q.fingerId))
+                {
+                    s_Fingers[q.fingerId] = q;
+                    s_QueuedFingers.Remove(q);
+                }
+            }
+            touches.AddRange(s_Fingers.Values);
             s_Touches = touches.ToArray();
         }
 
@@ -99,6 +147,9 @@ namespace UnityEngine
             s_QueuedTouches.Clear();
             s_Touches = new Touch[0];
             s_Releasing = null;
+            s_Fingers.Clear();
+            s_QueuedFingers.Clear();
+            s_Acceleration = new Vector3(0f, 0f, -1f);
         }
 
         public static bool GetKey(KeyCode key)
@@ -146,7 +197,7 @@ namespace UnityEngine
 
         public static Vector3 acceleration
         {
-            get { return new Vector3(0f, 0f, -1f); }
+            get { return s_Acceleration; }
         }
 
         public static Touch[] touches

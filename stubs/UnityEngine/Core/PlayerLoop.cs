@@ -850,6 +850,22 @@ namespace UnityEngine
             }
         }
 
+        // Frames at Unity's pace: one for each fixed step of wall time, for that many seconds, so sockets can answer.
+        public static void RunSeconds(float seconds)
+        {
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            int count = Mathf.RoundToInt(seconds / Time.fixedDeltaTime);
+            for (int i = 0; i < count; i++)
+            {
+                RunFrame();
+                long ahead = (long)((i + 1) * Time.fixedDeltaTime * 1000f) - clock.ElapsedMilliseconds;
+                if (ahead > 0)
+                {
+                    System.Threading.Thread.Sleep((int)ahead);
+                }
+            }
+        }
+
         // Empties the scene and the clock (tests start each from a clean player).
         public static void Reset()
         {
