@@ -127,6 +127,28 @@ public class RaceTests : GameTest
         }
     }
 
+    // The slider, the default control type (DriveManager): a finger held in the screen's bottom-left quarter and
+    // moved right turns the hero right; moved left of where it went down, back left at once.
+    [Fact]
+    public void HeldSliderFingerTurnsTheHeroThatWayAndTheOppositeWayTurnsItBack()
+    {
+        IRaceLogicModule race = StartTrack(RacingType.SpeedSingleMode);
+        race.CreateGame(1101);
+        Car hero = TSingleton<CarManager>.Instance.GetHeroCar();
+        PlayerLoop.RunFrames(600);
+        ScenePlayer.Execute("finger 1 down 200 200");
+        PlayerLoop.RunFrame();
+        float straight = hero.GetRotation().eulerAngles.y;
+        ScenePlayer.Execute("finger 1 move 245 200");
+        PlayerLoop.RunFrames(50);
+        float right = hero.GetRotation().eulerAngles.y;
+        // Full lock at racing speed is a turn of some 30 m (the steering table's 2-3 degrees): 40 degrees a second.
+        Assert.InRange((right - straight + 360f) % 360f, 20f, 60f);
+        ScenePlayer.Execute("finger 1 move 155 200");
+        PlayerLoop.RunFrames(50);
+        Assert.InRange((right - hero.GetRotation().eulerAngles.y + 360f) % 360f, 20f, 60f);
+    }
+
     [Fact]
     public void HeroCrossingTheLinePastTheLapTotalEndsTheRaceAndTheResultsSaveRecordAndMedal()
     {

@@ -866,7 +866,7 @@ namespace UnityEngine
             }
         }
 
-        // Empties the scene and the clock (tests start each from a clean player).
+        // Empties the scene, the clock and the loaded assets (tests start each from a clean player).
         public static void Reset()
         {
             foreach (GameObject go in s_Objects.ToArray())
@@ -884,6 +884,7 @@ namespace UnityEngine
             s_PendingLevel = null;
             Time.Reset();
             Input.Reset();
+            Resources.s_Loaded.Clear();
         }
 
         // Sends OnApplicationQuit to every live script.

@@ -43,7 +43,8 @@ namespace UnityEngine
 
     public static class Resources
     {
-        private static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+        // What is loaded stays loaded for the run (missing art built by hand keeps its parts), until a clean player.
+        internal static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
 
         public static string Root
         {

@@ -130,15 +130,18 @@ namespace UnityEngine
             along = Mathf.Clamp(along, -grip * fc.stiffness, grip * fc.stiffness);
 
             WheelFrictionCurve sc = sidewaysFriction;
-            // Linear in the sideways speed, never more than the wheels together can take out in one step.
+            // Linear in the sideways speed, never more than the wheels together can take out in one step, nor more
+            // than the curve's extremum force (newtons, as Unity 3's curve gives it; not the suspension load).
             float gain = body.ImpulseFor(side, hit.point, 1f) / (wheelCount * dt);
             if (sc.extremumSlip > 0f)
             {
                 gain = Mathf.Min(sc.extremumValue / sc.extremumSlip, gain);
             }
-            float across = Mathf.Clamp(-vs * gain * sc.stiffness, -grip * sc.stiffness, grip * sc.stiffness);
+            float across = Mathf.Clamp(-vs * gain * sc.stiffness, -sc.extremumValue * sc.stiffness, sc.extremumValue * sc.stiffness);
 
-            body.AddForceAtPosition(up * load + fwd * along + side * across, hit.point);
+            body.AddForceAtPosition(up * load + fwd * along, hit.point);
+            // The sideways force acts at the height of the centre of mass, so it turns the body without rolling it.
+            body.AddForceAtPosition(side * across, hit.point + n * Vector3.Dot(body.worldCenterOfMass - hit.point, n));
         }
 
         // Past full compression the wheel is a hard contact: one pass of an impulse that stops the point sinking.
