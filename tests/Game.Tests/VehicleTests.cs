@@ -98,8 +98,15 @@ public class VehicleTests : GameTest
     [Fact]
     public void AiKartDrivesAlongTheTrackAndTurnsThroughTheBend()
     {
-        CarManager cars = StartRace(true);
+        CarManager cars = StartRace(false);
         Car kart = Karts(cars)[0];
+        // 2.5 s after it moves off the grid (a gesture can end the intro early)
+        Vector3 grid = kart.GetPosition();
+        for (int i = 0; i < 1000 && (kart.GetPosition() - grid).magnitude < 0.5f; i++)
+        {
+            PlayerLoop.RunFrame();
+        }
+        PlayerLoop.RunFrames(125);
         Vector3 p0 = kart.GetPosition();
         float yaw0 = kart.vehicle.GetEulerAngleY();
         PlayerLoop.RunFrames(200);
