@@ -6,7 +6,7 @@ public class RaceTests : GameTest
 {
     // The data track's scene (Port, 1101) as the example session adds it: the hero's car parts, the height map,
     // the start grid facing +x, the cameras and the HUD root.
-    private static readonly string[] TrackScene =
+    internal static readonly string[] TrackScene =
     {
         "add Prefabs/Car/2101_low:leftback/wheel",
         "add Prefabs/Car/2101_low:rightback/wheel",

@@ -6,37 +6,8 @@ using Xunit;
 
 public class VehicleTests : GameTest
 {
-    // The data track's scene as RaceTests adds it: the car prefab's parts, the height map, the start grid facing +x.
-    private static readonly string[] TrackScene =
-    {
-        "add Prefabs/Car/2101_low:leftback/wheel",
-        "add Prefabs/Car/2101_low:rightback/wheel",
-        "add Prefabs/Car/2101_low:leftfront/wheel",
-        "add Prefabs/Car/2101_low:rightfront/wheel",
-        "add Prefabs/Car/2101_low:car/root/body/mesh",
-        "add Prefabs/Car/2101_low:collision/bodybox BoxCollider localPosition=0,0.8,0",
-        "add Prefabs/Car/2101_low:collision/bodyhead BoxCollider localPosition=0,0.8,0.8",
-        "add Prefabs/Car/2101_low:collision/bodytail BoxCollider localPosition=0,0.8,-0.8",
-        "add Prefabs/Car/2101_low:WheelColliders/LFWheel WheelCollider localPosition=-0.5,0.15,0.7",
-        "add Prefabs/Car/2101_low:WheelColliders/RFWheel WheelCollider localPosition=0.5,0.15,0.7",
-        "add Prefabs/Car/2101_low:WheelColliders/LBWheel WheelCollider localPosition=-0.5,0.15,-0.7",
-        "add Prefabs/Car/2101_low:WheelColliders/RBWheel WheelCollider localPosition=0.5,0.15,-0.7",
-        "add HeightMap HeightMap m_Left=-120 m_Right=120 m_Bottom=-20 m_Top=120",
-        "add StartLine localEulerAngles=0,90,0",
-        "add StartLine/0 position=-6,0,3",
-        "add StartLine/1 position=-6,0,-3",
-        "add StartLine/2 position=-12,0,3",
-        "add StartLine/3 position=-12,0,-3",
-        "add StartLine/4 position=-18,0,3",
-        "add StartLine/5 position=-18,0,-3",
-        "add MainCamera Camera",
-        "add CyclicCamAni/CameraManager/Camera1 Camera iTweenEvent m_Values=time:2",
-        "add CyclicCamAni/CameraManager/Camera2 Camera iTweenEvent m_Values=time:2",
-        "add SceneUI SceneUIController",
-    };
-
     // A timing race on the data track (the hero and five AI karts spawned by the race mode), run through the
-    // intro and the countdown when asked, as RaceTests starts one.
+    // intro and the countdown when asked, as RaceTests starts one, in the track scene as RaceTests adds it.
     private static CarManager StartRace(bool pastCountdown)
     {
         System.Environment.SetEnvironmentVariable("KART_SCORE_SERVER", "127.0.0.1");
@@ -52,7 +23,7 @@ public class VehicleTests : GameTest
         race.SetCurrentRaceType(RacingType.SpeedSingleMode);
         SceneManager.Instance.LoadLevel(1101);
         PlayerLoop.RunFrame();
-        foreach (string line in TrackScene)
+        foreach (string line in RaceTests.TrackScene)
         {
             ScenePlayer.Execute(line);
         }
