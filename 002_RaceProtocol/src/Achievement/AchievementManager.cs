@@ -144,8 +144,8 @@ public class AchievementManager : MonoBehaviour {
         onlineNode.InnerText = onlinePlayed.ToString();
         XmlNode archievementsNode = root2.SelectSingleNode("achievements") as XmlNode;
 
-        // Only unlocked achievements are written. A locked one keeps what is in the file, so a
-        // saved "1" is never turned back to "0" here.
+        // Unlocked achievements are written as "1" with their show flag. A locked one is written
+        // as "0" and keeps the show flag that is in the file.
         foreach (Achievement.ACHIEVEMENT ac in achievementsDict.Keys)
         {
             if (achievementsDict[ac])
@@ -156,6 +156,11 @@ public class AchievementManager : MonoBehaviour {
                 achiNode.InnerText = "1";
                 string attr = showAchievement[ac] ? "1" : "0";
                 achiNode.SetAttribute("show", attr);
+            }
+            else
+            {
+                XmlElement achiNode = archievementsNode.SelectSingleNode(ac.ToString()) as XmlElement;
+                achiNode.InnerText = "0";
             }
         }
 
