@@ -176,14 +176,14 @@ public class BoxComponent : CCollisionBody
             if (CollisionLayer.Instance.VerticalIntersectHitPosition(centerpos, out normal, out up))
             {
                 normal.Normalize();
-                // Lifts by half the box length along z, not the height, measured along the hit
+                // Lifts by half the box height, measured along the hit
                 // normal.
-                float offset = m_BoxData.size.z / 2.0f;
+                float offset = m_BoxData.size.y / 2.0f;
                 Vector3 offsetpos = up + normal * (offset);
                 // Translate takes the difference from the current center so the box center lands
                 // on the target point.
                 offsetpos = offsetpos - centerpos;
-                m_GameObject.transform.Translate(offsetpos);
+                m_GameObject.transform.Translate(offsetpos, Space.World);
             }
         }
     }
