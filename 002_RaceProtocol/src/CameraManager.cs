@@ -67,10 +67,11 @@ public class CameraManager
 		foreach (Camera camera in allCameras)
 		{
 			Camera camera2 = camera;
-			// Camera names are the keys; the Add below throws on a repeated name.
+			// Camera names are the keys; a repeated name is made unique before the Add below.
 			if (m_Cameras.ContainsKey(camera2.name))
 			{
 				Debug.LogWarning("SecurityCamera: Warning! All cameras used with SecurityCamera should have unique names. Conflict has been automatically renamed.");
+				camera2.name = camera2.name + "_" + camera2.GetInstanceID();
 			}
 			CamData value = default(CamData);
 			iTweenEvent component = camera2.GetComponent<iTweenEvent>();
@@ -122,7 +123,7 @@ public class CameraManager
 
 	public void Update()
 	{
-		if (HeightMapManager.Instance.bValidate)
+		if (HeightMapManager.Instance.bValidate && m_CurrentCamera != null)
 		{
 			m_CurrentCamera.active = true;
 		}
