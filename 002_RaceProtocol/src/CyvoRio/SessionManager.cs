@@ -107,6 +107,8 @@ namespace CyvoRio
 
             String deviceid = null;
             string displayName = GetDisplayName(peerID, ref deviceid);
+            if (displayName == null)
+                return null;
 
             ISession newS = new Session();
             newS.SetPeerID(peerID);
