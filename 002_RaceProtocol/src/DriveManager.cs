@@ -20,11 +20,12 @@ public class DriveManager
     private Rect breakRect;
     private Rect shiftRect;
     /// <summary>
-    /// Slide state is indexed by position in Input.touches, not by finger id, so at most 10
-    /// simultaneous touches fit.
+    /// Slide state for the slider finger is kept in slot SlideSlot, whatever its position in
+    /// Input.touches.
     /// </summary>
     private Vector2[] slideTouchVec = new Vector2[10];
     private Vector2[] slideTouchOriVec = new Vector2[10];
+    private const int SlideSlot = 0;
     private CMD_TYPE btnType = CMD_TYPE.NONE;
     int sliderFingerID = -1;
     private bool canDrive = true;
@@ -264,19 +265,19 @@ public class DriveManager
                     if (this.sliderFingerID != -1 &&
                         this.sliderFingerID == lastTouch.fingerId)
                     {
-                        this.slideTouchVec[i] = lastTouch.position;
+                        this.slideTouchVec[SlideSlot] = lastTouch.position;
                         switch (lastTouch.phase)
                         {
                             case TouchPhase.Began:
-                                slideTouchVec[i] = new Vector2(mousePos[i].x, mousePos[i].y);
-                                slideTouchOriVec[i] = slideTouchVec[i];
+                                slideTouchVec[SlideSlot] = new Vector2(mousePos[i].x, mousePos[i].y);
+                                slideTouchOriVec[SlideSlot] = slideTouchVec[SlideSlot];
                                 isSliding = true;
                                 break;
                             case TouchPhase.Moved:
                                 if (!isSliding)
                                 {
-                                    slideTouchVec[i] = new Vector2(mousePos[i].x, mousePos[i].y);
-                                    slideTouchOriVec[i] = slideTouchVec[i];
+                                    slideTouchVec[SlideSlot] = new Vector2(mousePos[i].x, mousePos[i].y);
+                                    slideTouchOriVec[SlideSlot] = slideTouchVec[SlideSlot];
                                     isSliding = true;
                                 }
                                 else
@@ -286,15 +287,15 @@ public class DriveManager
                                     // once instead of first unwinding a long drag. For example,
                                     // with the origin at x=100 and the finger at 160, the origin
                                     // moves to 115.
-                                    if (Mathf.Abs(lastTouch.position.x - slideTouchOriVec[i].x) >= 45)
+                                    if (Mathf.Abs(lastTouch.position.x - slideTouchOriVec[SlideSlot].x) >= 45)
                                     {
-                                        if (lastTouch.position.x - slideTouchOriVec[i].x > 0)
+                                        if (lastTouch.position.x - slideTouchOriVec[SlideSlot].x > 0)
                                         {
-                                            slideTouchOriVec[i] = new Vector2(lastTouch.position.x - 45, lastTouch.position.y);
+                                            slideTouchOriVec[SlideSlot] = new Vector2(lastTouch.position.x - 45, lastTouch.position.y);
                                         }
                                         else
                                         {
-                                            slideTouchOriVec[i] = new Vector2(lastTouch.position.x + 45, lastTouch.position.y);
+                                            slideTouchOriVec[SlideSlot] = new Vector2(lastTouch.position.x + 45, lastTouch.position.y);
                                         }
                                     }
 
@@ -306,8 +307,8 @@ public class DriveManager
                                { 
                                     // The origin is set equal to the lift point, so the
                                     // xDifference below is 0 and steering ends at zero.
-                                    slideTouchVec[i] = mousePos[i];
-                                    slideTouchOriVec[i] = mousePos[i];
+                                    slideTouchVec[SlideSlot] = mousePos[i];
+                                    slideTouchOriVec[SlideSlot] = mousePos[i];
                                     isSliding = false;
                                     sliderFingerID = -1;
                                 }
@@ -319,7 +320,7 @@ public class DriveManager
                         this.btnType = CMD_TYPE.SLIDE_BOOST;
                         // 45 px of horizontal offset gives full lock. For example, a 22.5 px drag
                         // to the right gives 0.5 and a 90 px drag gives 1 after clamping.
-                        float xDifference = mousePos[i].x - slideTouchOriVec[i].x;
+                        float xDifference = mousePos[i].x - slideTouchOriVec[SlideSlot].x;
                         InputManager.Instance.CurrentSteering =
                             Mathf.Clamp(xDifference / 45, -1, 1);
                         InputManager.Instance.CurrentSliding =
