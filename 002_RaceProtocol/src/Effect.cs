@@ -46,7 +46,7 @@ public class Effect : MonoBehaviour
         if (isOneShot)
         {
             // One-shot effects run for one Update, then Stop on the next. isStopped makes Stop act
-            // only once per component.
+            // only once per Enable.
             if (!hasEmitted)
             {
                 hasEmitted = true;
@@ -203,6 +203,8 @@ public class Effect : MonoBehaviour
             Reset();
         }
         gameObject.active = true;
+        isStopped = false;
+        hasEmitted = false;
 
         EmitController[] elimitController = GetComponentsInChildren<EmitController>();
         foreach (EmitController mEmitter in elimitController)
