@@ -49,7 +49,6 @@ public class FSphere : Prop
 					//运动
 					gameObject.transform.position = gameObject.transform.position + m_ThrowDir * deltaTime;
 				}
-				return;
 			}
 			else
 			{
