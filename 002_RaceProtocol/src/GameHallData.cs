@@ -307,7 +307,8 @@ public class GameHallData
 	// Read All Game Hall data ---------------------------------------//
     public int GetGameChannels(ArrayList channelList)
     {
-		channelList = _channelList;
+		channelList.Clear();
+		channelList.AddRange(_channelList);
 		return channelList.Count;
 	}
 
