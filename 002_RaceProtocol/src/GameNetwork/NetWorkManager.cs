@@ -151,6 +151,7 @@ namespace GameNetwork
             CyvoRio.NetHandlerRegistry.Instance.UnregistHandler<RaceProtocol.MsgNowTime>(this.OnRecvTime);
             CyvoRio.NetHandlerRegistry.Instance.UnregistHandler<MsgIntoBackground>(this.OnOtherIntoBackground);
 
+            CyvoRio.LocalNetFactory.Instance.LocalNet.StopServer();
             AvailableServers.Clear();
 
             this.ConnectionType = 0;
