@@ -570,8 +570,8 @@ public class GhostBehaviour : ColliderMonsterBehaviour
         }
         else
         {
-            // Chase uses ReturnSpeed 11, not PursueSpeed.
-            return v.normalized * ReturnSpeed;
+            // Chase uses PursueSpeed 20.
+            return v.normalized * PursueSpeed;
         }
     }
 }
