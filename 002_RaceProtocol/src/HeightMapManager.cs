@@ -86,9 +86,9 @@ public class HeightMapManager
         int xint = Mathf.FloorToInt(x + 0.5f);
         int zint = Mathf.FloorToInt(z + 0.5f);
         int index = (zint - m_Bottom) * (m_Right - m_Left) + (xint - m_Left);
-        // Unlike the other lookups this does not check for a null map, so it throws after UnInit
+        // Like the other lookups this checks for a null map, so it returns null after UnInit
         // or before the first Update.
-        if (index < Instance.m_ColliderMap.Length && index >= 0)
+        if (Instance.m_ColliderMap != null && index < Instance.m_ColliderMap.Length && index >= 0)
         {
             colliderResult = Instance.m_ColliderMap[index];
         }
