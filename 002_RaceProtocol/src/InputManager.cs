@@ -143,7 +143,7 @@ public class InputManager
         }
         else if (ScreenOrientation.LandscapeRight == oritation)
         {
-            float retValue = -v.normalized.y * (90 / maxAngle);
+            float retValue = v.normalized.y * (90 / maxAngle);
             if (retValue >= 1.0f)
             {
                 return 1.0f;
