@@ -118,6 +118,10 @@ public class JukeboxController
     public void AddClip(int id, int priority, int type, string path, int mode, AudioClip clip, float maxDis, float volumn, float bTime, float sTime)
 	{
 		Debug.LogWarning("id = "+id);
+		if(jukebox.Contains(id))
+		{
+			return;
+		}
         Sound temp;
 		temp = new Sound();
         temp.id = id;
@@ -151,7 +155,7 @@ public class JukeboxController
             temp.audio.time = bTime;
             temp.audio.ignoreListenerVolume = true;
 		}
-        // Adding an id already loaded throws, so a level must be freed before it is loaded again.
+        // An id already loaded keeps its existing entry.
         jukebox.Add(id, temp);
 	}
     public void AddClip(int id, int priority, int type, string path, int mode, AudioClip clip, float maxDis, float volumn, float bTime, float sTime, int plevel)
@@ -209,6 +213,8 @@ public class JukeboxController
             return;
 
         Sound sound = (Sound)jukebox[id];
+        if (sound.audio == null)
+            return;
         int priority = sound.priority;
         // Only one exclusive sound plays at a time; a playing one gives way only to a strictly
         // higher priority.
@@ -290,10 +296,11 @@ public class JukeboxController
                 // volume per second.
                 sound.audio.volume -= 1f*Time.deltaTime/deltaTime;
             }
-            // The clip stops once volume hits zero, but the volume stays at zero for later plays.
+            // The clip stops once volume hits zero, and its configured volume is restored for later plays.
             if (sound.audio.volume <= 0)
             {
                 StopClip(id);
+                sound.audio.volume = sound.volumn;
             }
         }
     }
