@@ -1215,8 +1215,7 @@ public class Kart : btRaycastVehicle
                 break;
         }
 
-        m_eRunnigMode = eMode;
-        switch (m_eRunnigMode)
+        switch (eMode)
         {
             case RUNNING_MDOE.RM_BOUNCE:
                 {
@@ -1261,6 +1260,7 @@ public class Kart : btRaycastVehicle
                     break;
                 }
         }
+        m_eRunnigMode = eMode;
     }
 
     public override void OnGUI()
