@@ -184,7 +184,7 @@ public class LoadHelp {
         yield return rerquest.httpserver;
         try
         {
-			if(rerquest.isDone)
+			if(rerquest.isDone && string.IsNullOrEmpty(rerquest.error))
 			{
 				if(GetBytes!=null){
 					GetBytes(rerquest.bytes);
