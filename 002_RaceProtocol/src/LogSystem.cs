@@ -18,7 +18,7 @@ public class LogSystem
     
     public LogSystem ()
     {
-		LogInit();
+		LogInit(null, LOG_LEVEL_DEBUG, -1,-1 ,"GarvoBex");
 	}
     
 
@@ -146,16 +146,19 @@ public class LogSystem
 			string[] files = Directory.GetFiles(storeLogDir);
 			foreach(string file in files)
 			{
-				// Each path must contain '_' with a single digit just before it, or Substring or
-				// ToInt32 throws. Example: "GarvoBex_error1_net" gives module "net" and sequence
+				// Paths without a '_' that has a single digit just before it are skipped. Example:
+				// "GarvoBex_error1_net" gives module "net" and sequence
 				// 1.
 				int nindex = file.LastIndexOf('_');
+				if(nindex < 1 || !char.IsDigit(file[nindex-1])) continue;
 				string filename = file.Substring(nindex + 1);
 				int seqNO = Convert.ToInt32(file.Substring(nindex-1,1));
 				if(!moduleLogFileNames.Contains(filename))
 				{
 					moduleLogFileNames.Add(filename);
 					moduleLogFileBuffers.Add(string.Empty);
+					int lvlStart = file.LastIndexOf('_', nindex - 1) + 1;
+					moduleLogLevelIndex.Add(Array.IndexOf(logNames, file.Substring(lvlStart, nindex - 1 - lvlStart)));
 					// A file already over the size limit restarts that module at sequence 0.
 					if(!checkFileFull(file))
 						moduleLogSequenceNO.Add(seqNO);
@@ -369,9 +372,9 @@ public class LogSystem
 			return;
 		}
 		
-		// A module is registered only when neither its name nor its level is listed yet. An
+		// A module is registered the first time its name is seen. An
 		// unlisted name gets nameIndex -1 below and its text is not buffered.
-		if(!moduleLogFileNames.Contains(moduleName) && !moduleLogLevelIndex.Contains(level))
+		if(!moduleLogFileNames.Contains(moduleName))
 		{
 			moduleLogFileNames.Add(moduleName);
 			string prestr = string.Empty;
