@@ -44,6 +44,10 @@ public class MgrSprite : MonoBehaviour
             {
                 _Mesh.Clear();
             }
+            else
+            {
+                m_bDirty = true;
+            }
         }
     }
 
@@ -129,9 +133,8 @@ public class MgrSprite : MonoBehaviour
         else
             return;
 
-        // Buffers are sized on the first build and never grown, so _Size must not rise after the
-        // first BuildMesh.
-        if (null == vb)
+        // Buffers are sized on the first build and sized again whenever _Size has changed since.
+        if (null == vb || vb.Length != _Size * 4)
         {
             vb = new Vector3[_Size * 4];
             uvs = new Vector2[_Size * 4];
