@@ -858,13 +858,14 @@ namespace Misc
 					break;
 				}
 
-                // Any other character, including a stray '/', '#', '+' or '=', leaves nextToken as
-                // END_OF_INPUT with length 0. Callers then see the input as finished at that
-                // point.
+                // Any other character, including a stray '/', '#', '+' or '=', gives INVALID_TOKEN
+                // with length 0, so callers fail at that point.
                 default:
                 {
                     if ('A' <= firstChar && firstChar <= 'Z' || 'a' <= firstChar && firstChar <= 'z' || firstChar == '_')
                         nextToken = ParseIdentifierToken(data, pos);
+                    else
+                        nextToken = Token.InvalidToken;
                     break;
                 }
 			} // end of switch(ch)
