@@ -74,6 +74,7 @@ public class Missile : Prop
 					}
 				}
 				m_PlayerCar.RecoverCarFromMissile();
+				m_PlayerCar = null;
 			}
 		
 			if ( null != m_Audio )
