@@ -79,6 +79,8 @@ class MyTcpClient : MonoBehaviour
 		
 		// Encodes after any queued bytes; only when the queue is empty is the new frame sent at
 		// once, otherwise it waits for the next flush.
+		if(client == null)
+			return false;
 		int encodeSize = MyTcpClientProtoCodec.Encode(msg, client.writeBuff, client.writePos);
 		if(encodeSize > 0) {
 			if(client.writePos <= 0) {
@@ -132,7 +134,7 @@ class MyTcpClient : MonoBehaviour
 			}
 		}
 
-		return sendLenth;
+		return client == null ? 0 : sendLenth;
 	}
 
 	/// <summary>  
@@ -155,6 +157,7 @@ class MyTcpClient : MonoBehaviour
 			                              new AsyncCallback(CallBackMethod), client.tcpClient);
 		}
 		catch(Exception) {
+			connectState = connectStatus.disConnected;
 		}
 	}
 
@@ -214,8 +217,10 @@ class MyTcpClient : MonoBehaviour
 
 				int recvLenth = client.tcpClient.Client.Receive(client.recvBuff, client.recvPos,
 				                                                client.recvBuff.Length - client.recvPos, SocketFlags.None);
-				if(recvLenth <= 0)
+				if(recvLenth <= 0) {
+					OnDisconnect();
 					break;
+				}
 				
 				client.recvPos += recvLenth;
 				while(client.recvPos >= sizeof(int)) {
@@ -228,7 +233,7 @@ class MyTcpClient : MonoBehaviour
 					// treated as out of sync and dropped.
 					if(headSize < 6 ||
 					   headSize > 61440) {
-						CloseClient();
+						OnDisconnect();
 						break;
 					}
 
@@ -252,6 +257,8 @@ class MyTcpClient : MonoBehaviour
 			// Send whatever SendMsg could not write earlier.
 			if(connectState == connectStatus.connectedWorking && client != null && client.writePos > 0) {
 				int sendSize = Send(client.writeBuff, client.writePos);
+				if(client == null)
+					OnDisconnect();
 				if(sendSize > 0) {
 					client.writePos -= sendSize;
 					Array.Copy(client.writeBuff, sendSize,
