@@ -28,7 +28,7 @@ public class NameController : MonoBehaviour
 		
         // The empty check runs on the raw text, so input made only of spaces or &<> gets past here
         // and is caught after stripping.
-        if(playerName.text.Length > 0)
+        if(playerField.Text.Length > 0)
         {
             System.Collections.ArrayList strs = new System.Collections.ArrayList();
             strs.Add("&");
@@ -36,7 +36,7 @@ public class NameController : MonoBehaviour
             strs.Add(">");
             strs.Add(" ");
 
-            string tempName = playerName.text;
+            string tempName = playerField.Text;
 
             for (int i = 0; i < strs.Count; i++)
             {

@@ -18,6 +18,7 @@ public class UITextField : AutoSpriteControlBase, IKeyFocusable
 
     public string Text
     {
+        get { return spriteText != null ? spriteText.Text : string.Empty; }
         set
         {
             if (spriteText != null)
