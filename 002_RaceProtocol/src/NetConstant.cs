@@ -10,6 +10,7 @@ public class NetConstant
     public static uint LoginChannel = 0;//用户登录的通道,0表示不区分 SSO服务器会根据指定的标志位进行登录验证
     public static uint LoginIP = 0;//IP为0表示不区分 SSO根据指定的服务器类型进行服务器分配
 }
+[StructLayout(LayoutKind.Sequential, Pack = 1)]
 public struct NET_PACKAGE_HEADER
 {
     /// <summary>
