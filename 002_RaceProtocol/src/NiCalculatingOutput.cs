@@ -100,8 +100,8 @@ public class NiCalculatingOutput : NiMetricsOutputModule
         //--------------------------------------------------------------------------------------------
         public void AddValue(float fValue)
         {
-            // The first sample after a store seeds min, max and sum, which is why StoreCurrent
-            // only resets the sample count.
+            // The first sample after a store seeds min, max and sum, replacing the zeros that
+            // StoreCurrent leaves in them.
             if (m_uiSamples == 0)
             {
                 m_fCurrentMin = m_fCurrentMax = m_fCurrentSum = fValue;
@@ -130,6 +130,7 @@ public class NiCalculatingOutput : NiMetricsOutputModule
 
             // Clear the accumulators
             m_uiSamples = 0;
+            m_fCurrentMin = m_fCurrentMax = m_fCurrentSum = 0;
         }
     }
 }
