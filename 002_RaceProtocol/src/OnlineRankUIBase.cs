@@ -372,7 +372,7 @@ public class OnlineRankUIBase : MonoBehaviour
 		for( int i=0; i < playerNum; i++)
 		{
 			// i is zero-based while playerRank is the one-based ranking taken in Awake.
-			if(i != playerRank)
+			if(i != playerRank - 1)
 			{
 				GUI.DrawTexture(rankBarRect[i], rankBarTex[0]);
 			}
@@ -390,12 +390,7 @@ public class OnlineRankUIBase : MonoBehaviour
 
 			// Places 1–3 get one finish sound and places 4–6 another. Any other rank plays
 			// nothing.
-			if (playerRank <= 3 && playerRank >= 1) {
-				SoundManager.Instance.PlaySound(60014);
-			}
-			else if (playerRank > 3 && playerRank <= 6) {
-				SoundManager.Instance.PlaySound(60015);
-			}
+			PlayFinishSound();
 
 			Vector2 pivotPt = new Vector2(finishRect.xMin + finishRect.width / 2f, finishRect.yMin + finishRect.height / 2f);
 			// Shrinks from the starting scale of 6 by one unit per second until it reaches 1, then
