@@ -278,7 +278,7 @@ public class PauseUI : ISceneUI
             canShowTutorialUI = true;
             SceneUIManager.Instance.ShowTutorialUI(false);
         }
-        else
+        else if (!backgroundObjects[PAUSE_ELEMENTS.BACKGROUND].active)
             canShowTutorialUI = false;
         SceneUIManager.Instance.HideRealtimeRank() ;
         // A time scale of 0 freezes scaled gameplay time. BackToGame, ConfirmExit and
