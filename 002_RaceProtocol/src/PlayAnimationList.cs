@@ -87,6 +87,7 @@ public class PlayAnimationList : MonoBehaviour
         clipNameList[0] = name1;
         clipNameList[1] = name2;
         beginPlay = true;
+        currentTime = 100.0f;
     }
 
     public void StopAllAnimation()
