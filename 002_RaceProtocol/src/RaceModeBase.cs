@@ -61,12 +61,11 @@ internal abstract class RaceModeBase : IRaceMode
 		InitTriggers();
 		InitStartPosition();
 		
+		// Runs before CreatePlayerCar, so m_CarEffect exists when HeroCar.Init receives it.
+		InstallEffects();
+
 		//create car
 		CreatePlayerCar();
-
-		// Runs after CreatePlayerCar, so m_CarEffect is still null when HeroCar.Init receives it
-		// here.
-		InstallEffects();
 		
 		//create camera
 		m_MainCamera = GameObject.Find("MainCamera");
@@ -392,7 +391,7 @@ internal abstract class RaceModeBase : IRaceMode
 		if(null == puaraticle)
 		{
 			// Falls back to the bundled shader when Shader.Find cannot resolve it by name.
-			puaraticle = Resources.Load("Shader/Sprite.shader") as Shader;
+			puaraticle = Resources.Load("Shader/Sprite") as Shader;
 		}
 		Material accMat = new Material(puaraticle);
 		
