@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 
 public class ScenePointConfig
@@ -116,10 +117,10 @@ public class RaceModeFactory
 						item.PropWay = propWayNode.InnerText;
 						item.SceneBox= boxNode.InnerText;
 						item.RaceTrackPath = racingNode.InnerText;
-						// int.Parse and float.Parse follow the current culture and throw on
-						// malformed text.
+						// int.Parse follows the current culture, float.Parse the invariant one;
+						// both throw on malformed text.
 						item.Total_Laps = int.Parse(totalLapsNode.InnerText);
-						item.Total_Time = float.Parse(totalTimeNode.InnerText);
+						item.Total_Time = float.Parse(totalTimeNode.InnerText, CultureInfo.InvariantCulture);
 
 						// When IDs repeat, the first Level in file order wins.
 						if(!m_ScenePointMap.ContainsKey(int.Parse(IDNode.InnerText)))
