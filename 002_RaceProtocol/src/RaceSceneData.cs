@@ -125,7 +125,10 @@ public class RaceSceneData
 			Car car = TSingleton<CarManager>.Instance.GetCarByIndex(i);
 			if( null != car )
 			{
-				GetPlayerData((ulong)car.ID, ref rankData);
+				if ( !GetPlayerData((ulong)car.ID, ref rankData) )
+				{
+					continue;
+				}
 				int OldRanking = rankData.Ranking;
 				// Second pass: each car starts at last place and moves up one for every car it
 				// beats. Finished cars beat unfinished ones. Among finished cars, the lower time
@@ -136,14 +139,17 @@ public class RaceSceneData
 				for(int j = 0; j < TSingleton<CarManager>.Instance.GetCarCount(); j++)
 				{
 					Car compare = TSingleton<CarManager>.Instance.GetCarByIndex(j);
-					if ( car.ID == compare.ID )
+					if ( null == compare || car.ID == compare.ID )
 					{
 						continue;
 					}
 					
 					if ( null != compare )
 					{
-						GetPlayerData((ulong)compare.ID, ref data);
+						if ( !GetPlayerData((ulong)compare.ID, ref data) )
+						{
+							continue;
+						}
 						if ( rankData.IsFinish && !data.IsFinish)
 						{
 							rankData.Ranking -= 1;
