@@ -62,18 +62,18 @@ namespace RaceTrack.SteeringBehavior
                 float relSpeedSqr = _relativeVel.sqrMagnitude;
                 float relSpeed = Mathf.Sqrt(relSpeedSqr);
 
-                float relSpeedRatio = Vector2.Dot(_toTarget, _relativeVel) / relSpeedSqr;
+                float relSpeedRatio = -Vector2.Dot(_toTarget, _relativeVel) / relSpeedSqr;
 
-                if (relSpeedRatio > TimeToCollisionThreshold)
+                if (relSpeedRatio < 0.0f || relSpeedRatio > TimeToCollisionThreshold)
                     continue;
 
                 float _currentDistance = _toTarget.magnitude;
 
                 // 预计最近距离
-                float _smallestDistance = _currentDistance - relSpeed * timeToClosest;
+                float _smallestDistance = _currentDistance - relSpeed * relSpeedRatio;
 
                 if (
-                    _smallestDistance > obstacle.Radius + Vehicle.Radius
+                    _smallestDistance < obstacle.Radius + Vehicle.Radius
                     && relSpeedRatio < timeToClosest
                     )
                 {
@@ -97,8 +97,8 @@ namespace RaceTrack.SteeringBehavior
             // 否则选择预判位置逃离
             Vector2 fleeVector = smallestDistance <= 0.0f
                 || (currentDistance < Vehicle.Radius + target.Radius)
-                ? target.Pos - Vehicle.Pos
-                : toTarget + relativeVel * timeToClosest;
+                ? Vehicle.Pos - target.Pos
+                : -(toTarget + relativeVel * timeToClosest);
 
             return fleeVector.normalized * Vehicle.MaxForce;
         }
