@@ -38,6 +38,8 @@ namespace RaceTrack.SteeringBehavior
 
             for (int r = 0; r < feelers.Length; ++r)
             {
+                distToThisIntersectionPoint = float.PositiveInfinity;
+                closestWallIndex = -1;
                 for (int m = 0; m < walls.Count; ++m)
                 {
                     if (Vector2Ex.LineIntersection(vehicle.Pos, feelers[r], walls[m].From, walls[m].To, 
