@@ -241,6 +241,8 @@ public class SceneManager
             {
                 Application.LoadLevelAdditiveAsync(name);
             }
+            else
+                Application.LoadLevelAdditive(name);
         }
         return false;
     }
