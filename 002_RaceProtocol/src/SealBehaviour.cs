@@ -101,7 +101,7 @@ public class SealBehaviour : ColliderMonsterBehaviour {
             break;
 
             case StateID.TurnAround:
-            PlayAnimation("iseal_move");
+            PlayAnimation("seal_move");
             break;
 
             case StateID.Walk:
