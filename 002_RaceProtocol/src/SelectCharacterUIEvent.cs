@@ -1015,7 +1015,7 @@ public class SelectCharacterUIEvent : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only these six ids are accepted as a stored starting car.
+	/// Only these eight ids are accepted as a stored starting car.
 	/// </summary>
 	bool CheckCarIdIsLegal (CarModeType id)
 	{
@@ -1024,7 +1024,9 @@ public class SelectCharacterUIEvent : UnityEngine.MonoBehaviour
 		            id == CarModeType.CAR_BEAR ||
 		            id == CarModeType.CAR_MOLELE ||
 		            id == CarModeType.CAR_RADI ||
-		            id == CarModeType.CAR_KULA
+		            id == CarModeType.CAR_KULA ||
+		            id == CarModeType.CAR_PUTI ||
+		            id == CarModeType.CAR_YALI
 		        ); 
 	}
 
