@@ -129,7 +129,10 @@ public class SoundManagerSimple : SoundManager
 			else if (source.loop)
 			{
 				// Loops are not started here. Update plays them once they are within range.
-				m_LoopAudios.Add(source);
+				if (!m_LoopAudios.Contains(source))
+				{
+					m_LoopAudios.Add(source);
+				}
 			}
 		}
 	}
