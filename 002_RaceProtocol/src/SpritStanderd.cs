@@ -132,6 +132,7 @@ public class SpritStanderd : UnityEngine.MonoBehaviour {
             return;
         UnityEngine.Vector3[] vector3Array = new UnityEngine.Vector3[this.m_Size * 4];
         UnityEngine.Vector2[] vector2Array = new UnityEngine.Vector2[this.m_Size * 4];
+        UnityEngine.Color[] colorArray = new UnityEngine.Color[this.m_Size * 4];
         // Two triangles per quad: (0,1,2) and (0,2,3) over lb, rb, rt, lt.
         int[] numArray = new int[this.m_Size * 3 * 2];
         for (int index = 0; index < this.m_Size; ++index) {
@@ -144,6 +145,7 @@ public class SpritStanderd : UnityEngine.MonoBehaviour {
             vector2Array[index * 4 + 1] = new UnityEngine.Vector2(1f, 0.0f);
             vector2Array[index * 4 + 2] = new UnityEngine.Vector2(1f, 1f);
             vector2Array[index * 4 + 3] = new UnityEngine.Vector2(0.0f, 1f);
+            colorArray[index * 4] = colorArray[index * 4 + 1] = colorArray[index * 4 + 2] = colorArray[index * 4 + 3] = sprite.clr;
             numArray[index * 6] = index * 4;
             numArray[index * 6 + 1] = index * 4 + 1;
             numArray[index * 6 + 2] = index * 4 + 2;
@@ -153,6 +155,7 @@ public class SpritStanderd : UnityEngine.MonoBehaviour {
         }
         this.m_Mesh.vertices = vector3Array;
         this.m_Mesh.uv = vector2Array;
+        this.m_Mesh.colors = colorArray;
         this.m_Mesh.triangles = numArray;
         this.UpdateShader();
     }
