@@ -86,7 +86,7 @@ public class ThunderCloud : Prop
         }
 
         // A car turned transparent loses the cloud at once, with no strike.
-        if ((m_PlayerCar.carState & (uint)eCarState.CAR_STATE_TRANSPARENT) != 0U)
+        if (null != m_PlayerCar && (m_PlayerCar.carState & (uint)eCarState.CAR_STATE_TRANSPARENT) != 0U)
         {
             if (null != m_Audio)
             {
