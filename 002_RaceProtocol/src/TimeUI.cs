@@ -109,6 +109,13 @@ public class TimeUI : ISceneUI{
 	{
 		if(m_HideTime)
 		{
+			// HideTime turned off the container and each digit slot too; the slots come back with it.
+			Transform times = m_Transform.FindChild("Times");
+			times.gameObject.SetActive(true);
+			foreach (Transform slot in times)
+			{
+				slot.gameObject.SetActive(true);
+			}
 			if(null != m_Time_interval_1 && !m_Time_interval_1.activeSelf)
 			{
 				m_Time_interval_1.SetActive(true);	
