@@ -899,7 +899,7 @@ public class TortoiseRed : Tortoise
 			FlyingForward();
 		}else{
 			//fly forward
-			transform.position += transform.forward * DELTA_TIME * m_FlyingSpeed;
+			transform.position += transform.forward * Time.deltaTime * m_FlyingSpeed;
 			transform.position = new Vector3(transform.position.x, HeightMapManager.Instance.Height(transform.position.x, transform.position.z) + (float)0.5, transform.position.z);
 		}
 	}
