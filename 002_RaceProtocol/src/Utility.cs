@@ -153,10 +153,10 @@ public class Utility
 		int n = intDatas.Count;
 		for(int i = 0; i < n; ++i)
 		{
-			// Range(int, int) leaves out its upper bound, so the last unshuffled slot is never
-			// picked and swaps with itself only when the range is empty. Every element must be a
+			// Range(int, int) leaves out its upper bound, so n-i is passed to let any unshuffled
+			// slot, the last one included, be picked. Every element must be a
 			// boxed int.
-			int ran = UnityEngine.Random.Range(0, n-i-1);
+			int ran = UnityEngine.Random.Range(0, n-i);
 			if(ran < 0 || ran >= n)
 				continue;
 			
@@ -248,7 +248,7 @@ public class Utility
 	/// </param>
 	public static IEnumerator Sleep(int seconds)
 	{
-		yield return seconds;
+		yield return new WaitForSeconds(seconds);
 	}
 	
 	/// <summary>
