@@ -68,7 +68,7 @@ public class Vehicle : btVehicleBase
 
         chassis = new ChassisSimulator(wheels, fFrontTireRadius, fRearTireRadius, fSpring, fsuspensionDistance,
                                                 bodyTransform.gameObject, this, m_kPhydata);
-        m_kCompositeCollider = new BodyComponent(bodyTransform.gameObject, this, EnmCollisionLayer.CL_PLAYER, callback);
+        m_kCompositeCollider = new BodyComponent(bodyTransform.gameObject, this, clLayer, callback);
 
         m_kCarCollisionCenter = new CarCollisionDetection();
         m_kCarCollisionCenter.Init(m_kCompositeCollider, callback, this);
@@ -1406,8 +1406,8 @@ public class Vehicle : btVehicleBase
         if (m_eRunnigMode != RUNNING_MDOE.RM_FALLINGDOWN)
         {
             m_eRunnigMode = RUNNING_MDOE.RM_FALLINGDOWN;
-            m_kFallingSimulator.Begin();
         }
+        m_kFallingSimulator.Begin();
     }
     /// <summary>
     /// 自由降落模式 更新
