@@ -624,8 +624,13 @@ public class VehicleShift
                 NxWheel[] wheels = vehicle.chassis.Nxwheels;
                 if (m_bAutoShift)
                 {
-                    // Auto mode leaves the wheel grips alone and counts every wheel as done, so
-                    // only the model roll gates the finish.
+                    // Auto mode sets the wheel grips straight back to full and counts every wheel
+                    // as done, so only the model roll gates the finish.
+                    for (int i = 0; i < wheels.Length; i++)
+                    {
+                        m_fWheelsStiffness[i] = StiffnessMax;
+                        wheels[i].AdjustSideStiffness(StiffnessMax);
+                    }
                     counter = wheels.Length;
                 }
                 else
