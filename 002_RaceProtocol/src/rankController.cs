@@ -76,7 +76,7 @@ public class rankController : MonoBehaviour {
 				inputStr.Add(noStr);
 				inputStr.Add(nameStr);
 				inputStr.Add(scoreStr);
-				rankList.CreateItem(rankList_normal, index+rankList.Count, inputStr);
+				rankList.CreateItem(rankList_normal, index, inputStr);
 			}
 			index++;
 		}
