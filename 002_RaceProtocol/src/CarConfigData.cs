@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 public class CarConfigData : TSingleton<CarConfigData>
 {
@@ -204,40 +205,40 @@ public class CarConfigData : TSingleton<CarConfigData>
         XmlNode ShiftAutoMaxSteerNode = node.SelectSingleNode("ShiftAutoMaxSteer");
 
         // Every scalar field below is required: a missing node throws on InnerText. float.Parse
-        // uses the current culture, so the decimal separator depends on the device locale.
+        // reads the invariant culture, so the decimal separator is a point on every device.
         kPhysData.m_iVehicleType = int.Parse(VehicleTypeNode.InnerText);
-		kPhysData.fWheelBase = float.Parse(WheelBaseNode.InnerText);
-		kPhysData.b= float.Parse(WheelBaseBNode.InnerText);
-		kPhysData.c = float.Parse(WheelBaseCNode.InnerText);
-        kPhysData.inertia = float.Parse(InitiaNode.InnerText);
-		kPhysData.fVehicleHeight = float.Parse(VehicleHeightNode.InnerText);
-		kPhysData.fChassisHeight = float.Parse(ChassisHeightNode.InnerText);
-		kPhysData.m_fMass = float.Parse(MassNode.InnerText);
-		kPhysData.fMaxSpeed = float.Parse(MaxSpeedNode.InnerText);
-		kPhysData.fSmallTorqueScale = float.Parse(SmallTorqueScaleNode.InnerText);
-		kPhysData.fBigTorqueScale = float.Parse(BigTorqueScaleNode.InnerText);
-		kPhysData.fShiftMinSteer = float.Parse(ShiftMinSteerNode.InnerText);
-		kPhysData.fShiftMaxSteer = float.Parse(ShiftMaxSteerNode.InnerText);
-		kPhysData.fShiftP1Speed = float.Parse(ShiftP1SpeedNode.InnerText);
-		kPhysData.fShiftP1DownAcc = float.Parse(ShiftP1DownAccNode.InnerText);
-		kPhysData.fShiftP1UpAcc = float.Parse(ShiftP1UpAccNode.InnerText);
-		kPhysData.fShiftAng0 = float.Parse(ShiftAng0Node.InnerText);
-		kPhysData.fShiftAng1 = float.Parse(ShiftAng1Node.InnerText);
-		kPhysData.fShiftAng2 = float.Parse(ShiftAng2Node.InnerText);
-		kPhysData.fShiftAcc0 = float.Parse(ShiftAcc0Node.InnerText);
-		kPhysData.fShiftAcc1 = float.Parse(ShiftAcc1Node.InnerText);
-		kPhysData.fShiftAcc2 = float.Parse(ShiftAcc2Node.InnerText);
-		kPhysData.fShiftBoostSpeed0 = float.Parse(ShiftBoostSpeed0Node.InnerText);
-		kPhysData.fShiftBoostSpeed1 = float.Parse(ShiftBoostSpeed1Node.InnerText);
-		kPhysData.fShiftBoostTime0 = float.Parse(ShiftBoostTime0Node.InnerText);
-		kPhysData.fShiftBoostTime1 = float.Parse(ShiftBoostTime1Node.InnerText);
-		kPhysData.fShiftBoostSmallTime = float.Parse(ShiftBoostSmallTimeNode.InnerText);
-		kPhysData.fShiftBoostBigTime = float.Parse(ShiftBoostBigTimeNode.InnerText);
-		kPhysData.fShiftStiffnessFactor = float.Parse(ShiftStiffnessFactorNode.InnerText);
-		kPhysData.fShiftMaxSpeed = float.Parse(ShiftMaxSpeedNode.InnerText);
-		kPhysData.fShiftAutoMotorScale = float.Parse(ShiftAutoMotorScaleNode.InnerText);
-		kPhysData.fShiftAutoMaxSpeed = float.Parse(ShiftAutoMaxSpeedNode.InnerText);
-		kPhysData.fShiftAutoMaxSteer = float.Parse(ShiftAutoMaxSteerNode.InnerText);
+		kPhysData.fWheelBase = float.Parse(WheelBaseNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.b= float.Parse(WheelBaseBNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.c = float.Parse(WheelBaseCNode.InnerText, CultureInfo.InvariantCulture);
+        kPhysData.inertia = float.Parse(InitiaNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fVehicleHeight = float.Parse(VehicleHeightNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fChassisHeight = float.Parse(ChassisHeightNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.m_fMass = float.Parse(MassNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fMaxSpeed = float.Parse(MaxSpeedNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fSmallTorqueScale = float.Parse(SmallTorqueScaleNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fBigTorqueScale = float.Parse(BigTorqueScaleNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftMinSteer = float.Parse(ShiftMinSteerNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftMaxSteer = float.Parse(ShiftMaxSteerNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftP1Speed = float.Parse(ShiftP1SpeedNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftP1DownAcc = float.Parse(ShiftP1DownAccNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftP1UpAcc = float.Parse(ShiftP1UpAccNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftAng0 = float.Parse(ShiftAng0Node.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftAng1 = float.Parse(ShiftAng1Node.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftAng2 = float.Parse(ShiftAng2Node.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftAcc0 = float.Parse(ShiftAcc0Node.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftAcc1 = float.Parse(ShiftAcc1Node.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftAcc2 = float.Parse(ShiftAcc2Node.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftBoostSpeed0 = float.Parse(ShiftBoostSpeed0Node.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftBoostSpeed1 = float.Parse(ShiftBoostSpeed1Node.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftBoostTime0 = float.Parse(ShiftBoostTime0Node.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftBoostTime1 = float.Parse(ShiftBoostTime1Node.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftBoostSmallTime = float.Parse(ShiftBoostSmallTimeNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftBoostBigTime = float.Parse(ShiftBoostBigTimeNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftStiffnessFactor = float.Parse(ShiftStiffnessFactorNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftMaxSpeed = float.Parse(ShiftMaxSpeedNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftAutoMotorScale = float.Parse(ShiftAutoMotorScaleNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftAutoMaxSpeed = float.Parse(ShiftAutoMaxSpeedNode.InnerText, CultureInfo.InvariantCulture);
+		kPhysData.fShiftAutoMaxSteer = float.Parse(ShiftAutoMaxSteerNode.InnerText, CultureInfo.InvariantCulture);
 
         XmlNode SteeringsNode = node.SelectSingleNode("Steering");
         if (null != SteeringsNode)
@@ -249,7 +250,7 @@ public class CarConfigData : TSingleton<CarConfigData>
                 string[] arraySteering = SteeringNode.InnerText.Split(',');
                 if (2 == arraySteering.Length)
                 {
-                    VehicleData.Streering kSteer = new VehicleData.Streering(float.Parse(arraySteering[0]), float.Parse(arraySteering[1]));
+                    VehicleData.Streering kSteer = new VehicleData.Streering(float.Parse(arraySteering[0], CultureInfo.InvariantCulture), float.Parse(arraySteering[1], CultureInfo.InvariantCulture));
                     kPhysData.m_kSteeringCurve.Add(kSteer);
                 }
             }
@@ -267,7 +268,7 @@ public class CarConfigData : TSingleton<CarConfigData>
                 string[] arrayMotor = MotorNode.InnerText.Split(',');
                 if (2 == arrayMotor.Length)
                 {
-                    CurvePair kMotor = new CurvePair(float.Parse(arrayMotor[0]), float.Parse(arrayMotor[1]));
+                    CurvePair kMotor = new CurvePair(float.Parse(arrayMotor[0], CultureInfo.InvariantCulture), float.Parse(arrayMotor[1], CultureInfo.InvariantCulture));
                     kPhysData.m_lstMotorCurve0.Add(kMotor);
                 }
             }
@@ -276,7 +277,7 @@ public class CarConfigData : TSingleton<CarConfigData>
                 string[] arrayMotor = MotorNode.InnerText.Split(',');
                 if (2 == arrayMotor.Length)
                 {
-                    CurvePair kMotor = new CurvePair(float.Parse(arrayMotor[0]), float.Parse(arrayMotor[1]));
+                    CurvePair kMotor = new CurvePair(float.Parse(arrayMotor[0], CultureInfo.InvariantCulture), float.Parse(arrayMotor[1], CultureInfo.InvariantCulture));
                     kPhysData.m_lstMotorCurve1.Add(kMotor);
                 }
             }

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 using System.Xml;
 using System;
+using System.Globalization;
 
 
 /// <summary>
@@ -552,9 +553,9 @@ public class JukeboxController
 		int iType = int.Parse(type.InnerText);
 		// Max distance is read as an integer, so a decimal value fails to parse.
 		int iMaxDis = int.Parse(maxDis.InnerText);
-        float fVolumn = float.Parse(volumn.InnerText);
-        float fBTime = float.Parse(fbTime.InnerText);
-        float fSTime = float.Parse(fsTime.InnerText);
+        float fVolumn = float.Parse(volumn.InnerText, CultureInfo.InvariantCulture);
+        float fBTime = float.Parse(fbTime.InnerText, CultureInfo.InvariantCulture);
+        float fSTime = float.Parse(fsTime.InnerText, CultureInfo.InvariantCulture);
         int iPerformance = 0;
         if (perfLevel != null)
         {

@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Singleton that owns every pickup for a race. The prefab map is static, so it is shared by all
@@ -180,7 +181,7 @@ public class PropManager:TSingleton<PropManager>
 	/// <summary>
 	/// Each non-empty line must hold at least three tab-separated numbers, x, y and z, or indexing
 	/// throws. Spaces inside a field are stripped before conversion, and extra fields are ignored.
-	/// Convert.ToSingle uses the current culture, so the decimal separator must match it. Returns
+	/// Convert.ToSingle reads the invariant culture, so the decimal separator is a point. Returns
 	/// null when the resource is missing.
 	/// </summary>
 	private ArrayList GetPointsDatas(string name)
@@ -210,7 +211,7 @@ public class PropManager:TSingleton<PropManager>
 				
 				if(null != strSplit)
 				{
-					Vector3 pos = new Vector3(Convert.ToSingle(strSplit[0].Replace(" ", string.Empty)), Convert.ToSingle(strSplit[1].Replace(" ", string.Empty)), Convert.ToSingle(strSplit[2].Replace(" ", string.Empty)));
+					Vector3 pos = new Vector3(Convert.ToSingle(strSplit[0].Replace(" ", string.Empty), CultureInfo.InvariantCulture), Convert.ToSingle(strSplit[1].Replace(" ", string.Empty), CultureInfo.InvariantCulture), Convert.ToSingle(strSplit[2].Replace(" ", string.Empty), CultureInfo.InvariantCulture));
 					PointsDatas.Add(pos);
 				}
 			}

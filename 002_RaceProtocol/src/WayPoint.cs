@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 
 public class WayPoint
 {
@@ -96,12 +97,12 @@ public class WayPoint
                 else
                 {
                     // Each point line needs at least three tab-separated fields (x, y, z). Spaces
-                    // are stripped, and parsing uses the current culture's number format.
+                    // are stripped, and parsing uses the invariant culture's number format.
                     char[] separator = new char[] { '\t' };
                     string[] p = str.Split(separator);
                     if (p != null)
                     {
-                        Vector3 v = new Vector3(System.Convert.ToSingle(p[0].Replace(" ", string.Empty)), System.Convert.ToSingle(p[1].Replace(" ", string.Empty)), System.Convert.ToSingle(p[2].Replace(" ", string.Empty)));
+                        Vector3 v = new Vector3(System.Convert.ToSingle(p[0].Replace(" ", string.Empty), CultureInfo.InvariantCulture), System.Convert.ToSingle(p[1].Replace(" ", string.Empty), CultureInfo.InvariantCulture), System.Convert.ToSingle(p[2].Replace(" ", string.Empty), CultureInfo.InvariantCulture));
                         way.Add(v);
                     }
                 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 namespace Misc
 {
@@ -81,7 +82,7 @@ namespace Misc
         {
             try
             {
-                float v = float.Parse(root.InnerText);
+                float v = float.Parse(root.InnerText, CultureInfo.InvariantCulture);
                 value = v;
             }
             catch (Exception)
