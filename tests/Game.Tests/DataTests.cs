@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -61,6 +62,23 @@ public class DataTests : GameTest
         Assert.Equal(new CurvePair(867.5f, 2300f), phys.m_lstMotorCurve0[1]);
         Assert.Equal(4, phys.m_lstMotorCurve1.Count);
         Assert.Equal(new CurvePair(10f, 2000f), phys.m_lstMotorCurve1[3]);
+
+        // A device whose locale writes decimals with a comma reads the data's decimal points the same.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            CarConfigData.m_CarMap.Clear();
+            Assert.True(TSingleton<CarConfigData>.Instance.Init());
+            Assert.Equal(new VehicleData.Streering(19.47f, 3f), CarConfigData.m_CarMap[2101].kPhysData.m_kSteeringCurve[0]);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
 
         RoleConfigData.m_RoleMap.Clear();
         Assert.True(TSingleton<RoleConfigData>.Instance.Init());

@@ -136,6 +136,9 @@ public class RaceTests : GameTest
         race.CreateGame(1101);
         Car hero = TSingleton<CarManager>.Instance.GetHeroCar();
         PlayerLoop.RunFrames(600);
+        // A finger held on the right half of the screen before the slider finger comes first in the touches.
+        ScenePlayer.Execute("finger 0 down 700 300");
+        PlayerLoop.RunFrame();
         ScenePlayer.Execute("finger 1 down 200 200");
         PlayerLoop.RunFrame();
         float straight = hero.GetRotation().eulerAngles.y;
@@ -148,6 +151,11 @@ public class RaceTests : GameTest
         ScenePlayer.Execute("finger 1 move 155 200");
         PlayerLoop.RunFrames(50);
         Assert.InRange((right - hero.GetRotation().eulerAngles.y + 360f) % 360f, 8f, 60f);
+
+        // Once that finger is lifted the slider finger moves to the front and keeps its own origin: still full left.
+        ScenePlayer.Execute("finger 0 up");
+        PlayerLoop.RunFrames(2);
+        Assert.Equal(-1f, InputManager.Instance.CurrentSteering);
     }
 
     [Fact]
