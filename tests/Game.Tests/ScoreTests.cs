@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using CyvoRio;
 using FrameWork;
@@ -123,6 +125,24 @@ public class ScoreTests : GameTest
         }
         Assert.Equal(new[] { "01:00.00", "01:01.00", "01:02.00", "01:03.00", "01:04.00", "01:05.00", "01:06.00",
             "01:07.00", "01:08.00", "01:09.00", "01:23.50" }, times);
+
+        // A server that reads the next score and closes the connection unanswered: the loss is reported.
+        m_Server.Stop();
+        TcpListener closer = new TcpListener(IPAddress.Loopback, ScoreServer.PORT);
+        closer.Start();
+        bool lost = false;
+        Handler<HostDisconnected> onLost = (peerId, msg) => lost = true;
+        NetHandlerRegistry.Instance.RegistHandler(onLost);
+        FinishRace(RacingType.PropSingleMode, 70f);
+        RunUntil(() => closer.Pending());
+        Socket peer = closer.AcceptSocket();
+        RunUntil(() => peer.Available > 0);
+        peer.Receive(new byte[peer.Available]);
+        peer.Close();
+        RunUntil(() => lost);
+        NetHandlerRegistry.Instance.UnregistHandler(onLost);
+        closer.Stop();
+        Assert.True(lost);
     }
 
     // A team race has no leaderboard mode: its score must not be queued ahead of the next one.
