@@ -171,15 +171,15 @@ public class BoxComponent : CCollisionBody
         if (m_BoxData != null)
         {
             Debug.Log("MoveToGround()" + this.vBoxCenter);
-            Vector3 normal, up;
+            Vector3 normal, hitPos;
             Vector3 centerpos = vBoxCenter;
-            if (CollisionLayer.Instance.VerticalIntersectHitPosition(centerpos, out normal, out up))
+            if (CollisionLayer.Instance.VerticalIntersectHitPosition(centerpos, out normal, out hitPos))
             {
                 normal.Normalize();
                 // Lifts by half the box height, measured along the hit
                 // normal.
                 float offset = m_BoxData.size.y / 2.0f;
-                Vector3 offsetpos = up + normal * (offset);
+                Vector3 offsetpos = hitPos + normal * (offset);
                 // Translate takes the difference from the current center so the box center lands
                 // on the target point.
                 offsetpos = offsetpos - centerpos;

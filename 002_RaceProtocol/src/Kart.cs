@@ -101,9 +101,9 @@ public class Kart : btRaycastVehicle
         // The surface search starts 100 units above the given point, so positions slightly below
         // the ground still find it.
         intialPos.y += 100;
-        Vector3 hitPos;
         Vector3 vNormal;
-        if (!CollisionLayer.Instance.VerticalIntersectHitPosition(intialPos, out hitPos, out vNormal))
+        Vector3 hitPos;
+        if (!CollisionLayer.Instance.VerticalIntersectHitPosition(intialPos, out vNormal, out hitPos))
         {
             return false;
         }
@@ -114,8 +114,8 @@ public class Kart : btRaycastVehicle
         if (!contact)
         {
             //无法落地，则调整至碰撞点高度,往上抬高点儿
-            vNormal.y += 0.2f;
-            SetPosition(vNormal);
+            hitPos.y += 0.2f;
+            SetPosition(hitPos);
             return false;
         }
         return true;

@@ -80,18 +80,16 @@ public class RoadPonit
 			vLineVelocity.Normalize();
 			// Probes two units ahead of the oldest sample along the travel direction.
 			Vector3 vPos = m_lsRoadpoints[0].vPosition + vLineVelocity * 2;
-            Vector3 vPoint, vNormal;
-            if( CollisionLayer.Instance.VerticalIntersectHitPosition( vPos, out vPoint, out vNormal ) )
+            Vector3 vNormal, vPoint;
+            if( CollisionLayer.Instance.VerticalIntersectHitPosition( vPos, out vNormal, out vPoint ) )
             {
-                vPos = vPoint;
 				Vector3 v1 = m_lsRoadpoints[0].vNormal;
 				Vector3 v2 = m_lsRoadpoints[1].vNormal;
-                // The hit position is used in place of a normal here, so this result depends on
-                // where the point lies in world space.
-                float fDot = Vector3.Dot( Vector3.Cross( vPos, v1 ), Vector3.Cross( v1, v2 ) );
+                // The ground normal at the point ahead is compared with the stored normals.
+                float fDot = Vector3.Dot( Vector3.Cross( vNormal, v1 ), Vector3.Cross( v1, v2 ) );
 				if (fDot < 0)
 				{
-					float fAngle = Vector3.Angle(vPos, v1);
+					float fAngle = Vector3.Angle(vNormal, v1);
 					float fAngle1 = Vector3.Angle(v1, v2);
 					// Looking ahead uses a looser 5 degree limit than GetCurrentType.
 					if (fAngle > 5.0f || fAngle1 > 5.0f)
