@@ -63,24 +63,22 @@ public class CameraManager
 			return;
 		}
 		m_AllCameras = m_CameraManager.GetComponentsInChildren<Camera>();
-		Camera[] allCameras = m_AllCameras;
-		foreach (Camera camera in allCameras)
+		foreach (Camera camera in m_AllCameras)
 		{
-			Camera camera2 = camera;
 			// Camera names are the keys; a repeated name is made unique before the Add below.
-			if (m_Cameras.ContainsKey(camera2.name))
+			if (m_Cameras.ContainsKey(camera.name))
 			{
 				Debug.LogWarning("SecurityCamera: Warning! All cameras used with SecurityCamera should have unique names. Conflict has been automatically renamed.");
-				camera2.name = camera2.name + "_" + camera2.GetInstanceID();
+				camera.name = camera.name + "_" + camera.GetInstanceID();
 			}
 			CamData value = default(CamData);
-			iTweenEvent component = camera2.GetComponent<iTweenEvent>();
+			iTweenEvent component = camera.GetComponent<iTweenEvent>();
 			// Every preset camera needs an iTweenEvent with a float "time"; it sets how many
 			// seconds that camera is shown.
 			float time = (float)component.Values["time"];
-			value.cam = camera2.gameObject;
+			value.cam = camera.gameObject;
 			value.lasttime = time;
-			m_Cameras.Add(camera2.name, value);
+			m_Cameras.Add(camera.name, value);
 			// Camera1 starts as current but inactive; Update activates it once the height map is
 			// valid.
 			if (value.cam.name == "Camera1")
@@ -92,16 +90,15 @@ public class CameraManager
 			}
 			else
 			{
-				camera2.gameObject.active = false;
+				camera.gameObject.active = false;
 			}
 		}
-		GameObject gameObject = GameObject.Find("MainCamera");
-		m_SmoothCam = gameObject.GetComponent<SmoothCameraWithBumper>();
+		m_SmoothCam = GameObject.Find("MainCamera").GetComponent<SmoothCameraWithBumper>();
 		// A "MainCamera" object with SmoothCameraWithBumper must exist, or this throws.
 		m_SmoothCam.ResetCamera();
 		m_SmoothCam.ChangePosition();
 		m_CullCam = m_SmoothCam.GetComponent<CullingCamera_Manual>();
-		if ((bool)m_CullCam)
+		if (m_CullCam)
 		{
 			// Culling stays off during the intro and is turned back on in ChangeNormal.
 			m_CullCam.disableCullingForTest = true;
@@ -171,7 +168,7 @@ public class CameraManager
 		ChangeMainCamera();
 		SetMainState(MainCameraState.Normal);
 		ChangeCameraMode(CameraMode.Follow);
-		if ((bool)m_CullCam)
+		if (m_CullCam)
 		{
 			m_CullCam.disableCullingForTest = false;
 		}

@@ -227,7 +227,7 @@ class MyTcpClient : MonoBehaviour
 					// Each frame starts with a 4-byte big-endian total length that includes the
 					// header itself, e.g. a value of 20 means 20 bytes from the first length byte.
 					int headSize = BitConverter.ToInt32(client.recvBuff, 0);
-					headSize = IPAddress.NetworkToHostOrder((int)headSize);
+					headSize = IPAddress.NetworkToHostOrder(headSize);
 					
 					// A length outside 6 to 61440 can never fit the buffer, so the stream is
 					// treated as out of sync and dropped.
@@ -288,7 +288,7 @@ class MyTcpClient : MonoBehaviour
 	{
 		Debug.Log("tcp connected!");
 		// Switched before dispatching so HostConnected handlers can already send.
-		MyTcpClient.connectState = (MyTcpClient.connectStatus)MyTcpClient.connectStatus.connectedWorking;
+		MyTcpClient.connectState = MyTcpClient.connectStatus.connectedWorking;
 		
 		RaceProtocol.HostConnected.Builder boradCast = HostConnected.CreateBuilder();
 		RaceProtocol.HostConnected msg = boradCast.Build();

@@ -25,9 +25,9 @@ public class SoundManagerSimple : SoundManager
 		XmlDocument xmlDocument = new XmlDocument();
 		TextAsset textAsset = Resources.Load("Config/xmlConfig/SoundConfig") as TextAsset;
 		xmlDocument.LoadXml(textAsset.text);
-		GameObject gameObject = new GameObject("Jukebox");
-		gameObject.transform.parent = base.transform;
-		m_jukebox = new JukeboxController(gameObject);
+		GameObject jukeboxRoot = new GameObject("Jukebox");
+		jukeboxRoot.transform.parent = base.transform;
+		m_jukebox = new JukeboxController(jukeboxRoot);
 		// Set before ReadFile, so it is already in place while the config is read.
 		m_jukebox.m_bPerformanceLevel = 1;
 		m_jukebox.ReadFile(xmlDocument);
@@ -65,19 +65,17 @@ public class SoundManagerSimple : SoundManager
 	{
 		// Looked up by name on every call. Without an object named "MainCamera", one-shots never
 		// play and loops are not managed.
-		GameObject gameObject = GameObject.Find("MainCamera");
-		if (gameObject != null)
+		GameObject mainCamera = GameObject.Find("MainCamera");
+		if (mainCamera != null)
 		{
-			AudioListener component = gameObject.GetComponent<AudioListener>();
-			return component;
+			return mainCamera.GetComponent<AudioListener>();
 		}
 		return null;
 	}
 
 	private float GetDistanceSqr(Transform from, Transform to)
 	{
-		Vector3 vector = from.position - to.position;
-		return vector.sqrMagnitude;
+		return (from.position - to.position).sqrMagnitude;
 	}
 
 	public override AudioSource AddAudio(GameObject obj, int id)
@@ -118,10 +116,10 @@ public class SoundManagerSimple : SoundManager
 					// Volume falls off linearly with squared distance. At 30 units: 1 - 900/2500 =
 					// 0.64. Past about 47.4 units (squared distance above 2250) it drops to 0.1 or
 					// less and the shot is skipped.
-					float num = Mathf.Clamp01(1f - distanceSqr / MAX_DIS_SQR);
-					if (num > 0.1f)
+					float volume = Mathf.Clamp01(1f - distanceSqr / MAX_DIS_SQR);
+					if (volume > 0.1f)
 					{
-						source.volume = num;
+						source.volume = volume;
 						source.PlayOneShot(source.clip);
 					}
 				}
@@ -160,11 +158,11 @@ public class SoundManagerSimple : SoundManager
 				}
 				continue;
 			}
-			float num = Mathf.Clamp01(1f - distanceSqr / MAX_DIS_SQR);
+			float volume = Mathf.Clamp01(1f - distanceSqr / MAX_DIS_SQR);
 			// Near the edge of range the loop still plays, but keeps its previously set volume.
-			if (num > 0.1f)
+			if (volume > 0.1f)
 			{
-				item.volume = num;
+				item.volume = volume;
 			}
 			if (!item.isPlaying)
 			{
