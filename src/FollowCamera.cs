@@ -321,29 +321,29 @@ public class FollowCamera
 	/// </summary>
 	public void EnterCamera(CameraData camdata)
 	{
-		if ((m_HeroCar.CarState & 0x8000) != 0)
+		if ((m_HeroCar.CarState & (uint)CarLogicState.CarDeath) != 0)
 		{
 			camdata.m_LerpSourcey = 5.8f;
 			camdata.m_LerpSourcez = -5.64f;
 			camdata.m_CameraStateSelf = CameraState.CarDeath;
 		}
-		else if ((m_HeroCar.CarState & 0x10) != 0)
+		else if ((m_HeroCar.CarState & (uint)CarLogicState.CarBound) != 0)
 		{
 			camdata.m_CameraStateSelf = CameraState.CarLeftRightBound;
 		}
-		else if ((m_HeroCar.CarState & 0x10000) != 0)
+		else if ((m_HeroCar.CarState & (uint)CarLogicState.CarBackFlip) != 0)
 		{
 			camdata.m_CameraStateSelf = CameraState.CarLeftRightBound;
 		}
-		else if ((m_HeroCar.CarState & 0x3000) != 0)
+		else if ((m_HeroCar.CarState & (uint)(CarLogicState.CarLeftBound | CarLogicState.CarRightBound)) != 0)
 		{
 			camdata.m_CameraStateSelf = CameraState.CarLeftRightBound;
 		}
-		else if ((m_HeroCar.CarState & 0x60000) != 0)
+		else if ((m_HeroCar.CarState & (uint)(CarLogicState.CarMushroomBounce | CarLogicState.CarBounceOver)) != 0)
 		{
 			camdata.m_CameraStateSelf = CameraState.CamCarBounce;
 		}
-		else if ((m_HeroCar.CarState & 0x200) != 0)
+		else if ((m_HeroCar.CarState & (uint)CarLogicState.CarBigBound) != 0)
 		{
 			camdata.m_Sourcex = 0f;
 			camdata.m_Sourcey = 3.8f;
@@ -356,22 +356,22 @@ public class FollowCamera
 			Transform transform = Utility.FindChildTranform(m_HeroCar.transform, "car");
 			camdata.m_TargetLogic = transform;
 		}
-		else if ((m_HeroCar.CarState & 0x400) != 0)
+		else if ((m_HeroCar.CarState & (uint)CarLogicState.CarAccelerate) != 0)
 		{
 			camdata.m_CameraStateSelf = CameraState.CamAccelerate;
 		}
-		else if (m_HeroCar.CarState == 32)
+		else if (m_HeroCar.CarState == (uint)CarLogicState.CarBecomeMissile)
 		{
 			camdata.m_Sourcez = 0f;
 			camdata.m_CameraStateSelf = CameraState.CamBecomeMissile;
 		}
-		else if ((m_HeroCar.CarState & 0x80) != 0)
+		else if ((m_HeroCar.CarState & (uint)CarLogicState.CarScaleBig) != 0)
 		{
 			camdata.m_Sourcez = -6f;
 			camdata.m_Sourcey = 4f;
 			camdata.m_CameraStateSelf = CameraState.CamScaleBig;
 		}
-		else if ((m_HeroCar.CarState & 0x4800) != 0)
+		else if ((m_HeroCar.CarState & (uint)(CarLogicState.CarScaleSmall | CarLogicState.CarScaleFlat)) != 0)
 		{
 			camdata.m_CameraStateSelf = CameraState.CamThunderCloud;
 			Transform transform2 = m_HeroCar.transform;

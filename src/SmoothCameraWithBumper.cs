@@ -162,7 +162,7 @@ public class SmoothCameraWithBumper : MonoBehaviour
 			m_CullTime = 0f;
 			foreach (Car car in TSingleton<CarManager>.Instance.Cars)
 			{
-				if ((car.CarState & 0x20) != 0)
+				if ((car.CarState & (uint)CarLogicState.CarBecomeMissile) != 0)
 				{
 					break;
 				}

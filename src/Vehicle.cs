@@ -1704,9 +1704,9 @@ public class Vehicle : btVehicleBase
                         // Sliding on grass or sand is cut short only when the car model shows none
                         // of the state bits 0x100, 0x80 or 0x40; with no car model attached,
                         // sliding always ends here.
-                        if ((this.m_kShift.m_carModel.CarState & 0x100) == 0 &&
-                            (this.m_kShift.m_carModel.CarState & 0x80) == 0 &&
-                            (this.m_kShift.m_carModel.CarState & 0x40) == 0)
+                        if ((this.m_kShift.m_carModel.CarState & (uint)CarLogicState.CarThunderCloud) == 0 &&
+                            (this.m_kShift.m_carModel.CarState & (uint)CarLogicState.CarScaleBig) == 0 &&
+                            (this.m_kShift.m_carModel.CarState & (uint)CarLogicState.CarInvincible) == 0)
                         {
                             m_kShift.BreakShift();
                         }
