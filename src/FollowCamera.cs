@@ -67,18 +67,18 @@ public class FollowCamera
 		}
 		if (camdata.m_CameraStateSelf == CameraState.CarLeftRightBound)
 		{
-			float num = 1f;
+			float zoomScale = 1f;
 			if (bEnableShiftScaleAdjust)
 			{
-				num = fShiftScale;
+				zoomScale = fShiftScale;
 			}
-			// Boost grows m_fZScale by num per second and release shrinks it by 0.75 num per
-			// second, clamped to [1, 1 + 0.5 num]. With num = 1 it reaches 1.5 after 0.5 s and
+			// Boost grows m_fZScale by zoomScale per second and release shrinks it by 0.75 zoomScale per
+			// second, clamped to [1, 1 + 0.5 zoomScale]. With zoomScale = 1 it reaches 1.5 after 0.5 s and
 			// returns to 1 in about 0.67 s.
 			if (m_HeroCar.vehicle.GetBoostMode())
 			{
 				m_PreBoost = true;
-				m_fZScale += Time.deltaTime * num;
+				m_fZScale += Time.deltaTime * zoomScale;
 			}
 			else
 			{
@@ -86,11 +86,11 @@ public class FollowCamera
 				{
 					m_PreBoost = false;
 				}
-				m_fZScale -= Time.deltaTime * 0.75f * num;
+				m_fZScale -= Time.deltaTime * 0.75f * zoomScale;
 			}
-			if (m_fZScale > 1f + 0.5f * num)
+			if (m_fZScale > 1f + 0.5f * zoomScale)
 			{
-				m_fZScale = 1f + 0.5f * num;
+				m_fZScale = 1f + 0.5f * zoomScale;
 			}
 			else if (m_fZScale < 1f)
 			{
@@ -99,27 +99,27 @@ public class FollowCamera
 			// The offset is taken in the target's frame, flattened and rescaled so the horizontal
 			// distance is |Sourcez * m_fZScale| even when the car pitches. With the defaults and a
 			// scale of 1.5, the camera sits 6.96 behind and 3.8 above.
-			Vector3 vector = camdata.m_Target.TransformPoint(camdata.m_Sourcex, 0f, camdata.m_Sourcez * m_fZScale);
-			vector -= camdata.m_Target.position;
-			vector.y = 0f;
-			vector.Normalize();
-			vector *= Mathf.Abs(camdata.m_Sourcez * m_fZScale);
-			vector += camdata.m_Target.position;
-			vector.y += camdata.m_Sourcey;
+			Vector3 wantedPos = camdata.m_Target.TransformPoint(camdata.m_Sourcex, 0f, camdata.m_Sourcez * m_fZScale);
+			wantedPos -= camdata.m_Target.position;
+			wantedPos.y = 0f;
+			wantedPos.Normalize();
+			wantedPos *= Mathf.Abs(camdata.m_Sourcez * m_fZScale);
+			wantedPos += camdata.m_Target.position;
+			wantedPos.y += camdata.m_Sourcey;
 			m_OffsetTarget.x = camdata.m_Tarx;
 			m_OffsetTarget.y = camdata.m_Tary;
 			m_OffsetTarget.z = camdata.m_Tarz;
-			Vector3 vector2 = camdata.m_Target.position + m_OffsetTarget;
-			Vector3 direction = vector - vector2;
+			Vector3 lookAt = camdata.m_Target.position + m_OffsetTarget;
+			Vector3 direction = wantedPos - lookAt;
 			float maxDistance = direction.magnitude;
 			direction.Normalize();
-			Vector3 position = vector;
+			Vector3 position = wantedPos;
 			// Casts from the look-at point toward the wanted spot. A guard rail in between pulls
 			// the camera in to the hit point at the same height.
-			if (CollisionLayer.Instance.RayCastHitToGuardbar(vector2, direction, maxDistance, out Vector3 point, out Vector3 _))
+			if (CollisionLayer.Instance.RayCastHitToGuardbar(lookAt, direction, maxDistance, out Vector3 point, out Vector3 _))
 			{
 				position = point;
-				position.y = vector.y;
+				position.y = wantedPos.y;
 				camdata.m_near = 0.08f;
 			}
 			else
@@ -169,15 +169,15 @@ public class FollowCamera
 		{
 			return false;
 		}
-		float num = 1f;
+		float zoomScale = 1f;
 		if (bEnableShiftScaleAdjust)
 		{
-			num = fShiftScale;
+			zoomScale = fShiftScale;
 		}
 		if (m_HeroCar.vehicle.GetBoostMode())
 		{
 			m_PreBoost = true;
-			m_fZScale += Time.deltaTime * num;
+			m_fZScale += Time.deltaTime * zoomScale;
 		}
 		else
 		{
@@ -185,39 +185,39 @@ public class FollowCamera
 			{
 				m_PreBoost = false;
 			}
-			m_fZScale -= Time.deltaTime * 0.75f * num;
+			m_fZScale -= Time.deltaTime * 0.75f * zoomScale;
 		}
-		if (m_fZScale > 1f + 0.5f * num)
+		if (m_fZScale > 1f + 0.5f * zoomScale)
 		{
-			m_fZScale = 1f + 0.5f * num;
+			m_fZScale = 1f + 0.5f * zoomScale;
 		}
 		else if (m_fZScale < 1f)
 		{
 			m_fZScale = 1f;
 		}
 		Vector3 vecGlobal = m_HeroCar.GetVecGlobal();
-		Vector3 vector = camdata.m_Target.TransformPoint(camdata.m_Sourcex + m_fCameraShift * 1f, 0f, camdata.m_Sourcez * m_fZScale);
-		vector -= camdata.m_Target.position;
-		vector.y = 0f;
-		vector.Normalize();
-		vector *= Mathf.Abs(camdata.m_Sourcez * m_fZScale);
-		vector += camdata.m_Target.position;
-		vector.y += camdata.m_Sourcey;
+		Vector3 wantedPos = camdata.m_Target.TransformPoint(camdata.m_Sourcex + m_fCameraShift, 0f, camdata.m_Sourcez * m_fZScale);
+		wantedPos -= camdata.m_Target.position;
+		wantedPos.y = 0f;
+		wantedPos.Normalize();
+		wantedPos *= Mathf.Abs(camdata.m_Sourcez * m_fZScale);
+		wantedPos += camdata.m_Target.position;
+		wantedPos.y += camdata.m_Sourcey;
 		m_OffsetTarget.x = camdata.m_Tarx;
 		m_OffsetTarget.y = camdata.m_Tary;
 		m_OffsetTarget.z = camdata.m_Tarz;
-		Vector3 vector2 = camdata.m_Target.position + m_OffsetTarget;
-		Vector3 direction = vector - vector2;
+		Vector3 lookAt = camdata.m_Target.position + m_OffsetTarget;
+		Vector3 direction = wantedPos - lookAt;
 		float maxDistance = direction.magnitude;
 		direction.Normalize();
-		Vector3 position = vector;
-		if (CollisionLayer.Instance.RayCastHitToGuardbar(vector2, direction, maxDistance, out Vector3 point, out Vector3 normal))
+		Vector3 position = wantedPos;
+		if (CollisionLayer.Instance.RayCastHitToGuardbar(lookAt, direction, maxDistance, out Vector3 point, out Vector3 normal))
 		{
 			// Moves the camera off the rail along its normal by a distance that grows with the
 			// near plane and the field of view.
 			Vector3 b = normal * (camdata.m_near + 0.5f) * Mathf.Tan(camdata.m_FieldView / 2f);
 			position = point + b;
-			position.y = vector.y + camdata.m_Tary;
+			position.y = wantedPos.y + camdata.m_Tary;
 			camdata.m_FlagHitWall = true;
 			camdata.m_near = 0.08f;
 		}
@@ -230,12 +230,9 @@ public class FollowCamera
 		{
 			camdata.m_position = position;
 			// The bound view looks at m_TargetLogic, which EnterCamera sets to the "car" child.
-			Vector3 position2 = camdata.m_TargetLogic.position;
-			m_Assist.x = position2.x;
-			Vector3 position3 = camdata.m_TargetLogic.position;
-			m_Assist.y = position3.y;
-			Vector3 position4 = camdata.m_TargetLogic.position;
-			m_Assist.z = position4.z;
+			m_Assist.x = camdata.m_TargetLogic.position.x;
+			m_Assist.y = camdata.m_TargetLogic.position.y;
+			m_Assist.z = camdata.m_TargetLogic.position.z;
 			camdata.m_TargetPosition = m_Assist + m_OffsetTarget;
 			return true;
 		}
@@ -374,8 +371,7 @@ public class FollowCamera
 		else if ((m_HeroCar.CarState & (uint)(CarLogicState.CarScaleSmall | CarLogicState.CarScaleFlat)) != 0)
 		{
 			camdata.m_CameraStateSelf = CameraState.CamThunderCloud;
-			Transform transform2 = m_HeroCar.transform;
-			camdata.m_Target = transform2;
+			camdata.m_Target = m_HeroCar.transform;
 		}
 		else
 		{
@@ -394,9 +390,8 @@ public class FollowCamera
 			}
 			camdata.m_CameraStateSelf = CameraState.CamNormal;
 			camdata.m_bFollowCharacter = false;
-			Transform transform3 = m_HeroCar.transform;
-			camdata.m_Target = transform3;
-			camdata.m_TargetLogic = transform3;
+			camdata.m_Target = m_HeroCar.transform;
+			camdata.m_TargetLogic = m_HeroCar.transform;
 		}
 	}
 }
