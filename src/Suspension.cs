@@ -312,30 +312,30 @@ public class Suspension : MonoBehaviour
         int contactState = (int)this.m_chassis.m_eContactState;
         // The mass is split across the wheels in contact. Four contacts give 19600 / 4 = 4900
         // each. No contact gives 0, which avoids dividing by zero.
-        float num = (contactState == 0) ? 0f : (this.m_fMass / (float)contactState);
-        float num2 = this.m_fShockDistance;
+        float wheelForce = (contactState == 0) ? 0f : (this.m_fMass / contactState);
+        float shortestLength = this.m_fShockDistance;
         for (int i = 0; i < 4; i++)
         {
             float distToGround = this.m_chassis.GetDistToGround(i);
-            float num3 = (float)((i < 2) ? this.m_chassis.m_fFrontDistance : this.m_chassis.m_fBackDistacne);
-            float num4 = distToGround - num3;
-            this.m_afWheelForce[i] = (this.m_chassis.Nxwheels[i].bGrounded ? num : 0f);
-            this.m_kShock[i].ApplyForce(this.m_afWheelForce[i], num4);
-            num4 = this.m_kShock[i].GetCurrentLength();
-            this.m_afWheelOffset[i] = num4;
-            // num2 tracks the shortest shock length, starting from full travel.
-            if (num2 > num4)
+            float restDistance = (i < 2) ? this.m_chassis.m_fFrontDistance : this.m_chassis.m_fBackDistacne;
+            float shockLength = distToGround - restDistance;
+            this.m_afWheelForce[i] = (this.m_chassis.Nxwheels[i].bGrounded ? wheelForce : 0f);
+            this.m_kShock[i].ApplyForce(this.m_afWheelForce[i], shockLength);
+            shockLength = this.m_kShock[i].GetCurrentLength();
+            this.m_afWheelOffset[i] = shockLength;
+            // shortestLength tracks the shortest shock length, starting from full travel.
+            if (shortestLength > shockLength)
             {
-                num2 = num4;
+                shortestLength = shockLength;
             }
         }
         for (int j = 0; j < 4; j++)
         {
             // Subtracting the shortest length puts the most compressed wheel at its origin. The
             // others hang below by their difference. Lengths of 0.05 and 0.08 become 0 and 0.03.
-            this.m_afWheelOffset[j] = this.m_afWheelOffset[j] - num2;
-            Vector3 val = this.m_afWheelOffset[j] * localDir;
-            this.m_aWheels[j].localPosition = this.m_chassis.Nxwheels[j].LocalOrignPosition + val;
+            this.m_afWheelOffset[j] = this.m_afWheelOffset[j] - shortestLength;
+            Vector3 offset = this.m_afWheelOffset[j] * localDir;
+            this.m_aWheels[j].localPosition = this.m_chassis.Nxwheels[j].LocalOrignPosition + offset;
             this.m_chassis.Nxwheels[j].OffsetRoot(this.m_afWheelOffset[j], 0f);
         }
         if (this.m_car.GetVelocity() > 8f)
