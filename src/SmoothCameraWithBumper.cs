@@ -73,20 +73,20 @@ public class SmoothCameraWithBumper : MonoBehaviour
 
 	public void UpdateEx()
 	{
-		if (!(m_HeroCar == null))
+		if (m_HeroCar != null)
 		{
-			bool flag = false;
+			bool placed = false;
 			switch (m_CameraMode)
 			{
 			case CameraMode.Follow:
-				flag = FollowCamera.Instance.UpdateCamera(m_CurCameraData);
+				placed = FollowCamera.Instance.UpdateCamera(m_CurCameraData);
 				break;
 			case CameraMode.Auto:
-				flag = AutoCamera.Instance.UpdateCamera(m_CurCameraData);
+				placed = AutoCamera.Instance.UpdateCamera(m_CurCameraData);
 				break;
 			}
 			// A false result leaves the transform where it was.
-			if (flag)
+			if (placed)
 			{
 				m_Transform.position = m_CurCameraData.m_position;
 				m_Transform.LookAt(m_CurCameraData.m_TargetPosition);
@@ -101,17 +101,17 @@ public class SmoothCameraWithBumper : MonoBehaviour
 			Debug.LogError("Hero Car is null, exit");
 			return;
 		}
-		bool flag = false;
+		bool placed = false;
 		switch (m_CameraMode)
 		{
 		case CameraMode.Follow:
-			flag = FollowCamera.Instance.FixUpdateCamera(m_CurCameraData);
+			placed = FollowCamera.Instance.FixUpdateCamera(m_CurCameraData);
 			break;
 		case CameraMode.Auto:
-			flag = AutoCamera.Instance.FixUpdateCamera(m_CurCameraData);
+			placed = AutoCamera.Instance.FixUpdateCamera(m_CurCameraData);
 			break;
 		}
-		if (flag)
+		if (placed)
 		{
 			m_Transform.position = m_CurCameraData.m_position;
 			m_Transform.LookAt(m_CurCameraData.m_TargetPosition);
