@@ -133,6 +133,8 @@ public class RaceTests : GameTest
     public void HeldSliderFingerTurnsTheHeroThatWayAndTheOppositeWayTurnsItBack()
     {
         IRaceLogicModule race = StartTrack(RacingType.SpeedSingleMode);
+        // The AI karts draw from UnityEngine.Random; a fixed seed gives every run the same race around the hero.
+        UnityEngine.Random.seed = 1;
         race.CreateGame(1101);
         Car hero = TSingleton<CarManager>.Instance.GetHeroCar();
         PlayerLoop.RunFrames(600);
