@@ -72,9 +72,9 @@ public class FollowCamera
 			{
 				zoomScale = fShiftScale;
 			}
-			// Boost grows m_fZScale by zoomScale per second and release shrinks it by 0.75 zoomScale per
-			// second, clamped to [1, 1 + 0.5 zoomScale]. With zoomScale = 1 it reaches 1.5 after 0.5 s and
-			// returns to 1 in about 0.67 s.
+			// Boost grows m_fZScale by zoomScale per second and release shrinks it by 0.75 zoomScale
+			// per second, clamped to [1, 1 + 0.5 zoomScale]. With zoomScale = 1 it reaches 1.5 after
+			// 0.5 s and returns to 1 in about 0.67 s.
 			if (m_HeroCar.vehicle.GetBoostMode())
 			{
 				m_PreBoost = true;

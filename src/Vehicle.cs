@@ -1701,9 +1701,9 @@ public class Vehicle : btVehicleBase
                 {
                     if (this.m_kShift.m_carModel!=null)
                     {
-                        // Sliding on grass or sand is cut short only when the car model shows none
-                        // of the state bits 0x100, 0x80 or 0x40; with no car model attached,
-                        // sliding always ends here.
+                        // Sliding on grass or sand is cut short only when the car model is neither
+                        // under a thunder cloud, scaled big nor invincible; with no car model
+                        // attached, sliding always ends here.
                         if ((this.m_kShift.m_carModel.CarState & (uint)CarLogicState.CarThunderCloud) == 0 &&
                             (this.m_kShift.m_carModel.CarState & (uint)CarLogicState.CarScaleBig) == 0 &&
                             (this.m_kShift.m_carModel.CarState & (uint)CarLogicState.CarInvincible) == 0)
