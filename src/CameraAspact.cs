@@ -9,7 +9,7 @@ public class CameraAspact : MonoBehaviour
 
 	private void Start()
 	{
-		m_camera = base.gameObject.GetComponent<Camera>();
+		m_camera = gameObject.GetComponent<Camera>();
 		if (m_camera)
 		{
 		}

@@ -24,11 +24,11 @@ public class CameraDistanceHide : MonoBehaviour
 	{
 		if (_enable)
 		{
-			m_Render = base.transform.GetComponentsInChildren<Renderer>();
-			GameObject gameObject = GameObject.Find("MainCamera");
-			if (gameObject != null)
+			m_Render = transform.GetComponentsInChildren<Renderer>();
+			GameObject mainCamera = GameObject.Find("MainCamera");
+			if (mainCamera != null)
 			{
-				m_refMainCamera = gameObject.GetComponent<Camera>();
+				m_refMainCamera = mainCamera.GetComponent<Camera>();
 			}
 			// m_curShow starts true, so this call really disables the renderers.
 			SetVisible(isActive: false);
@@ -49,7 +49,7 @@ public class CameraDistanceHide : MonoBehaviour
 		{
 			if (m_refMainCamera != null)
 			{
-				Vector3 position = base.transform.position;
+				Vector3 position = transform.position;
 				position -= m_refMainCamera.transform.position;
 				if (position.sqrMagnitude > _distanceMaxSqr)
 				{

@@ -23,30 +23,30 @@ public class CameraMouseOrbit : MonoBehaviour
 
 	private void Start()
 	{
-		Vector3 eulerAngles = base.transform.eulerAngles;
+		Vector3 eulerAngles = transform.eulerAngles;
 		x = eulerAngles.y;
 		y = eulerAngles.x;
 		// Stops physics from rotating the object this script orients.
-		if ((bool)base.rigidbody)
+		if (rigidbody)
 		{
-			base.rigidbody.freezeRotation = true;
+			rigidbody.freezeRotation = true;
 		}
 	}
 
 	private void LateUpdate()
 	{
-		if ((bool)target)
+		if (target)
 		{
 			// A fixed 0.02 factor is used, not deltaTime, so rotation per frame does not scale
 			// with frame time.
 			x += Input.GetAxis("Mouse X") * xSpeed * 0.02f;
 			y -= Input.GetAxis("Mouse Y") * ySpeed * 0.02f;
 			y = ClampAngle(y, yMinLimit, yMaxLimit);
-			Quaternion quaternion = Quaternion.Euler(y, x, 0f);
+			Quaternion rotation = Quaternion.Euler(y, x, 0f);
 			// Places the camera distance units back along the rotated -Z axis from the target.
-			Vector3 vector = quaternion * new Vector3(0f, 0f, 0f - distance) + target.position;
-			base.transform.rotation = quaternion;
-			base.transform.position = vector;
+			Vector3 position = rotation * new Vector3(0f, 0f, -distance) + target.position;
+			transform.rotation = rotation;
+			transform.position = position;
 		}
 	}
 

@@ -11,7 +11,7 @@ public class FadeOutAndInCallBack : MonoBehaviour
 		hashtable["time"] = 1f;
 		hashtable["amount"] = 1f;
 		hashtable["oncomplete"] = "FadeInCompleteFun";
-		hashtable["oncompletetarget"] = base.gameObject;
+		hashtable["oncompletetarget"] = gameObject;
 		iTween.CameraFadeTo(hashtable);
 	}
 
@@ -25,7 +25,7 @@ public class FadeOutAndInCallBack : MonoBehaviour
 		hashtable["amount"] = 0f;
 		hashtable["time"] = 1f;
 		hashtable["oncomplete"] = "FadeOutCompleteFun";
-		hashtable["oncompletetarget"] = base.gameObject;
+		hashtable["oncompletetarget"] = gameObject;
 		iTween.CameraFadeTo(hashtable);
 	}
 

@@ -307,9 +307,9 @@ public class FollowCamera
 		camdata.m_Tarz = 0f;
 		camdata.m_CameraStateSelf = CameraState.CamNormal;
 		camdata.m_bFollowCharacter = false;
-		Transform transform = m_HeroCar.transform;
-		camdata.m_Target = transform;
-		camdata.m_TargetLogic = transform;
+		Transform heroTransform = m_HeroCar.transform;
+		camdata.m_Target = heroTransform;
+		camdata.m_TargetLogic = heroTransform;
 	}
 
 	/// <summary>
@@ -350,8 +350,7 @@ public class FollowCamera
 			camdata.m_Tarz = 0f;
 			camdata.m_CameraStateSelf = CameraState.CamBound;
 			camdata.m_bFollowCharacter = true;
-			Transform transform = Utility.FindChildTranform(m_HeroCar.transform, "car");
-			camdata.m_TargetLogic = transform;
+			camdata.m_TargetLogic = Utility.FindChildTranform(m_HeroCar.transform, "car");
 		}
 		else if ((m_HeroCar.CarState & (uint)CarLogicState.CarAccelerate) != 0)
 		{

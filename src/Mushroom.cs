@@ -54,7 +54,7 @@ public class Mushroom : Prop
 		    else
 		    {
 				Vector3 rebounceDir;
-				if( CheckCollide( base.transform.position, m_ThrowDir, 2.0f, out rebounceDir ) )
+				if( CheckCollide( transform.position, m_ThrowDir, 2.0f, out rebounceDir ) )
 				{
 					m_ThrowDir = rebounceDir;
 				}
@@ -91,7 +91,7 @@ public class Mushroom : Prop
 	
 	public void DropAtPos(UnityEngine.Vector3 pos, UnityEngine.Vector3 dir, float speed)
 	{
-		base.transform.position = pos;
+		transform.position = pos;
 		m_ThrowDir = dir;
 		// Forces an upward toss before scaling, e.g. dir (1,0,0) becomes (1,1.5,0) normalized
 		// times speed.

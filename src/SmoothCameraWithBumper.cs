@@ -30,22 +30,21 @@ public class SmoothCameraWithBumper : MonoBehaviour
 		m_CameraMode = CameraMode.Follow;
 		m_CurCameraData = new CameraData();
 		m_CurCameraData.Reset();
-		m_ObjPath = base.gameObject.GetComponentInChildren<iTweenPath>();
+		m_ObjPath = gameObject.GetComponentInChildren<iTweenPath>();
 		AutoCamera.Instance.SetItween(m_ObjPath);
-		m_Camera = base.gameObject.GetComponent<Camera>();
+		m_Camera = gameObject.GetComponent<Camera>();
 		// The hero car must already exist. If it is null, UpdateEx does nothing and FixedUpdateEx
 		// logs an error.
 		m_HeroCar = TSingleton<CarManager>.Instance.GetHeroCar();
 		FollowCamera.Instance.m_HeroCar = m_HeroCar;
-		m_CurCameraData.m_position = base.transform.position;
-		m_CurCameraData.m_FieldView = base.camera.fieldOfView;
-		m_CurCameraData.m_Right = base.transform.right;
+		m_CurCameraData.m_position = transform.position;
+		m_CurCameraData.m_FieldView = camera.fieldOfView;
+		m_CurCameraData.m_Right = transform.right;
 		if (m_HeroCar != null)
 		{
-			Transform transform = m_HeroCar.transform;
-			m_CurCameraData.m_Target = transform;
+			m_CurCameraData.m_Target = m_HeroCar.transform;
 		}
-		m_Transform = base.transform;
+		m_Transform = transform;
 	}
 
 	public void SetCameraMode(CameraMode mode)
@@ -116,7 +115,7 @@ public class SmoothCameraWithBumper : MonoBehaviour
 			m_Transform.position = m_CurCameraData.m_position;
 			m_Transform.LookAt(m_CurCameraData.m_TargetPosition);
 			// m_Right is read after LookAt so it matches the new orientation.
-			m_CurCameraData.m_Right = base.transform.right;
+			m_CurCameraData.m_Right = transform.right;
 		}
 	}
 
@@ -139,7 +138,7 @@ public class SmoothCameraWithBumper : MonoBehaviour
 
 	public void ChangePosition()
 	{
-		base.gameObject.transform.position = new Vector3(53f, 15.5026f, -2.4f);
+		gameObject.transform.position = new Vector3(53f, 15.5026f, -2.4f);
 	}
 
 	private void OnDestroy()
@@ -171,7 +170,7 @@ public class SmoothCameraWithBumper : MonoBehaviour
 					continue;
 				}
 				// A squared distance of 10000 means cars beyond 100 units lose their particles.
-				if ((base.transform.position - car.transform.position).sqrMagnitude > 10000f)
+				if ((transform.position - car.transform.position).sqrMagnitude > 10000f)
 				{
 					car.CameraDistanceHide(false);
 					car.DisableAllCarParticles();

@@ -56,9 +56,9 @@ public class SoundManager : MonoBehaviour
 		// throw.
 		TextAsset textAsset = Resources.Load("Config/xmlConfig/SoundConfig") as TextAsset;
 		xmlDocument.LoadXml(textAsset.text);
-		GameObject gameObject = new GameObject("Jukebox");
-		gameObject.transform.parent = base.transform;
-		m_jukebox = new JukeboxController(gameObject);
+		GameObject jukeboxRoot = new GameObject("Jukebox");
+		jukeboxRoot.transform.parent = transform;
+		m_jukebox = new JukeboxController(jukeboxRoot);
 		m_jukebox.ReadFile(xmlDocument);
 	}
 

@@ -26,7 +26,7 @@ public class SoundManagerSimple : SoundManager
 		TextAsset textAsset = Resources.Load("Config/xmlConfig/SoundConfig") as TextAsset;
 		xmlDocument.LoadXml(textAsset.text);
 		GameObject jukeboxRoot = new GameObject("Jukebox");
-		jukeboxRoot.transform.parent = base.transform;
+		jukeboxRoot.transform.parent = transform;
 		m_jukebox = new JukeboxController(jukeboxRoot);
 		// Set before ReadFile, so it is already in place while the config is read.
 		m_jukebox.m_bPerformanceLevel = 1;
