@@ -110,7 +110,7 @@ namespace CyvoRio
 			++circleCount;
 			// The server path runs only between StartServer and StopServer; otherwise the client
 			// path runs if a UDP socket is open.
-			if (youServer && _peerId != null && (object)tcplistener != null) {
+			if (youServer && _peerId != null && tcplistener != null) {
 				if(_available && (circleCount % udpSendInterv == 0)){
 					RaceProtocol.UdpBroadCastServer.Builder build = RaceProtocol.UdpBroadCastServer.CreateBuilder()
 						.SetPeerDisplayName(_servername)
@@ -131,7 +131,7 @@ namespace CyvoRio
 					// The listener is non-blocking, so with nothing pending this throws and the
 					// empty catch skips the accept for this frame.
 					TcpClient newClient = tcplistener.AcceptTcpClient ();
-					if ((object)null != newClient) {
+					if (null != newClient) {
 						Client newClientNew = new Client ();
 						newClient.Client.Blocking = false;
 						newClientNew.tcpClient = newClient;
@@ -418,7 +418,7 @@ namespace CyvoRio
 						Client client = selfClient.client;
 						// The loop reads until the non-blocking socket has no data; a closed
 						// socket throws and leaves the loop.
-						if((object)null == client.tcpClient.Client)
+						if(null == client.tcpClient.Client)
 						{
 							OnPeerDisconnect(selfClient.peerId);
 							selfClient.client.tcpClient.Close();
@@ -538,7 +538,7 @@ namespace CyvoRio
 		{
 			_available = false;
 			udpBroadcastIp2 = null;
-			if ((object)null != udpServer) {
+			if (null != udpServer) {
 				udpServer.Close ();
 				udpServer = null;
 			}
@@ -588,7 +588,7 @@ namespace CyvoRio
 				this.serversPeersIdToInfo = null;
 			}
 			_peerId = null;
-			if ((object)null != this.udpClient) {
+			if (null != this.udpClient) {
 				this.udpClient.Close ();
 				this.udpClient = null;
 			}
@@ -749,7 +749,7 @@ namespace CyvoRio
 				}
 			} else {
 				PeerInfo clientServerPeerInfo = selfClient;
-				if(clientServerPeerInfo != null && clientServerPeerInfo.client != null && (object)clientServerPeerInfo.client.tcpClient != null)
+				if(clientServerPeerInfo != null && clientServerPeerInfo.client != null && clientServerPeerInfo.client.tcpClient != null)
 				{
 					int sendLen = 0;
 					int totalLength = 0;
@@ -846,7 +846,7 @@ namespace CyvoRio
 				}
 			} else {
 				PeerInfo clientServerPeerInfo = selfClient;
-				if(clientServerPeerInfo != null && clientServerPeerInfo.client != null && (object)clientServerPeerInfo.client.tcpClient != null)
+				if(clientServerPeerInfo != null && clientServerPeerInfo.client != null && clientServerPeerInfo.client.tcpClient != null)
 				{
 					int sendLen = 0;
 					int totalLength = 0;
@@ -901,7 +901,7 @@ namespace CyvoRio
 			PeerInfo serverPeer = serversPeersIdToInfo[serverPeerId];
 			if(serverPeer != null)
 			{
-				if(selfClient != null && selfClient.client != null && (object)selfClient.client.tcpClient != null){
+				if(selfClient != null && selfClient.client != null && selfClient.client.tcpClient != null){
 					return;
 				}
 				
@@ -921,7 +921,7 @@ namespace CyvoRio
 					selfClient = null;
 					LocalNetFactory.Instance.LocalNet.SessionManager.OnCannotConnected(serverPeerId);
 				}
-				if (selfClient != null && (object)selfClient.client.tcpClient != null) {
+				if (selfClient != null && selfClient.client.tcpClient != null) {
 					// A client's own id is its local endpoint, the same string the server sees as
 					// this client's remote endpoint.
 					_peerId = selfClient.client.tcpClient.Client.LocalEndPoint.ToString();
