@@ -116,8 +116,8 @@ public class Suspension : MonoBehaviour
 		Vector3 localDir = new Vector3(0f, -1f, 0f);
 		for (int i = 0; i < 4; i++)
 		{
-			Vector3 val = this.m_fShockDistance * localDir;
-			this.m_aWheels[i].localPosition = this.m_chassis.Nxwheels[i].LocalOrignPosition + val;
+			Vector3 shockOffset = this.m_fShockDistance * localDir;
+			this.m_aWheels[i].localPosition = this.m_chassis.Nxwheels[i].LocalOrignPosition + shockOffset;
 			this.m_chassis.Nxwheels[i].OffsetRoot(this.m_fShockDistance, 0f);
 		}
 	}
@@ -141,18 +141,18 @@ public class Suspension : MonoBehaviour
 					}
 					else
 					{
-						Vector3 val = new Vector3(0f, (float)System.Math.Sign(y) * -1E-03f, 0f);
-						this.m_aWheels[i].localPosition = this.m_aWheels[i].localPosition + val;
+						Vector3 step = new Vector3(0f, System.Math.Sign(y) * -1E-03f, 0f);
+						this.m_aWheels[i].localPosition = this.m_aWheels[i].localPosition + step;
 					}
 				}
 			}
 			else
 			{
-				float y2 = this.m_aWheels[i].localPosition.y - this.m_chassis.Nxwheels[i].LocalOrignPosition.y;
-				if (y2 > -0.1f)
+				float y = this.m_aWheels[i].localPosition.y - this.m_chassis.Nxwheels[i].LocalOrignPosition.y;
+				if (y > -0.1f)
 				{
-					Vector3 val2 = new Vector3(0f, -1E-03f, 0f);
-					this.m_aWheels[i].localPosition = this.m_aWheels[i].localPosition + val2;
+					Vector3 step = new Vector3(0f, -1E-03f, 0f);
+					this.m_aWheels[i].localPosition = this.m_aWheels[i].localPosition + step;
 				}
 			}
 		}
