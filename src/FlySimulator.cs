@@ -239,12 +239,11 @@ public class FlySimulator : ISimulator
 		float a, b, c;
 		float d,e,f,h,i,j,k,n,o,p,q,r;
 		
-		// 0.0174532925 is pi/180, converting degrees to radians.
-		float Al = (Alpha * 0.0174532925f);
-		float gg = (90.0f - Alpha)* 0.0174532925f;
+		float Al = (Alpha * Mathf.Deg2Rad);
+		float gg = (90.0f - Alpha)* Mathf.Deg2Rad;
 		
-		float gg1 = (Gamma*0.0174532925f);
-		float gg2 = (GammaW*0.0174532925f);
+		float gg1 = (Gamma*Mathf.Deg2Rad);
+		float gg2 = (GammaW*Mathf.Deg2Rad);
 		
 		float cosA = Mathf.Cos(Al);
 		float sinG1 = Mathf.Sin(gg1);

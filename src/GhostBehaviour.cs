@@ -10,7 +10,7 @@ using GameNetwork;
 public class GhostBehaviour : ColliderMonsterBehaviour
 {
     /// <summary>
-    /// Degrees; scaled by 0.017453292 (pi/180) to radians for the wander turn.
+    /// Degrees; scaled by Mathf.Deg2Rad to radians for the wander turn.
     /// </summary>
     public const float HeadingAngleDelta = 16f;
     public const float PatrolRadius = 10f;
@@ -544,7 +544,7 @@ public class GhostBehaviour : ColliderMonsterBehaviour
     private Vector2 CalculateVelocityWander()
     {
         // Random turn of up to about plus or minus 16 degrees each frame, weighted toward zero.
-        float dangle = MathfEx.RandomBinomial() * HeadingAngleDelta * 0.017453292f;
+        float dangle = MathfEx.RandomBinomial() * HeadingAngleDelta * Mathf.Deg2Rad;
         var v = this.Heading.Rotate(dangle) * PatrolSpeed;
 
         var currPos = this.Pos;
