@@ -38,16 +38,16 @@ public class IAssetLoadBase : MonoBehaviour
         if (resource != null)
         {
             AssetBundle ab = resource.assetBundle;
-            if ((ab) != null)
+            if (ab != null)
             {
                 Object mc = ab.mainAsset;
-                GameObject obj2 = (GameObject)Instantiate(mc) as GameObject;
-                if (obj2 != null)
+                GameObject instance = (GameObject)Instantiate(mc) as GameObject;
+                if (instance != null)
                 {
-                    obj2.transform.parent = this.transform;
+                    instance.transform.parent = this.transform;
                     // The offset is added to the prefab's own position, so the instance keeps its
                     // authored offset relative to this object.
-                    obj2.transform.position += this.transform.position;
+                    instance.transform.position += this.transform.position;
                 }
             }
             else
