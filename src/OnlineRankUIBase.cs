@@ -683,7 +683,7 @@ public class OnlineRankUIBase : MonoBehaviour
 			scaleAniTimeDic.Add(theObj, Time.time);
 		}
 		
-		float scale = (float)Mathf.Lerp(fromScale, toScale, (Time.time - scaleAniTimeDic[theObj]) / deltaTime);
+		float scale = Mathf.Lerp(fromScale, toScale, (Time.time - scaleAniTimeDic[theObj]) / deltaTime);
 		
 		theObj.transform.localScale = new Vector3(scale, scale, scale);
 	}

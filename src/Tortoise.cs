@@ -26,7 +26,7 @@ public class Tortoise : Prop
 	/// <summary>
 	/// 存活时间
 	/// </summary>
-	protected float m_LifeTime = (float)1.0;
+	protected float m_LifeTime = 1.0f;
 
 	/// <summary>
 	/// 环绕的车
@@ -35,8 +35,8 @@ public class Tortoise : Prop
 	//前进还是后退
 	protected bool m_Forward;
 	// Following fields is for surround effect
-	public float TORTOISE_ROTATE_RADIUS = (float)1.9;
-	public float TORTOISE_ROTATE_SPEED = (float)10.0;
+	public float TORTOISE_ROTATE_RADIUS = 1.9f;
+	public float TORTOISE_ROTATE_SPEED = 10.0f;
 
 	protected int m_CurrentWaypoint;
 	// show trace of red tortoise
@@ -68,7 +68,7 @@ public class Tortoise : Prop
 		Vector3 newPos = transform.localPosition + tangential.normalized*TORTOISE_ROTATE_SPEED*Time.deltaTime;
 
 		// Height above the parent is fixed, so only x and z take part in the orbit.
-		newPos.y = (float)0.5;
+		newPos.y = 0.5f;
 		// Moving along the tangent pushes the shell outward each frame; clamping to the radius
 		// keeps it on the circle.
 		if(newPos.sqrMagnitude > TORTOISE_ROTATE_RADIUS*TORTOISE_ROTATE_RADIUS)
@@ -99,10 +99,10 @@ public class Tortoise : Prop
 		{
 			Vector3 dir1 = transform.position - m_SurroundCar.transform.position;
 			Vector3 dir2 = next.transform.position - m_SurroundCar.transform.position;
-			dir1.y = dir2.y = (float)0.0;
+			dir1.y = dir2.y = 0.0f;
 			// The next shell of the same car is within 90 degrees of this one, so this one is
 			// moved 60 degrees ahead to spread them around the car.
-			if(Vector3.Dot(dir1.normalized, dir2.normalized) >= (float)0.0)
+			if(Vector3.Dot(dir1.normalized, dir2.normalized) >= 0.0f)
 			{
 				Vector3 newDir = Quaternion.AngleAxis(60.0f, Vector3.up) *dir1;
 				transform.position = m_SurroundCar.transform.position + newDir.normalized*TORTOISE_ROTATE_RADIUS;	
@@ -127,7 +127,7 @@ public class Tortoise : Prop
 			}
             Object.Destroy(this.gameObject);
 		}
-		m_EftTime += (float)Time.deltaTime;
+		m_EftTime += Time.deltaTime;
 	}
 
 	protected ArrayList GetBranchWaypoints()
@@ -144,10 +144,10 @@ public class Tortoise : Prop
 	{
 		float u = pathLength * t;
 
-		int l = (int)0;
-		float on = (float)0.0;//on->length
+		int l = 0;
+		float on = 0.0f;//on->length
 		
-		float mag = (float)0.0;
+		float mag = 0.0f;
 		// Walks segments until their summed length passes u; the u < pathLength test stops the
 		// walk at t >= 1 so it never runs off the point list.
 		while( on <= u && u < pathLength )//on->length
@@ -254,7 +254,7 @@ public class Tortoise : Prop
 			vdir -= transform.position;
 			// Only waypoints ahead of the shell, with no guard bar between, are taken; the nearest
 			// such one wins.
-			if(vLen < len && Vector3.Dot(transform.forward, vdir) > (float)0.0)
+			if(vLen < len && Vector3.Dot(transform.forward, vdir) > 0.0f)
 			{
 				Vector3 hitDir, hitPos;
 				float distance = (this.transform.position - (Vector3)m_WayPoints[i]).magnitude;
@@ -280,7 +280,7 @@ public class Tortoise : Prop
 				}
 			}
 			
-			if(Vector3.Dot(WayPoint.Instance.GetPoint(m_Branch, iindex) - transform.position, transform.forward) < (float)0.0)
+			if(Vector3.Dot(WayPoint.Instance.GetPoint(m_Branch, iindex) - transform.position, transform.forward) < 0.0f)
 			{
 				iindex ++;
 				// Stepping past the branch's end moves onto branch 0 at the point after the
@@ -303,12 +303,12 @@ public class Tortoise : Prop
 		float height = HeightMapManager.Instance.Height(transform.position.x, transform.position.z);
 		// More than 0.2 above the terrain counts as still in the air; while airborne it also
 		// drifts left, capped at 0.7 units in total.
-		if(this.transform.position.y - height > (float)0.2)
+		if(this.transform.position.y - height > 0.2f)
 		{
-			if(m_DeltaRight < (float)0.7)
+			if(m_DeltaRight < 0.7f)
 			{
-				m_DeltaRight += (float)0.05;
-				this.transform.position -=(float)0.05*m_InitRight;
+				m_DeltaRight += 0.05f;
+				this.transform.position -=0.05f*m_InitRight;
 			}
 			return false;
 		}
@@ -648,11 +648,11 @@ public class TortoiseGreen : Tortoise
 		if(!CheckTouchGround())
 		{
 			Vector3 hitDir;
-			if(CheckCollide(transform.position, m_ThrowDir, (float)2.0, out hitDir))
+			if(CheckCollide(transform.position, m_ThrowDir, 2.0f, out hitDir))
 			{
 				m_ThrowDir = hitDir;
 			}
-			float passTime = (float)0.0;
+			float passTime = 0.0f;
 			while(passTime < Time.deltaTime)
 			{
 				// The frame is split into steps of at most DELTA_TIME so drag and gravity
@@ -675,7 +675,7 @@ public class TortoiseGreen : Tortoise
 			m_TrailRender.enabled = true;
 		}
 		// The shell is drawn at double size once it is on the ground.
-		gameObject.transform.localScale *=(float)2;
+		gameObject.transform.localScale *=2f;
         if (!m_Droped)
         {
             Animation anim = transform.GetComponentInChildren<Animation>();
@@ -708,13 +708,13 @@ public class TortoiseGreen : Tortoise
 		
 		// check if the prop hit the wall
 		Vector3 hitDir;
-		if(CheckCollide(transform.position, transform.forward, (float)2.0, out hitDir))
+		if(CheckCollide(transform.position, transform.forward, 2.0f, out hitDir))
 		{
 			transform.forward = hitDir;
 		}
 		//fly forward
 		transform.position += transform.forward * Time.deltaTime * m_FlyingSpeed;
-		transform.position = new Vector3(transform.position.x, HeightMapManager.Instance.Height(transform.position.x, transform.position.z) + (float)0.5, transform.position.z);
+		transform.position = new Vector3(transform.position.x, HeightMapManager.Instance.Height(transform.position.x, transform.position.z) + 0.5f, transform.position.z);
 	}
 
 	private bool BelowGround()
@@ -753,8 +753,8 @@ public class TortoiseRed : Tortoise
 {
 	private bool m_EffectPlayed = false;
 	protected GameObject m_TraceTarget = null;
-	protected float m_UpdateTargetTime = (float)0.0;
-	private float m_SearchCarRadius = (float)15.0;
+	protected float m_UpdateTargetTime = 0.0f;
+	private float m_SearchCarRadius = 15.0f;
 
 	void Start()
 	{
@@ -844,10 +844,10 @@ public class TortoiseRed : Tortoise
 	{
 		Vector3 hitDir;
 		// Hitting a wall while still in the air ends a red shell at once.
-		m_HitTarget = CheckCollide(transform.position, transform.forward, (float)1.5, out hitDir);
+		m_HitTarget = CheckCollide(transform.position, transform.forward, 1.5f, out hitDir);
 		if(!CheckTouchGround())
 		{
-			float passTime = (float)0.0;
+			float passTime = 0.0f;
 			while(passTime < Time.deltaTime)
 			{
 				float interval = DELTA_TIME<(Time.deltaTime - passTime)?DELTA_TIME:(Time.deltaTime - passTime); 
@@ -871,7 +871,7 @@ public class TortoiseRed : Tortoise
 		{
 			m_TrailRender.enabled = true;
 		}
-		gameObject.transform.localScale *=(float)2;
+		gameObject.transform.localScale *=2f;
         if (!m_Droped)
         {
             Animation anim = transform.GetComponentInChildren<Animation>();
@@ -900,7 +900,7 @@ public class TortoiseRed : Tortoise
 		}else{
 			//fly forward
 			transform.position += transform.forward * Time.deltaTime * m_FlyingSpeed;
-			transform.position = new Vector3(transform.position.x, HeightMapManager.Instance.Height(transform.position.x, transform.position.z) + (float)0.5, transform.position.z);
+			transform.position = new Vector3(transform.position.x, HeightMapManager.Instance.Height(transform.position.x, transform.position.z) + 0.5f, transform.position.z);
 		}
 	}
 
@@ -908,10 +908,10 @@ public class TortoiseRed : Tortoise
 	{
 		m_UpdateTargetTime += Time.deltaTime;
 		//////////////////////////监测到对象
-		if(m_UpdateTargetTime >= (float)0.05)
+		if(m_UpdateTargetTime >= 0.05f)
 		{
 			m_TraceTarget = TSingleton<CarManager>.Instance.FindNearestCar(m_OwnerCar, gameObject, m_SearchCarRadius);
-			m_UpdateTargetTime = (float)0.0;
+			m_UpdateTargetTime = 0.0f;
 		}
 
 		if ( m_TraceTarget != null)
