@@ -230,14 +230,13 @@ public class PropManager:TSingleton<PropManager>
 			GameObject obj = GameObject.Instantiate(m_PropMap[ePropType.BOX]) as GameObject;
 			if(null != obj)
 			{
-				// Only a box whose prefab lacked a Prop component is recorded in m_PropBoxArray.
-				// Only recorded boxes are later destroyed by DestrotyPropBox and Clear.
+				// Every box is recorded in m_PropBoxArray, so DestrotyPropBox and Clear destroy it.
 				Prop kprop = obj.GetComponent<Prop>();
 				if(kprop == null)
 				{
 					kprop = obj.AddComponent<Prop>();
-					m_PropBoxArray.Add(kprop);
 				}
+				m_PropBoxArray.Add(kprop);
 				obj.transform.parent = parent;
 				obj.transform.position = pos;
 			}

@@ -107,7 +107,8 @@ public class ItemTests : GameTest
     [Fact]
     public void ItemBoxGivesAnAiKartItsItemAtOnceTheHeroARouletteAndComesBackAfterFiveSeconds()
     {
-        StartItemRace();
+        // The box prefab (BOX, 23) carries its own Prop here: each box is still recorded, to be destroyed at the end.
+        StartItemRace("add Prefabs/Prop/23: Prop");
         // The race has just started (the karts are ranked): none has reached the first boxes (x = 30).
         Car npc = TSingleton<CarManager>.Instance.GetCar(1);
         Car hero = TSingleton<CarManager>.Instance.GetHeroCar();
