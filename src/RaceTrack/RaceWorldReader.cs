@@ -811,7 +811,7 @@ namespace RaceTrack
                 else if (c == '/')
                 {
                     // A '/' that does not start a comment stops whitespace skipping. The lexer
-                    // then has no case for '/' and returns EndOfInput.
+                    // then has no case for '/' and returns INVALID_TOKEN.
                     if (!EatComment(data, ref pos))
                         break;
                 }
@@ -976,14 +976,17 @@ namespace RaceTrack
                 case '"':
                     token = ParseStringToken(data, pos);
                     break;
-                // Any character not listed leaves token as EndOfInput rather than INVALID_TOKEN.
-                // BuildWorld then stops reading at that point and still reports success.
+                // Any character not listed is an INVALID_TOKEN, so the read fails there.
                 default:
                     if ('A' <= c && c <= 'Z' ||
                         'a' <= c && c <= 'z' ||
                         c == '_')
                     {
                         token = ParseIdentifierToken(data, pos);
+                    }
+                    else
+                    {
+                        token = Token.InvalidToken;
                     }
                     break;
             }

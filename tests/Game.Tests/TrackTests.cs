@@ -52,6 +52,7 @@ public class TrackTests : GameTest
             "time1: 10 20",                                         // one time for each of the 3 levels
             "cross_over: (0 -12) (0 12)",                           // the finish line needs its arrow
             "cross_over: (0 -12) -> (0)",                           // and two points of two numbers
+            (Resources.Load("Config/track/RaceWorld") as TextAsset).text.Replace("end_index", "# end_index"), // no stray character
         };
         foreach (string text in bad)
         {
@@ -62,6 +63,18 @@ public class TrackTests : GameTest
         }
         Assert.False(new RaceWorldFileReader(RaceWorld.Instance, Path.Combine(DataPath, "none.txt")).Read());
         Assert.False(new RaceWorldTextAssetReader(RaceWorld.Instance, "Config/track/None").Read());
+    }
+
+    // The way back between two nodes is an edge of its own; an edge given twice is kept once.
+    [Fact]
+    public void AnEdgeBackIsKeptAndARepeatedEdgeOnce()
+    {
+        string path = Path.Combine(DataPath, "edges.txt");
+        File.WriteAllText(path, (Resources.Load("Config/track/RaceWorld") as TextAsset).text.Replace("\n1 -> 2\n", "\n1 -> 2\n2 -> 1\n1 -> 2\n"));
+        RaceWorld world = (RaceWorld)Activator.CreateInstance(typeof(RaceWorld), true);
+        Assert.True(new RaceWorldFileReader(world, path).Read());
+        Assert.Equal(new[] { 2 }, world.RacingLine.NextNodeIndices(1).ToArray());
+        Assert.Equal(new[] { 1, 3 }, world.RacingLine.NextNodeIndices(2).ToArray());
     }
 
     [Fact]
