@@ -48,12 +48,10 @@ public class ShiftHelper : MonoBehaviour
 		m_fStartVelocity = 0;
 		m_other = null;
 		m_fLifeTime = GetCollisionLifeTime();
-		// Uses the deceleration from the previous call, so on the very first call the start speed
-		// is zero.
-		m_fStartVelocity = m_fAccelate * m_fLifeTime;
 		// Chosen so a constant slowdown covers the offset distance in the life time: 2 × 0.4 /
 		// 0.01 = 80, with a start speed of 80 × 0.1 = 8.
 		m_fAccelate = 2 * m_fOffsetDistance / (m_fLifeTime * m_fLifeTime);
+		m_fStartVelocity = m_fAccelate * m_fLifeTime;
 	}
 
 	public void SetTarget(btVehicleBase car, CarCollisionDetection kCCDet)

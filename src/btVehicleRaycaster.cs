@@ -25,7 +25,7 @@ using UnityEngine;
             { 
             }
 
-            Vector3 m_hitPointInWorld;
-            Vector3	m_hitNormalInWorld;
+            public Vector3 m_hitPointInWorld;
+            public Vector3	m_hitNormalInWorld;
         }
 	}
