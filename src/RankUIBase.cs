@@ -669,7 +669,7 @@ public class RankUIBase : MonoBehaviour {
 				{
 					content = LocalUserConfig.Instance.userName;
 				}
-				else
+				else if (pkCar.GetRole(0)!=null)
 				{
 					// Non-hero names come from the localized table by role ID; an unknown ID or an
 					// unsupported language leaves content null and no name is drawn.
