@@ -177,7 +177,6 @@ public class HostRankUI : OnlineRankUIBase
         {
             return;
         }
-        NetworkManager.Instance.SetSendHeartbeat(false);
         Debug.Log("Server brodcast finish now message to all clients" + rankDict.Count + "----"
             + GameDataManager.Instance.GetPlayerDataList().Count);
 
@@ -185,6 +184,7 @@ public class HostRankUI : OnlineRankUIBase
         // to a single send.
         if (rankDict.Count == GameDataManager.Instance.GetPlayerDataList().Count)
         {
+            NetworkManager.Instance.SetSendHeartbeat(false);
             HideCountingView();
             if (!CheckAllRankDataIsValid())
             {

@@ -426,7 +426,15 @@ namespace CyvoRio
 							break;
 						}
 						int recvLen = client.tcpClient.Client.Receive(client.recvBuff, client.recvPos, client.recvBuff.Length - client.recvPos, SocketFlags.None);
-						if(recvLen <= 0) break;
+						if(recvLen <= 0){
+							// A zero-byte read is an orderly close by the server.
+							if(recvLen == 0){
+								OnPeerDisconnect(selfClient.peerId);
+								selfClient.client.tcpClient.Close();
+								serversPeersIdToInfo.Remove(selfClient.peerId);
+							}
+							break;
+						}
 						
 						client.recvPos += recvLen;
 						while(client.recvPos >= 2){
@@ -449,7 +457,13 @@ namespace CyvoRio
 						}
 					}
 				} 
-				catch (SocketException) {
+				catch (SocketException e) {
+					if(e.SocketErrorCode != SocketError.WouldBlock)
+					{
+						OnPeerDisconnect(selfClient.peerId);
+						selfClient.client.tcpClient.Close();
+						serversPeersIdToInfo.Remove(selfClient.peerId);
+					}
 				}
 				catch (System.IO.IOException) {
 					OnPeerDisconnect(selfClient.peerId);
@@ -551,8 +565,16 @@ namespace CyvoRio
 				tcplistener = null;
 			}
 			if (clientsPeersIdToInfo != null) {
+				foreach (PeerInfo info in clientsPeersIdToInfo.Values) {
+					if (info.client != null) {
+						info.client.tcpClient.Close ();
+					}
+				}
 				clientsPeersIdToInfo.Clear ();
 				clientsPeersIdToInfo = null;
+			}
+			foreach (Client client in _tempTcpClients) {
+				client.tcpClient.Close ();
 			}
 			_tempTcpClients.Clear ();
 			
@@ -641,17 +663,20 @@ namespace CyvoRio
 							catch (SocketException e) {
 								if(e.SocketErrorCode != SocketError.WouldBlock)
 								{
+									info.client.tcpClient.Close();
 									info.client = null;
 									UnityEngine.Debug.Log(e);
 								}
 								break;
 							}
 							catch (System.IO.IOException e) {
+								info.client.tcpClient.Close();
 								info.client = null;
 								UnityEngine.Debug.Log(e);
 								break;
 							}
 							catch (System.ObjectDisposedException e) {
+								info.client.tcpClient.Close();
 								info.client = null;
 								UnityEngine.Debug.Log(e);
 								break;
@@ -675,18 +700,18 @@ namespace CyvoRio
 						catch (SocketException e) {
 							if(e.SocketErrorCode != SocketError.WouldBlock)
 							{
-								info.client = null;
+								info.client.tcpClient.Close();
 								UnityEngine.Debug.Log(e);
 							}
 							break;
 						}
 						catch (System.IO.IOException e) {
-							info.client = null;
+							info.client.tcpClient.Close();
 							UnityEngine.Debug.Log(e);
 							break;
 						}
 						catch (System.ObjectDisposedException e) {
-							info.client = null;
+							info.client.tcpClient.Close();
 							UnityEngine.Debug.Log(e);
 							break;
 						}
@@ -710,6 +735,8 @@ namespace CyvoRio
 						{
 							try {
 								sendLen = 0;
+								// Bytes still queued from an earlier would-block go out first, so new bytes queue behind them.
+								if(serverClient.client.writePos > 0) throw new SocketException((int)SocketError.WouldBlock);
 								sendLen = serverClient.client.tcpClient.Client.Send (buff, totalLength, lenth - totalLength, SocketFlags.None);
 								if(sendLen > 0){
 									totalLength += sendLen;
@@ -757,6 +784,8 @@ namespace CyvoRio
 					{
 						try {
 							sendLen = 0;
+							// Bytes still queued from an earlier would-block go out first, so new bytes queue behind them.
+							if(clientServerPeerInfo.client.writePos > 0) throw new SocketException((int)SocketError.WouldBlock);
 							sendLen = clientServerPeerInfo.client.tcpClient.Client.Send (buff, totalLength, lenth - totalLength, SocketFlags.None);
 							if(sendLen > 0){
 								totalLength += sendLen;
@@ -809,6 +838,8 @@ namespace CyvoRio
 							{
 								try {
 									sendLen = 0;
+									// Bytes still queued from an earlier would-block go out first, so new bytes queue behind them.
+									if(serverClient.client.writePos > 0) throw new SocketException((int)SocketError.WouldBlock);
 									sendLen = serverClient.client.tcpClient.Client.Send (bytes, totalLength, lenth - totalLength, SocketFlags.None);
 									if(sendLen > 0){
 										totalLength += sendLen;
@@ -854,6 +885,8 @@ namespace CyvoRio
 					{
 						try {
 							sendLen = 0;
+							// Bytes still queued from an earlier would-block go out first, so new bytes queue behind them.
+							if(clientServerPeerInfo.client.writePos > 0) throw new SocketException((int)SocketError.WouldBlock);
 							sendLen = clientServerPeerInfo.client.tcpClient.Client.Send (bytes, totalLength, lenth - totalLength, SocketFlags.None);
 							if(sendLen > 0){
 								totalLength += sendLen;

@@ -184,9 +184,7 @@ namespace GameNetwork
             CyvoRio.NetHandlerRegistry.Instance.RegistHandler<MsgPeerBecameUnavailable>(this.OnPeerBecameUnavailable);
             CyvoRio.NetHandlerRegistry.Instance.RegistHandler<MsgOnPeerDisconnect>(this.OnPeerDisconnected);
             CyvoRio.NetHandlerRegistry.Instance.RegistHandler<MsgNowTime>(this.OnRecvTime);
-            // Unregisters here, so a client does not react to MsgIntoBackground even though
-            // StopClient unregisters it again.
-            CyvoRio.NetHandlerRegistry.Instance.UnregistHandler<MsgIntoBackground>(this.OnOtherIntoBackground);
+            CyvoRio.NetHandlerRegistry.Instance.RegistHandler<MsgIntoBackground>(this.OnOtherIntoBackground);
 
             CyvoRio.LocalNetFactory.Instance.LocalNet.StartClientAndSearchServer(userName);
         }

@@ -136,6 +136,30 @@ public class LanTests : GameTest
         RunUntil(() => m_RaceStarted);
         Assert.True(m_Host.Logged("level loaded: Port_zh-Hans"));
         Assert.True(m_Host.Logged("recv MsgFinishLoadingMap"));
+
+        // The host's notice that it went to the background ends the online game for the client.
+        NetHandlerRegistry.Instance.ProcessMsg("127.0.0.1:25000", MsgIntoBackground.CreateBuilder().Build());
+        Assert.False(NetworkManager.Instance.IsClient);
+    }
+
+    // The host's game ends without a word (its process quits): the client sees the connection close and leaves the room.
+    [Fact]
+    public void ClientLeavesTheRoomWhenTheHostsConnectionCloses()
+    {
+        Execute(Lobby);
+        RunUntil(() => NetworkManager.Instance.AvailableServers.Count > 0);
+        PlayerLoop.QueueClick("Connect To Server");
+        RunUntil(() => Application.loadedLevelName == "ClientRoom_zh-Hans");
+        Execute(Room + "\nadd ClientRoomUI ClientRoomUI");
+        RunUntil(() => m_Host.Logged("recv MsgClientJoined"));
+
+        m_Host.Send("quit");
+        for (int i = 0; i < 300 && Application.loadedLevelName != "OnlineGame_zh-Hans"; i++)
+        {
+            PlayerLoop.RunFrame();
+            Thread.Sleep(10);
+        }
+        Assert.Equal("OnlineGame_zh-Hans", Application.loadedLevelName);
     }
 
     [Fact]
