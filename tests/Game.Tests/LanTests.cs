@@ -118,17 +118,23 @@ public class LanTests : GameTest
         RunUntil(() => Application.loadedLevelName == "OnlineGame_zh-Hans");
     }
 
-    // The lobby's loading screen is a blank that fills its unset field: the rooms start the race through it.
-    [Fact]
-    public void HostStartsTheRaceBothLoadTheTrackAndTheRaceStartsOnBothSides()
+    // From the lobby into the host's room, which the host sees the client join.
+    private void JoinTheRoom()
     {
-        NetHandlerRegistry.Instance.RegistHandler<MsgStartRace>(OnStartRace);
         Execute(Lobby);
         RunUntil(() => NetworkManager.Instance.AvailableServers.Count > 0);
         PlayerLoop.QueueClick("Connect To Server");
         RunUntil(() => Application.loadedLevelName == "ClientRoom_zh-Hans");
         Execute(Room + "\nadd ClientRoomUI ClientRoomUI");
         RunUntil(() => m_Host.Logged("recv MsgClientJoined"));
+    }
+
+    // The lobby's loading screen is a blank that fills its unset field: the rooms start the race through it.
+    [Fact]
+    public void HostStartsTheRaceBothLoadTheTrackAndTheRaceStartsOnBothSides()
+    {
+        NetHandlerRegistry.Instance.RegistHandler<MsgStartRace>(OnStartRace);
+        JoinTheRoom();
 
         m_Host.Send("send HostRoomUI SelectPort\nsend HostRoomUI SelectTimingMode\nsend HostRoomUI StartGameAsServer\nframes 2\n" + Track);
         RunUntil(() => Application.loadedLevelName == "Port_zh-Hans");
@@ -146,12 +152,7 @@ public class LanTests : GameTest
     [Fact]
     public void ClientLeavesTheRoomWhenTheHostsConnectionCloses()
     {
-        Execute(Lobby);
-        RunUntil(() => NetworkManager.Instance.AvailableServers.Count > 0);
-        PlayerLoop.QueueClick("Connect To Server");
-        RunUntil(() => Application.loadedLevelName == "ClientRoom_zh-Hans");
-        Execute(Room + "\nadd ClientRoomUI ClientRoomUI");
-        RunUntil(() => m_Host.Logged("recv MsgClientJoined"));
+        JoinTheRoom();
 
         m_Host.Send("quit");
         for (int i = 0; i < 300 && Application.loadedLevelName != "OnlineGame_zh-Hans"; i++)
